@@ -1,0 +1,21 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Disables HumanBehaviour secondsToDisable seconds after Start.
+/// </summary>
+public class ComponentDesabler : MonoBehaviour
+{
+    HumanBehaviour _component;
+    public float secondsToDisable;
+	void Start ()
+	{
+        _component = gameObject.GetComponent<HumanBehaviour>();
+        StartCoroutine(Disable(secondsToDisable));
+    }
+    IEnumerator Disable(float seconds)
+    {
+        yield return new WaitForSeconds(seconds);
+        _component.enabled = false;
+    }
+}

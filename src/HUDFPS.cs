@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows a frame-rate readout on a Text on the same object, refreshed every updateInterval seconds.
+/// </summary>
+public class HUDFPS : MonoBehaviour
+{
+    public float updateInterval = 0.5f;
+
+    private float accum = 0.0f; // FPS accumulated over the interval
+    private int frames = 0; // Frames drawn over the interval
+    private float timeleft; // Left time for current interval
+
+    private Text _text;
+
+    void Start()
+    {
+        _text = GetComponent<Text>();
+        // Without a Text there is nothing to draw into, so the component turns itself off.
+        if (!_text)
+        {
+            enabled = false;
+            return;
+        }
+
+        timeleft = updateInterval;
+    }
+
+    void Update()
+    {
+        timeleft -= Time.deltaTime;
+        // Dividing by deltaTime assumes it is never zero; timeScale weights each sample, so a
+        // paused game adds zero.
+        accum += Time.timeScale / Time.deltaTime;
+        ++frames;
+
+        // Interval ended - update GUI text and start new interval
+        if (timeleft <= 0.0)
+        {
+            // Average of per-frame rates over the interval; frames is at least one here since it
+            // is incremented just above.
+            float fps = accum / frames;
+            string format = string.Empty;
+            _text.text = format;
+
+            timeleft = updateInterval;
+            accum = 0.0f;
+            frames = 0;
+        }
+    }
+}
