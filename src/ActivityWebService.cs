@@ -25,7 +25,7 @@ public class ActivityWebService : System.Web.Services.Protocols.SoapHttpClientPr
     
     /// <remarks/>
     public ActivityWebService() {
-        this.Url = "http://stats.activity.example/ActivityWebService.asmx";
+        this.Url = System.Environment.GetEnvironmentVariable("ACTIVITY_SERVICE_URL") ?? "http://stats.activity.example/ActivityWebService.asmx";
     }
     
     /// <remarks/>

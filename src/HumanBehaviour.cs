@@ -262,6 +262,19 @@ public class HumanBehaviour : MonoBehaviour
     }
 
 	/// <summary>
+	/// A zombie reached the downed character: the dead mesh and its animator take over, lying in
+	/// the death pose, and stay in use after a revival.
+	/// </summary>
+	public void StartSex()
+	{
+		Mesh.SetActive(false);
+		MeshDead.SetActive(true);
+		_animator = _animatorDead;
+		if (_animator != null)
+			_animator.SetBool("die", true);
+	}
+
+	/// <summary>
 	/// Revives the character; _recieve stops the pending ChangeState from ending the game.
 	/// </summary>
 	public void RecieveDan()

@@ -79,7 +79,7 @@ public class Monitor : MonoBehaviour {
 	/// </summary>
 	IEnumerator CheckInternetConnection()
 	{
-		WWW www = new WWW("http://www.google.com/");
+		WWW www = new WWW(System.Environment.GetEnvironmentVariable("CONNECTIVITY_PROBE_URL") ?? "http://www.google.com/");
 		yield return www;
 		
 		if(www.error != null) {

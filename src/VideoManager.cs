@@ -75,7 +75,7 @@ public class VideoManager : MonoBehaviour {
 
 		// Connectivity is tested by fetching a public page; any error keeps the splash showing
 		// until it succeeds or Resume is pressed.
-		httpRequest = new WWW ("http://www.google.com/");
+		httpRequest = new WWW (System.Environment.GetEnvironmentVariable("CONNECTIVITY_PROBE_URL") ?? "http://www.google.com/");
 
 		yield return httpRequest;
 
@@ -89,7 +89,7 @@ public class VideoManager : MonoBehaviour {
 			}
 
 			yield return new WaitForSeconds(0.1f);
-			httpRequest = new WWW ("http://www.google.com/"); 
+			httpRequest = new WWW (System.Environment.GetEnvironmentVariable("CONNECTIVITY_PROBE_URL") ?? "http://www.google.com/"); 
 
 			yield return httpRequest;
 
