@@ -13,8 +13,11 @@ using System.Text;
 using System.Threading;
 using System.Xml;
 
-static class ActivityServer
+public static class ActivityServer
 {
+    /// The server's clock is the machine's plus this offset (a test sets it to put the device clock ahead or behind).
+    public static TimeSpan ClockOffset;
+
     const string Ns = "http://activity.example/";
     static readonly string[] Recorded = { "RegisterDevice", "DeRegisterDevice", "RegisterPurchase", "RegisterGamePlay" };
     static readonly object LogLock = new object();
@@ -23,17 +26,32 @@ static class ActivityServer
     static int Main(string[] args)
     {
         int port = args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 8090;
-        logPath = Path.GetFullPath(args.Length > 1 ? args[1]
-            : Environment.GetEnvironmentVariable("ACTIVITY_SERVER_LOG") ?? "activity-server.log");
+        Start(port, args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("ACTIVITY_SERVER_LOG") ?? "activity-server.log");
+        Console.WriteLine("ActivityServer listening on http://127.0.0.1:" + port + "/, log " + logPath);
+        Thread.Sleep(Timeout.Infinite);
+        return 0;
+    }
+
+    /// Records to this file from now on.
+    public static void LogTo(string logFile) { logPath = Path.GetFullPath(logFile); }
+
+    /// Starts answering on 127.0.0.1:port in the background, recording to logFile; Stop() on the result ends it.
+    public static HttpListener Start(int port, string logFile)
+    {
+        LogTo(logFile);
         var listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         listener.Start();
-        Console.WriteLine("ActivityServer listening on http://127.0.0.1:" + port + "/, log " + logPath);
-        while (true)
+        new Thread(() =>
         {
-            HttpListenerContext ctx = listener.GetContext();
-            ThreadPool.QueueUserWorkItem(_ => Handle(ctx));
-        }
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = listener.GetContext(); } catch (Exception) { return; }
+                ThreadPool.QueueUserWorkItem(_ => Handle(ctx));
+            }
+        }) { IsBackground = true }.Start();
+        return listener;
     }
 
     static void Handle(HttpListenerContext ctx)
@@ -49,7 +67,7 @@ static class ActivityServer
             string soapNs = envelope?.NamespaceURI ?? "http://schemas.xmlsoap.org/soap/envelope/";
             string result;
             if (op != null && op.LocalName == "GetServerTime")
-                result = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                result = (DateTime.Now + ClockOffset).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             else if (op != null && Array.IndexOf(Recorded, op.LocalName) >= 0)
             {
                 string line = op.LocalName + " " + string.Join(" ",

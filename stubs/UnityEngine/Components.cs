@@ -223,7 +223,9 @@ namespace UnityEngine
 		public void Play(string state, int layer) { currentState = state; }
 		public void Play(string state, int layer, float normalizedTime) { currentState = state; }
 		public void CrossFade(string state, float duration) { currentState = state; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { stateName = currentState, length = 1 }; }
+		/// Not in Unity: the length every state's clip is given (there are no clips here).
+		public float clipLength = 3;
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { stateName = currentState, length = clipLength }; }
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
 		public void Rebind() { }
 	}

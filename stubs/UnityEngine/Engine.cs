@@ -325,6 +325,14 @@ namespace UnityEngine
 			Broadcast("OnLevelWasLoaded", level);
 		}
 
+		/// Opens the app: builds the first scene (level 0) the way Unity does at launch, with no OnLevelWasLoaded.
+		public static void LoadFirstScene()
+		{
+			Application.loadedLevel = 0;
+			Application.loadedLevelName = SceneNames.Count > 0 ? SceneNames[0] : "";
+			BuildScene(() => { if (SceneBuilder != null) SceneBuilder(0, Application.loadedLevelName); });
+		}
+
 		/// Quits the way the player does: OnApplicationQuit to every behaviour.
 		public static void Quit()
 		{

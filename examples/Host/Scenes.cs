@@ -1,0 +1,22 @@
+// The host's part: the game's scenes in build order, and how each one's objects are built when the code loads it.
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		Engine.SceneNames.Clear();
+		Engine.SceneNames.AddRange(new[] { "Menu", "Level1", "Level2", "Tutorial", "Level4" });
+		Engine.SceneBuilder = (index, name) =>
+		{
+			if (index == 0) MenuScene.Build();
+		};
+	}
+
+	/// Starts the game: loads the first scene, as the player does by opening the app.
+	public static void Start()
+	{
+		Register();
+		Engine.LoadFirstScene();
+	}
+}
