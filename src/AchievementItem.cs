@@ -130,10 +130,10 @@ public class AchievementItem : MonoBehaviour
     {
         if (_achieveData.StepStatus(_step) && !_achieveData.StepLootReceived(_step))
         {
-            Monitor.Instance.RegisterPurchase("achievements", _achieveData.Property.prop.ToString(),true, _achieveData.GetGold(_achieveData.Property.Step),"gold");
+            Monitor.Instance.RegisterPurchase("achievements", _achieveData.Property.prop.ToString(),true, _achieveData.GetGold(_step),"gold");
             try
             {
-                ProfileController.Instance.ReportAchievementProgress(_achieveData.Property.Steps[_achieveData.Property.Step].AchievementId, 100);
+                ProfileController.Instance.ReportAchievementProgress(_achieveData.Property.Steps[_step].AchievementId, 100);
             }
             catch { }
             _achieveData.ReceiveLoot(_step);

@@ -11,8 +11,8 @@ using UnityEngine;
 public class GetRealDateTime : MonoBehaviour
 {
     /// <summary>
-    /// Set once the server has been asked, whether or not it answered; the energy timer waits for
-    /// it.
+    /// Set once the server has answered with its time; the energy timer waits for it, so it does
+    /// not run offline.
     /// </summary>
     public static bool isGetTime;
 
@@ -42,13 +42,13 @@ public class GetRealDateTime : MonoBehaviour
             if (online)
             {
                 dateReal = serverTime;
+                isGetTime = true;
             }
         }
         catch (Exception e)
         {
             Debug.Log("GetServerTime: " + e.Message);
         }
-        isGetTime = true;
 
         // The first commit has no rule for the end of the trial, so it is never reported as ended.
         GetComponent<DaylyOffer>().StartTimeBonus(online, false);

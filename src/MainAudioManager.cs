@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 
@@ -58,8 +59,13 @@ public class MainAudioManager : MonoBehaviour
 
 
 	// Use this for initialization
-	void Start()
+	IEnumerator Start()
 	{
+        // The saved profile tells whether volumes were stored, so it has to be loaded first.
+        while (!PlayerDataManager._dataIsLoaded)
+        {
+            yield return null;
+        }
         if (!_initializationDone)
         {
             // StartSound marks that volumes were already saved; otherwise every volume defaults to

@@ -1630,8 +1630,9 @@ public class PlayerDataManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Deletes the save files so that the next load starts from the constructor defaults. The
-    /// achievement file is not among them, so achievements stay.
+    /// Deletes the save files and puts the data in memory back to the defaults of a new start (the
+    /// pop-ups and weapon records seeded again), so that later saves and the next load start from
+    /// them. The achievement file is not among them, so achievements stay.
     /// </summary>
     public void ResetPlayersData()
     {
@@ -1639,6 +1640,12 @@ public class PlayerDataManager : MonoBehaviour
         File.Delete(Application.persistentDataPath + "/playerMainData.txt");
         File.Delete(Application.persistentDataPath + "/playerWeaponData.txt");
         File.Delete(Application.persistentDataPath + "/playerProfileData.txt");
+        _gameData = new PlayerGameData();
+        _weaponData = new PlayerWeaponData();
+        _profileData = new PlayerProfileData();
+        SetPopUp();
+        WeaponConfig.Instance.AddWeaponDataManager();
+        PlayerStatsBehaviour.Instance.GetAllComponents();
     }
     private void OnApplicationQuit()
     {

@@ -19,19 +19,18 @@ public class SocialManager : MonoBehaviour
     private void Awake()
     {
         Instance=this;
-        // A button stays disabled only when today's day and month are both no later than the saved
-        // ones. With nothing saved, both default to 0, and since Day is at least 1 the buttons
-        // stay enabled.
-        if (DateTime.Now.Day <= PlayerPrefs.GetInt("dateTimDayFB",0))
+        // A button stays disabled only when today's day and month are the saved ones. With nothing
+        // saved, both default to 0, and since Day is at least 1 the buttons stay enabled.
+        if (DateTime.Now.Day == PlayerPrefs.GetInt("dateTimDayFB",0))
         {
-            if (DateTime.Now.Month <= PlayerPrefs.GetInt("dateTimMonthFB",0))
+            if (DateTime.Now.Month == PlayerPrefs.GetInt("dateTimMonthFB",0))
             {
                 Facebook.interactable = false;
             }
         }
-        if (DateTime.Now.Day <= PlayerPrefs.GetInt("dateTimDayTW",0))
+        if (DateTime.Now.Day == PlayerPrefs.GetInt("dateTimDayTW",0))
         {
-            if (DateTime.Now.Month <= PlayerPrefs.GetInt("dateTimMonthTW",0))
+            if (DateTime.Now.Month == PlayerPrefs.GetInt("dateTimMonthTW",0))
             {
                 Twitter.interactable = false;
             }

@@ -24,7 +24,7 @@ public class SpecialBonusesManager : MonoBehaviour
 
     IEnumerator waitToTimeSpan()
     {
-        yield return new WaitForSeconds(0.1f);
+        // Runs at once in Start, so the reserve is settled before an expired offer draws from it.
         var childNumber = 0;
 		for (int i = 0; i < gameObject.transform.childCount; i++)
         {
@@ -41,6 +41,7 @@ public class SpecialBonusesManager : MonoBehaviour
                 BonusesInReserv.Remove(gameObject.transform.GetChild(i).gameObject);
             }
         }
+        yield break;
     }
 
     // Update is called once per frame

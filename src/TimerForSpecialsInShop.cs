@@ -40,11 +40,11 @@ public class TimerForSpecialsInShop : MonoBehaviour
 
 		string tempString = PlayerPrefs.GetString (bonusDate);
 		if (!string.IsNullOrEmpty (tempString)) {
-			// The first frame with no key writes the current time but still counts from the zero
-			// DateTime, so the offer expires at once that frame.
 			temp = System.Convert.ToInt64 (tempString);
 		} else {
-			PlayerPrefs.SetString (bonusDate, System.DateTime.Now.ToBinary ().ToString ());
+			// The first frame with no key writes the current time and counts from it.
+			temp = System.DateTime.Now.ToBinary ();
+			PlayerPrefs.SetString (bonusDate, temp.ToString ());
 		}
 
 		System.DateTime oldDate = System.DateTime.FromBinary (temp);

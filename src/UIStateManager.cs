@@ -142,12 +142,11 @@ public class UIStateManager : MonoBehaviour
     /// </summary>
     public void BackInHistory()
     {
-        // On the main menu, any last entry other than a single panel that was shown is thrown away
-        // and the history is reset to the base main menu entry. This indexes the last entry, so an
-        // empty history throws here.
+        // On the main menu, an empty history or any last entry other than a single panel that was
+        // shown is thrown away and the history is reset to the base main menu entry.
         if (CurrentState == UIState.MainMenu)
         {
-            if (_history[_history.Count - 1].element.Length != 1 || (_history[_history.Count - 1].element.Length == 1 && !_history[_history.Count - 1].element[0].state))
+            if (_history.Count == 0 || _history[_history.Count - 1].element.Length != 1 || (_history[_history.Count - 1].element.Length == 1 && !_history[_history.Count - 1].element[0].state))
             {
                 ClearHistory();
                 AddToHistory(

@@ -270,7 +270,7 @@ public class WeaponConfig : MonoBehaviour
 	/// Seeds the saved weapon records only when none exist yet, so stored upgrades are never
 	/// overwritten.
 	/// </summary>
-	private void AddWeaponDataManager()
+	public void AddWeaponDataManager()
 	{
 		int metka  = 0;
 		int metkaByLocked = 0;

@@ -130,8 +130,8 @@ public class WeaponShopScreen : MonoBehaviour, IScreen
     {
         UnlockButton.GetComponent<Button>().onClick.AddListener(UnlockButtonClicked);
         BackButton.GetComponent<Button>().onClick.AddListener(BackButtonClicked);
-        PrevWeaponButton.GetComponent<Button>().onClick.AddListener(NextWeaponButtonClicked);
-        NextWeaponButton.GetComponent<Button>().onClick.AddListener(PrevWeaponButtonClicked);
+        PrevWeaponButton.GetComponent<Button>().onClick.AddListener(PrevWeaponButtonClicked);
+        NextWeaponButton.GetComponent<Button>().onClick.AddListener(NextWeaponButtonClicked);
     }
 
     void WaitStartMenu()

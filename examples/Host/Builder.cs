@@ -69,6 +69,8 @@ public static class Builder
 		if (type == typeof(string)) return "";
 		if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
 		if (typeof(IList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
+		// The inspector makes the game's own serializable classes with their defaults.
+		if (type.Namespace == null && type.IsClass && type.IsSerializable && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null) return Activator.CreateInstance(type);
 		if (type.Namespace == null || !type.Namespace.StartsWith("UnityEngine") || type.IsAbstract) return null;
 		if (type == typeof(GameObject))
 		{

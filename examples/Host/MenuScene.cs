@@ -8,11 +8,11 @@ public static class MenuScene
 	/// The weapons of WeaponConfig: shop name, model name (the name saved as primary or secondary), special ammo type.
 	public static readonly string[,] Weapons =
 	{
-		{ "DIRTY DIANA", "W0_M9A1", "NONE" }, { "NASTY BADGER", "W9_CBJ-MS", "NONE" }, { "LIBERATOR", "W5_Remington R5RGP", "NONE" },
-		{ "TZAR", "Dragunov-SVU", "NONE" }, { "WILD BOAR", "W10_VEPR", "NONE" }, { "GOLDEN RUSSIAN", "AK_47", "NONE" },
-		{ "DESTRUCTOR", "TAR_21", "NONE" }, { "SHARK", "Vector", "NONE" }, { "BEAST", "W8_PP19 Bizon", "NONE" }, { "KING", "ARX 160", "NONE" },
-		{ "RAIL GUN", "RailGun", "Lighting" }, { "POKER", "PokerGun", "Poker_chips" }, { "SODA", "SodaGun", "Soda" },
-		{ "FLAMER", "Flamer", "Flame" }, { "FISHING POLE", "FishingPole", "Hooks" }, { "ROCKET", "Rocket", "Rocket" },
+		{ "BLADE 92", "W0_M9A1", "NONE" }, { "5BK-MS", "W9_CBJ-MS", "NONE" }, { "PHANTOM R5", "W5_Remington R5RGP", "NONE" },
+		{ "VITALY SVD", "Dragunov-SVU", "NONE" }, { "WILD BOAR", "W10_VEPR", "NONE" }, { "RX 47", "AK_47", "NONE" },
+		{ "MFR-21", "TAR_21", "NONE" }, { "KRS TOR", "Vector", "NONE" }, { "BEAST", "W8_PP19 Bizon", "NONE" }, { "GXR-160", "ARX 160", "NONE" },
+		{ "RAIL GUN", "Rail_Gun_Rifle", "Lighting" }, { "POKER CHIP GUN", "Poker_Chips_GUN", "Poker_chips" }, { "HOLY WATER LAUNCHER", "Soda_Can_Launcher", "Soda" },
+		{ "FLAME THROWER", "Flame_Launcher", "Flame" }, { "FISHING POLE", "fishingPole_swing", "Hooks" }, { "ROCKET LAUNCHER", "rocket_Launcher_recoil", "Rocket" },
 	};
 
 	public static void Build()
@@ -36,6 +36,7 @@ public static class MenuScene
 		foreach (GameObject gun in guns)
 		{
 			gun.transform.SetParent(weaponsRot.transform, false);
+			gun.SetActive(false); // hidden until the weapon shop shows one
 			weaponList.weapons.Add(gun);
 		}
 		var guyScript = Builder.Add<GuyMainMenu>(guy);
@@ -62,7 +63,7 @@ public static class MenuScene
 
 		res.MainMenuScreenPrefab = Builder.Object("MainMenu", screens.transform);
 		res.TopMenuScreenPrefab = Builder.Object("TopMenu", screens.transform);
-		res.PlayerStatsPrefab = Builder.Object("PlayerStatsPanel", screens.transform);
+		res.PlayerStatsPrefab = GameObject.Find("PlayerStats");
 		res.SelectLevelScreenPrefab = Builder.Add<LevelSelectScreen>("SelectLevel", screens.transform).gameObject;
 		res.ReturnToGameScreenPrefab = Builder.Add<ReturnToGameScreen>("ReturnToGame", screens.transform).gameObject;
 		res.ShopScreenPrefab = Builder.Add<ShopScreen>("Shop", screens.transform).gameObject;
@@ -86,6 +87,7 @@ public static class MenuScene
 		res.GoldText = Builder.Widget<Text>("GoldText", res.TopMenuScreenPrefab.transform);
 		Builder.Widget<Text>("Score", res.EnergyBar.transform);
 		GameObject.CreateUI("Energy_color", res.EnergyBar.transform);
+		LevelScene.MenuParts(res);
 		canvas.SetActive(false);
 
 		GameObject splash = GameObject.CreateUI("SplashScreen");
@@ -99,6 +101,10 @@ public static class MenuScene
 		var video = Builder.Add<VideoManager>("VideoManager");
 		video.splashScreen = splash;
 		video.profile = profile;
+		Builder.Add<ObbFileLoaderSystem>("ObbFileLoaderSystem");
+		MenuProps.Build(res, camera);
+		MenuShops.Build(res);
+		MenuBonuses.Build(res);
 	}
 
 	static GameObject[] Managers()
@@ -119,10 +125,10 @@ public static class MenuScene
 			guns[i] = Builder.Object(Weapons[i, 0]);
 			Builder.Object(Weapons[i, 1], guns[i].transform).AddComponent<MeshRenderer>();
 			var bullets = (WeaponConfig.WeaponsConfig.BulletType)System.Enum.Parse(typeof(WeaponConfig.WeaponsConfig.BulletType), Weapons[i, 2]);
-			config._Weapons.Add(new WeaponConfig.WeaponsConfig(30 + 10 * (i % 5), 0, 1, 1, 1, 1, 5, 5, 5, 5, 5, new List<int> { 100, 200, 300, 400, 500 }, 150,
+			config._Weapons.Add(new WeaponConfig.WeaponsConfig(30 + 10 * (i % 5), 0, 1, 1, 1, 1, 50 + 10 * (i % 5), 5, 5, 5, 5, new List<int> { 100, 200, 300, 400, 500 }, 150,
 				i == 0 ? 0 : special ? 20 : 1000 * i, special ? WeaponConfig.WeaponsConfig.PurchaseType.GOLD : WeaponConfig.WeaponsConfig.PurchaseType.MONEY,
 				special ? WeaponConfig.WeaponsConfig.WeaponType.BONUS : WeaponConfig.WeaponsConfig.WeaponType.NORMAL, guns[i], new Sprite { name = Weapons[i, 0] },
-				i != 0, bullets, i != 0, special ? 0 : i * 2)
+				i != 0, bullets, i != 0, special ? 100 : i * 2)
 			{ name = Weapons[i, 0] });
 		}
 		GameObject stats = Builder.Object("PlayerStats");
@@ -147,6 +153,7 @@ public static class MenuScene
 		Builder.Widget<Button>("Main_menu_Bth", offer.CheatPanel.transform);
 		Builder.Widget<Text>("Text", offer.CheatPanel.transform);
 		Builder.Widget<Text>("Text1", offer.CheatPanel.transform);
+		Builder.Widget<Button>("Close_Btn", offer.bonusPanel.transform).onClick.AddListener(offer.Close);
 		int[] tiers = { 5, 10, 20, 50 };
 		for (int i = 0; i < 4; i++)
 		{
@@ -164,6 +171,7 @@ public static class MenuScene
 			Builder.Object("Coins", gold.transform).AddComponent<MeshRenderer>();
 			gold.SetActive(false);
 			offer.goldObj.Add(gold);
+			offer.GoldPos.Add(new Vector3(-3 + 2 * i, 0, 10));
 		}
 		GameObject prize = Builder.Object("GoldPrize", offer.Models.transform);
 		prize.AddComponent<BonusData>().bonusName = BonusData.BonusType.Gold;

@@ -18,6 +18,8 @@ public static class Program
 		}
 		Console.WriteLine("Screen: " + UIStateManager.Instance.CurrentState);
 		foreach (string line in ScreenTexts()) Console.WriteLine(line);
+		// "play N [seconds]": starts level N from the level choice and plays it with the fire button held (LevelScene.Play).
+		if (args.Length > 1 && args[0] == "play") LevelScene.Play(int.Parse(args[1]), args.Length > 2 ? float.Parse(args[2]) : 60);
 		Application.Quit();
 		return Engine.Exceptions.Count == 0 ? 0 : 2;
 	}

@@ -6,10 +6,12 @@ public static class Scenes
 	public static void Register()
 	{
 		Engine.SceneNames.Clear();
-		Engine.SceneNames.AddRange(new[] { "Menu", "Level1", "Level2", "Tutorial", "Level4" });
+		// Scene 3 is the tutorial (Clicker loads it by index); the code names it "Level3" (GameScreen, "Level" + menu number).
+		Engine.SceneNames.AddRange(new[] { "Menu", "Level1", "Level2", "Level3", "Level4" });
 		Engine.SceneBuilder = (index, name) =>
 		{
 			if (index == 0) MenuScene.Build();
+			else LevelScene.Build(index, name);
 		};
 	}
 

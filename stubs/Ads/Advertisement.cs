@@ -17,12 +17,28 @@ namespace UnityEngine.Advertisements
 
 	/// <summary>
 	/// Ads are supported and ready; showing one ends at once with NextResult (Finished unless a
-	/// test sets another).
+	/// test sets another). While a test sets HoldForTests, a shown ad stays on screen until the
+	/// test calls EndShowForTests.
 	/// </summary>
 	public static class Advertisement
 	{
 		public static ShowResult NextResult = ShowResult.Finished;
+		public static bool HoldForTests;
 		public static string GameId;
+		static ShowOptions showing;
+
+		public static bool isShowing
+		{
+			get { return showing != null; }
+		}
+
+		public static void EndShowForTests()
+		{
+			ShowOptions options = showing;
+			showing = null;
+			if (options != null && options.resultCallback != null)
+				options.resultCallback(NextResult);
+		}
 
 		public static bool isSupported
 		{
@@ -41,6 +57,11 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string placementId = null, ShowOptions options = null)
 		{
+			if (HoldForTests)
+			{
+				showing = options ?? new ShowOptions();
+				return;
+			}
 			if (options != null && options.resultCallback != null)
 				options.resultCallback(NextResult);
 		}

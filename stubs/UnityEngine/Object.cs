@@ -84,7 +84,7 @@ namespace UnityEngine
 		{
 			objectName = name;
 			isAsset = asset;
-			if (withTransform) transformValue = (Transform)AddComponent(typeof(Transform));
+			if (withTransform) AddComponent(typeof(Transform));
 			if (!asset) Engine.Register(this);
 		}
 
@@ -93,7 +93,7 @@ namespace UnityEngine
 		/// Not in Unity: a UI object whose transform is a RectTransform.
 		public static GameObject CreateUI(string name, Transform parent = null)
 		{
-			GameObject go = new GameObject(name, parent != null && parent.gameObject.isAsset, false);
+			GameObject go = new GameObject(name, parent != null ? parent.gameObject.isAsset : Engine.buildingAssets > 0, false);
 			go.transformValue = (Transform)go.AddComponent(typeof(RectTransform));
 			if (parent != null) go.transform.SetParent(parent, false);
 			return go;
@@ -129,6 +129,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type);
 			c.go = this;
 			components.Add(c);
+			if (c is Transform && transformValue == null) transformValue = (Transform)c;
 			Engine.ComponentAdded(c);
 			return c;
 		}
