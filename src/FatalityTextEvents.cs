@@ -89,17 +89,14 @@ public class FatalityTextEvents : MonoBehaviour
     }
 
     /// <summary>
-    /// A headshot kill: counts it for the round and the records and flashes the headshot sign.
+    /// A headshot kill: counts it for the round and the player and flashes the headshot sign; the record is
+    /// kept at game over.
     /// </summary>
     public void HeadShot()
     {
         PlayerStatsBehaviour.Instance.headshots++;
         PlayerStatsBehaviour.Instance.headshotInGame++;
         PlayerDataManager.Instance.headshots++;
-        if (PlayerStatsBehaviour.Instance.headshotInGame > PlayerDataManager.Instance.headshotRecord)
-        {
-            PlayerDataManager.Instance.headshotRecord = PlayerStatsBehaviour.Instance.headshotInGame;
-        }
         StartCoroutine(ShowHeadShot(UIGameResources.Instance.GameScreen.headShotSprite));
     }
 

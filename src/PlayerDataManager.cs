@@ -461,11 +461,11 @@ public class PlayerDataManager : MonoBehaviour
     {
         get
         {
-            return _gameData.boxesActiveted;
+            return _gameData.headshotRecord;
         }
         set
         {
-            _gameData.boxesActiveted= value;
+            _gameData.headshotRecord = value;
         }
     }
     public int killsRecord

@@ -4,6 +4,7 @@
 // The menu's level buttons and loading screen are made here too (LevelScene.MenuParts), so one file holds the level's way in.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -16,10 +17,10 @@ public static class LevelScene
 	public const int AimLayer = 8, SwipeLayer = 9;
 	/// Screen points on the aiming area and on the reload button.
 	public static readonly Vector2 AimPoint = new Vector2(900, 400), SwipePoint = new Vector2(140, 110);
-	/// Zombie prefabs by type, their health and cash reward as the level gives them.
+	/// The zombies' health by type (easy, medium, hard).
 	public static readonly float[] ZombieHealth = { 2, 4, 8 };
-	/// The objects the kit's special weapons send (the rail gun's laser, the flame thrower's flame, the soda launcher's can),
-	/// made for the level last built.
+	/// What the kit's special weapons send, by weapon: the rail gun's laser, the flame thrower's flame, the soda launcher's can
+	/// (their hit volumes, as prefabs of the level last built).
 	public static readonly Dictionary<string, GameObject> Shots = new Dictionary<string, GameObject>();
 
 	public static void Build(int index, string name)
@@ -37,7 +38,7 @@ public static class LevelScene
 		GameObject player = Builder.Object("Player");
 		player.tag = "Player";
 		player.transform.position = new Vector3(0, 6, -10);
-		var events = player.AddComponent<vp_FPPlayerEventHandler>();
+		player.AddComponent<vp_FPPlayerEventHandler>();
 		player.AddComponent<vp_FPWeaponHandler>();
 		player.AddComponent<vp_PlayerInventory>();
 		player.AddComponent<vp_FPController>();
@@ -218,8 +219,7 @@ public static class LevelScene
 	{
 		GameObject controls = GameObject.CreateUI("TouchControls", screen.transform);
 		var touch = controls.AddComponent<TouchControll>();
-		typeof(TouchControll).GetField("FPPlayer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-			.SetValue(touch, player.GetComponent<vp_FPPlayerEventHandler>());
+		Set(touch, "FPPlayer", player.GetComponent<vp_FPPlayerEventHandler>());
 		Sprite fire = new Sprite { name = "Fire" }, firePressed = new Sprite { name = "FirePressed" }, zoomPressed = new Sprite { name = "ZoomPressed" };
 		Image fireImage = Builder.Widget<Image>("Fire", controls.transform);
 		fireImage.sprite = fire;
@@ -235,11 +235,16 @@ public static class LevelScene
 		reload.gameObject.AddComponent<SwipeNextWeapon>().mask = 1 << SwipeLayer;
 
 		var aim = controls.AddComponent<MobileController>();
-		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		typeof(MobileController).GetField("FPPlayer", flags).SetValue(aim, player.GetComponent<vp_FPPlayerEventHandler>());
-		typeof(MobileController).GetField("FPCamera", flags).SetValue(aim, player.GetComponentInChildren<vp_FPCamera>());
+		Set(aim, "FPPlayer", player.GetComponent<vp_FPPlayerEventHandler>());
+		Set(aim, "FPCamera", player.GetComponentInChildren<vp_FPCamera>());
 		aim._input = player.GetComponent<vp_FPInput>();
 		aim.mask = 1 << AimLayer;
+	}
+
+	/// Sets a private serialized field, as the inspector does.
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 	}
 
 	static EventTrigger.Entry Entry(EventTriggerType type, System.Action action)
@@ -280,6 +285,10 @@ public static class LevelScene
 		Builder.Object("ZombieMovementManager").AddComponent<ZombieMovementManager>();
 		Waves(index);
 		Managers(res);
+		Shots.Clear();
+		Shots["Rail_Gun_Rifle"] = Engine.BuildAsset(() => Laser("Laser", false, 0.5f));
+		Shots["Flame_Launcher"] = Engine.BuildAsset(() => Laser("Flame", true, 0.8f));
+		Shots["Soda_Can_Launcher"] = Engine.BuildAsset(SodaCan);
 	}
 
 	static GameObject Point(Transform parent, string name, float x, float z)
@@ -305,7 +314,8 @@ public static class LevelScene
 		}
 		spawns.AddComponent<ZombieSpawner>().guy = false;
 		var waves = spawns.AddComponent<WaveManager>();
-		waves.chanceGuySpown = 70;
+		// A roll at or above chanceGuySpown spawns around the human; level 4's zombies all come out of its doors.
+		waves.chanceGuySpown = index == 4 ? 101 : 70;
 		waves.MaxNumOfZombie = 12;
 		var list = new List<WaveManager.BonusesConfig>
 		{
@@ -313,7 +323,7 @@ public static class LevelScene
 			Wave(5, 15, zombies, 3, 1, 0),
 			Wave(6, 15, zombies, 2, 2, 1),
 		};
-		typeof(WaveManager).GetField("_Waves", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(waves, list);
+		Set(waves, "_Waves", list);
 	}
 
 	/// A wave of count zombies over time seconds, each prefab with its chance weight.
@@ -321,7 +331,7 @@ public static class LevelScene
 	{
 		var wave = new WaveManager.BonusesConfig(count, time);
 		var kinds = zombies.Select((z, i) => new WaveManager.BonusesConfig.ZombiesConfig(z, chances[i])).ToList();
-		typeof(WaveManager.BonusesConfig).GetField("_Zombies", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wave, kinds);
+		Set(wave, "_Zombies", kinds);
 		return wave;
 	}
 
@@ -403,12 +413,11 @@ public static class LevelScene
 		var human = guy.AddComponent<HumanBehaviour>();
 		guy.AddComponent<FreandlyFire>().MaxHealth = 100;
 		human._guyAudioSrcs = sources;
-		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		typeof(HumanBehaviour).GetField("_navAgent", flags).SetValue(human, agent);
-		typeof(HumanBehaviour).GetField("_animator", flags).SetValue(human, animator);
+		Set(human, "_navAgent", agent);
+		Set(human, "_animator", animator);
 		human.Mesh = Builder.Object("Mesh", guy.transform);
 		human.MeshDead = Builder.Object("MeshDead", guy.transform);
-		typeof(HumanBehaviour).GetField("_animatorDead", flags).SetValue(human, human.MeshDead.AddComponent<Animator>());
+		Set(human, "_animatorDead", human.MeshDead.AddComponent<Animator>());
 		human.MeshDead.SetActive(false);
 		human.col1 = Collider("Body", guy.transform, new Vector3(0, 0.9f, 0), new Vector3(0.6f, 1.8f, 0.6f));
 		human.col2 = Collider("BodyTired", guy.transform, new Vector3(0, 0.7f, 0), new Vector3(0.6f, 1.4f, 0.6f));
@@ -420,7 +429,7 @@ public static class LevelScene
 		human.cenzureTrigger.AddComponent<SphereCollider>().isTrigger = true;
 		human.cenzureTrigger.AddComponent<CenzureTrigger>().zombieKillHeroSound = new AudioClip { name = "ZombieKillsHero", length = 2 };
 		human.cenzureTrigger.SetActive(false);
-		typeof(HumanBehaviour).GetField("_humanMinimapMark", flags).SetValue(human, Builder.Object("MinimapMark", guy.transform).AddComponent<SpriteRenderer>());
+		Set(human, "_humanMinimapMark", Builder.Object("MinimapMark", guy.transform).AddComponent<SpriteRenderer>());
 		human.adrenaline = new GameObject("Adrenaline");
 		human.DastPart = new GameObject[0];
 		Builder.Object("Info Pivot", guy.transform).transform.localPosition = new Vector3(0, 2.2f, 0);
@@ -513,6 +522,35 @@ public static class LevelScene
 		return smoke;
 	}
 
+	/// The laser (it cuts off the zombie parts it meets) or the flame (it sets them on fire) for time seconds: a trigger with
+	/// the beam (child 0) and the fire's particles (child 1).
+	static GameObject Laser(string name, bool flame, float time)
+	{
+		GameObject shot = new GameObject(name);
+		var volume = shot.AddComponent<BoxCollider>();
+		volume.isTrigger = true;
+		volume.size = Vector3.one * 0.4f;
+		var laser = shot.AddComponent<LaserTime>();
+		laser.flame = flame;
+		laser.timeLaser = time;
+		laser.collider = volume;
+		laser.flameclip = new AudioClip { name = name };
+		laser.Plasma = Builder.Object("Plasma", shot.transform);
+		Builder.Object("Particles", shot.transform).AddComponent<ParticleSystem>();
+		return shot;
+	}
+
+	/// A can of holy water: it purifies the zombie it lands on and bursts.
+	static GameObject SodaCan()
+	{
+		GameObject can = new GameObject("Soda_geo");
+		var volume = can.AddComponent<BoxCollider>();
+		volume.isTrigger = true;
+		volume.size = Vector3.one * 0.3f;
+		can.AddComponent<SodaBullet>().expParticle = new GameObject("SodaBurst");
+		return can;
+	}
+
 	/// A signal beacon (tag "Signal"): the human activates it by standing at it.
 	static GameObject Beacon(string name)
 	{
@@ -558,7 +596,7 @@ public static class LevelScene
 			return;
 		}
 		System.Console.WriteLine("Level " + Application.loadedLevelName + ", screen " + UIStateManager.Instance.CurrentState);
-		var fire = GameObject.Find("TouchControls/Fire") ?? UIGameResources.Instance.GameScreen.transform.Find("TouchControls/Fire").gameObject;
+		var fire = UIGameResources.Instance.GameScreen.transform.Find("TouchControls/Fire").gameObject;
 		fire.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown, null);
 		var clock = System.Diagnostics.Stopwatch.StartNew();
 		for (int frame = 1; frame <= seconds * 30; frame++)

@@ -11,7 +11,7 @@ public static class Scenes
 		Engine.SceneBuilder = (index, name) =>
 		{
 			if (index == 0) MenuScene.Build();
-			else LevelScene.Build(index, name);
+			else if (index <= 4) LevelScene.Build(index, name);
 		};
 	}
 

@@ -9,4 +9,4 @@ SERVER=$!
 trap 'kill $SERVER' EXIT
 sleep 1
 export ACTIVITY_SERVICE_URL="http://127.0.0.1:$PORT/ActivityWebService.asmx" CONNECTIVITY_PROBE_URL="http://127.0.0.1:$PORT/"
-mono examples/Host/bin/Debug/net48/Host.exe
+mono examples/Host/bin/Debug/net48/Host.exe "$@"

@@ -200,6 +200,10 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go != null)
 			{
+				// Unity disables the whole hierarchy before it destroys any of it, so OnDisable still finds the children.
+				foreach (Transform t in go.transform.GetComponentsInChildren<Transform>(true))
+					foreach (Component c in t.gameObject.components.ToArray())
+						if (c.enabledCalled && !c.destroyed) { c.enabledCalled = false; Call(c, "OnDisable"); }
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 				foreach (Component c in go.components.ToArray()) DestroyComponent(c);
 				go.destroyed = true;
@@ -259,15 +263,20 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in Behaviours().Where(x => x.started).ToArray())
 					if (b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate");
 				StepCoroutines(true);
-				foreach (var d in destroyQueue.Where(x => x.Value <= Time.time).ToArray())
-				{
-					destroyQueue.Remove(d);
-					DestroyNow(d.Key);
-				}
+				DestroyDue();
 				AsyncOperation.StepAll();
 				if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; LoadLevelNow(level); }
 			}
 			finally { inFrame = false; }
+		}
+
+		static void DestroyDue()
+		{
+			foreach (var d in destroyQueue.Where(x => x.Value <= Time.time).ToArray())
+			{
+				destroyQueue.Remove(d);
+				DestroyNow(d.Key);
+			}
 		}
 
 		/// Runs frames of the given delta time.
@@ -323,6 +332,8 @@ namespace UnityEngine
 			Time.timeSinceLevelLoad = 0;
 			BuildScene(() => { if (SceneBuilder != null) SceneBuilder(level, Application.loadedLevelName); });
 			Broadcast("OnLevelWasLoaded", level);
+			// What the load destroyed at once (a singleton's second copy) is gone before the scene's first frame, as in Unity.
+			DestroyDue();
 		}
 
 		/// Opens the app: builds the first scene (level 0) the way Unity does at launch, with no OnLevelWasLoaded.

@@ -1,52 +1,123 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 public class AchievementsTests : World
 {
-	readonly ITestOutputHelper log;
-	public AchievementsTests(ITestOutputHelper log) { this.log = log; }
-	static void Click(GameObject go) { Assert.True(go.activeInHierarchy, go.name); go.GetComponent<Button>().onClick.Invoke(); Engine.RunFrames(10); }
+	static AchievementsScreen Open()
+	{
+		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Achievements);
+		Engine.RunFrames(3);
+		return ShopUi.Res.AchievementsScreenPrefab.GetComponent<AchievementsScreen>();
+	}
+
+	static AchievementItem[] Rows(GameObject panel) { return panel.transform.Find("See_Achieved").GetComponentsInChildren<AchievementItem>(); }
+
+	static string[] Badges(AchievementsScreen screen)
+	{
+		return screen.AchivePanelScrolls.Select(b => b.activeSelf ? b.GetComponentInChildren<Text>().text : "-").ToArray();
+	}
+
+	static void Claim(AchievementItem row)
+	{
+		row.transform.Find("Claim").GetComponent<EventTrigger>().Raise(EventTriggerType.PointerEnter, new PointerEventData(EventSystem.current));
+		Engine.RunFrames(3);
+	}
 
 	[Fact]
-	public void Probe()
+	public void AStepClosesWhenItsCounterPassesTheTargetAndTheBadgeCountsIt()
 	{
-		System.IO.File.WriteAllText(System.IO.Path.Combine(DataPath, "playerGameData.txt"), "{\"Money\":0,\"Energy\":60,\"AllFired\":1200,\"AvarageGameTime\":\"00:08:20\"}");
+		ShopUi.Save(DataPath, "playerGameData.txt", "{\"Energy\":60,\"AllFired\":99}");
+		StartToMenu();
+		Engine.RunFrames(30);
+		Achievement fire = GameManager.Instance.AchieveManager.Achivments[AchieveManager.AchieveCategory.WEAPONS][0];
+		Assert.False(fire.StepStatus(0));
+		PlayerDataManager.Instance.Fire();
+		Engine.RunFrames(30);
+		Assert.True(fire.StepStatus(0));
+		Assert.False(fire.StepStatus(1));
+		AchievementsScreen screen = Open();
+		Assert.Equal(new[] { "-", "-", "-", "-", "-", "1" }, Badges(screen));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheTabsShowEachCategorysRowsWithProgressAndRewards()
+	{
+		StartToMenu();
+		AchievementsScreen screen = Open();
+		Assert.Equal(12, Rows(screen.AmmunitionPanel).Length);
+		ShopUi.Click(screen.RadarButton);
+		Assert.Equal("BEACONS", screen.TextOfPanel.text);
+		Assert.False(screen.AmmunitionPanel.activeSelf);
+		Assert.True(screen.RadarButtonDis.activeSelf);
+		Assert.False(screen.RadarButton.activeSelf);
+		AchievementItem[] rows = Rows(screen.RadarPanel);
+		Assert.Equal(9, rows.Length);
+		Assert.Equal(new[] { "ACTIVATE 6 IN 1", "0/6", "Activate 6 beacons in 1 game", "300" }, new[] { rows[0].AchieveName, rows[0].CurrentProgress, rows[0].Description, rows[0].Loot }.Select(t => t.text));
+		Assert.Equal("20", rows[4].Gold.GetComponentInChildren<Text>().text);
+		Assert.False(rows[0].Gold.activeSelf);
+
+		ShopUi.Click(screen.GirlButton);
+		Assert.Equal("HOW I KILLED ZOMBIES", screen.TextOfPanel.text);
+		Assert.False(screen.RadarPanel.activeSelf);
+		Assert.True(screen.RadarButton.activeSelf);
+		Assert.Equal("Achieve 3 kills in 2 seconds", Rows(screen.GirlPanel)[0].Description.text);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AClaimPaysItsRewardOnceIsRegisteredAndSurvivesARestart()
+	{
+		ShopUi.Save(DataPath, "playerGameData.txt", "{\"Energy\":60,\"AllFired\":5000}");
 		StartToMenu();
 		Engine.RunFrames(60);
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Achievements);
-		Engine.RunFrames(3);
-		var s = UIResources.Instance.AchievementsScreenPrefab.GetComponent<AchievementsScreen>();
-		foreach (var l in Program.ScreenTexts()) log.WriteLine(l);
-		Click(s.WeaponButton);
-		foreach (var l in Program.ScreenTexts().Take(30)) log.WriteLine(l);
-		var rows = s.WeaponPanel.transform.Find("See_Achieved").GetComponentsInChildren<AchievementItem>();
-		log.WriteLine("rows " + rows.Length);
-		var claim = rows[1].transform.Find("Claim");
-		log.WriteLine("claim active " + claim.gameObject.activeSelf);
-		claim.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerEnter, new PointerEventData(EventSystem.current));
-		Engine.RunFrames(3);
-		claim.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerEnter, new PointerEventData(EventSystem.current));
-		Engine.RunFrames(3);
-		log.WriteLine("money " + PlayerDataManager.Instance.Money + " gold " + PlayerDataManager.Instance.Gold + " claim " + claim.gameObject.activeSelf);
-		foreach (var l in Program.ScreenTexts().Where(l => l.Contains("Badge") || l.Contains("Count"))) log.WriteLine(l);
-		Click(s.BackButton);
-		log.WriteLine(Saved("playerAchieveData.txt"));
-		foreach (var r in Recorded()) log.WriteLine(r);
-		foreach (var p in ProfileController.Instance.ReportedProgress) log.WriteLine(p.Key + " " + p.Value);
+		AchievementsScreen screen = Open();
+		Assert.Equal("3", Badges(screen)[5]);
+		ShopUi.Click(screen.WeaponButton);
+		AchievementItem[] rows = Rows(screen.WeaponPanel);
+		Assert.Equal("5000\n/5000", rows[2].CurrentProgress.text);
+		Assert.True(rows[2].transform.Find("Claim").gameObject.activeSelf);
+		Claim(rows[2]);
+		Claim(rows[2]);
+		Assert.Equal("5", ShopUi.Res.GoldText.text);
+		Assert.Equal("0", ShopUi.Res.CashText.text);
+		Assert.False(rows[2].transform.Find("Claim").gameObject.activeSelf);
+		Assert.Equal("2", Badges(screen)[5]);
+		Assert.Single(Recorded(), l => l.Contains("ItemLocation=achievements Item=TotalBullets isVirtualItem=true Value=5 Unit=gold"));
+		Claim(rows[0]);
+		Assert.Equal("100", ShopUi.Res.CashText.text);
+		ShopUi.Click(screen.BackButton);
+		Assert.Contains("\"5\":[1,0,1,0", Saved("playerAchieveData.txt"));
+
 		Quit();
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Achievements);
-		Engine.RunFrames(3);
-		s = UIResources.Instance.AchievementsScreenPrefab.GetComponent<AchievementsScreen>();
-		Click(s.WeaponButton);
-		rows = s.WeaponPanel.transform.Find("See_Achieved").GetComponentsInChildren<AchievementItem>();
-		log.WriteLine("after restart: claim0 " + rows[0].transform.Find("Claim").gameObject.activeSelf + " claim1 " + rows[1].transform.Find("Claim").gameObject.activeSelf);
-		foreach (var l in Program.ScreenTexts().Take(12)) log.WriteLine(l);
-		foreach (var e in Engine.Exceptions) log.WriteLine(e.ToString());
+		Engine.RunFrames(60);
+		screen = Open();
+		ShopUi.Click(screen.WeaponButton);
+		rows = Rows(screen.WeaponPanel);
+		Assert.Equal(new[] { false, true, false, false }, rows.Take(4).Select(r => r.transform.Find("Claim").gameObject.activeSelf));
+		Assert.Equal("1", Badges(screen)[5]);
+		Assert.Equal(5, PlayerDataManager.Instance.Gold);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheHeadshotsRecordKeptAtGameOverClosesTheHeadshotsStep()
+	{
+		StartToMenu();
+		GameStateManager.Instance.ChangeState(GameStateManager.GameState.Game, "Level1");
+		Assert.True(Engine.RunUntil(() => UIStateManager.Instance.CurrentState == UIStateManager.UIState.Game && Object.FindObjectOfType<UIGameResources>() != null, 300));
+		Achievement headshots = GameManager.Instance.AchieveManager.Achivments[AchieveManager.AchieveCategory.HOW_I_KILLED_ZOMBIES][4];
+		for (int i = 0; i < 5; i++) UIGameResources.Instance.FatalityTextPrefab.HeadShot();
+		Engine.RunFrames(30);
+		Assert.False(headshots.StepStatus(0));
+		GameStateManager.Instance.ChangeState(GameStateManager.GameState.GameOver);
+		Engine.RunFrames(30);
+		Assert.Equal(5, PlayerDataManager.Instance.headshotsRecord);
+		Assert.True(headshots.StepStatus(0));
+		Assert.False(headshots.StepStatus(1));
 	}
 }

@@ -3,42 +3,74 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 public class ShopPagesTests : World
 {
-	readonly ITestOutputHelper log;
-	public ShopPagesTests(ITestOutputHelper log) { this.log = log; }
-	static void Click(GameObject go) { Assert.True(go.activeInHierarchy, go.name); go.GetComponent<Button>().onClick.Invoke(); Engine.RunFrames(10); }
-	static void Click(Component c) { Click(c.gameObject); }
+	/// Opens the shop, then the page of the given name (gold, cash, special) by its tab.
+	static GameObject OpenPage(string page)
+	{
+		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Shop);
+		Engine.RunFrames(3);
+		var shop = ShopUi.Res.ShopScreenPrefab.GetComponent<ShopScreen>();
+		ShopUi.Click(page == "gold" ? shop.BuyGoldButton : page == "cash" ? shop.BuyCashButton : shop.BuySpecialButton);
+		GameObject shown = page == "gold" ? ShopUi.Res.ShopGold : page == "cash" ? ShopUi.Res.ShopCash : ShopUi.Res.ShopSpecial;
+		Assert.True(shown.activeSelf);
+		Assert.False(shop.gameObject.activeSelf);
+		return shown;
+	}
+
+	[Theory]
+	[InlineData("gold", "Gold100_Btn", 100, "gold_100", "0.99")]
+	[InlineData("cash", "Cash25000_Btn", 25000, "ingame_cash_25000", "2.99")]
+	[InlineData("special", "Offers/GoldChest/Buy_Btn", 2000, "gold_2000", "19.99")]
+	[InlineData("special", "Offers/CashVault/Buy_Btn", 1000000, "ingame_cash_1000000", "19.99")]
+	public void ABuyButtonGrantsOnlyWhatIsPaidForAndRegistersIt(string page, string button, int amount, string item, string price)
+	{
+		InAppPurchasesManager.Instance.DefaultPrice = float.Parse(price, System.Globalization.CultureInfo.InvariantCulture);
+		StartToMenu();
+		bool gold = item.StartsWith("gold");
+		GameObject shown = OpenPage(page);
+		ShopUi.Click(shown, button);
+		Assert.Equal("0", (gold ? ShopUi.Res.GoldText : ShopUi.Res.CashText).text);
+		Assert.DoesNotContain(Recorded(), l => l.StartsWith("RegisterPurchase"));
+
+		InAppPurchasesManager.Instance.PayForTests = true;
+		ShopUi.Click(shown, button);
+		Assert.Equal(amount.ToString(), (gold ? ShopUi.Res.GoldText : ShopUi.Res.CashText).text);
+		Assert.Contains((gold ? "\"Gold\":" : "\"Money\":") + amount, Saved(gold ? "playerProfileData.txt" : "playerGameData.txt"));
+		Assert.Single(Recorded(), l => l.Contains("ItemLocation=shop Item=" + item + " isVirtualItem=true Value=" + price + " Unit=dollar"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	static string[] Shown(GameObject offers)
+	{
+		return offers.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
+	}
 
 	[Fact]
-	public void Probe()
+	public void TheSpecialPageShowsThreeOffersForADayEach()
+	{
+		StartToMenu();
+		GameObject offers = OpenPage("special").transform.Find("Offers").gameObject;
+		Assert.Equal(new[] { "GoldChest", "CashVault", "GoldSack" }, Shown(offers));
+		Assert.StartsWith("23:59:", offers.transform.Find("GoldChest/Timer").GetComponent<Text>().text);
+		Assert.Equal(new[] { "CashBag", "GoldPile" }, offers.GetComponent<SpecialBonusesManager>().BonusesInReserv.Select(o => o.name));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AnOfferShownADayAgoIsSwappedForOneFromTheReserve()
 	{
 		PlayerPrefs.SetString("GoldChest", DateTime.Now.AddHours(-25).ToBinary().ToString());
 		PlayerPrefs.SetString("CashVault", DateTime.Now.AddHours(-2).ToBinary().ToString());
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Shop);
-		Engine.RunFrames(3);
-		var shop = UIResources.Instance.ShopScreenPrefab.GetComponent<ShopScreen>();
-		Click(shop.BuyGoldButton);
-		log.WriteLine("state " + UIStateManager.Instance.CurrentState + " gold page " + UIResources.Instance.ShopGold.activeSelf);
-		foreach (var l in Program.ScreenTexts()) log.WriteLine(l);
-		Click(UIResources.Instance.ShopGold.transform.Find("Gold100_Btn"));
-		log.WriteLine("gold " + PlayerDataManager.Instance.Gold + " " + string.Join(",", InAppPurchasesManager.Instance.Requested));
-		InAppPurchasesManager.Instance.PayForTests = true;
-		Click(UIResources.Instance.ShopGold.transform.Find("Gold100_Btn"));
-		log.WriteLine("gold " + PlayerDataManager.Instance.Gold + " text " + UIResources.Instance.GoldText.text);
-		log.WriteLine(Saved("playerProfileData.txt"));
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Shop); Engine.RunFrames(3);
-		log.WriteLine("after esc state " + UIStateManager.Instance.CurrentState + " shop " + shop.gameObject.activeSelf + " gold page " + UIResources.Instance.ShopGold.activeSelf);
-		Click(shop.BuySpecialButton);
-		foreach (var l in Program.ScreenTexts()) log.WriteLine(l);
-		Engine.RunFrames(30);
-		foreach (var l in Program.ScreenTexts()) log.WriteLine(l);
-		foreach (Transform o in UIResources.Instance.ShopSpecial.transform.GetChild(0)) log.WriteLine(o.name + " " + o.gameObject.activeSelf);
-		log.WriteLine(System.IO.File.ReadAllText(System.IO.Path.Combine(DataPath, "PlayerPrefs.txt")));
-		foreach (var r in Recorded()) log.WriteLine(r);
-		foreach (var e in Engine.Exceptions) log.WriteLine(e.ToString());
+		GameObject offers = OpenPage("special").transform.Find("Offers").gameObject;
+		string[] shown = Shown(offers);
+		Assert.Equal(3, shown.Length);
+		Assert.Equal(new[] { "CashVault", "GoldSack" }, shown.Take(2));
+		Assert.Contains(shown[2], new[] { "CashBag", "GoldPile" });
+		Assert.StartsWith("21:59:", offers.transform.Find("CashVault/Timer").GetComponent<Text>().text);
+		Assert.StartsWith("23:59:", offers.transform.Find(shown[2] + "/Timer").GetComponent<Text>().text);
+		Assert.Contains("GoldChest", offers.GetComponent<SpecialBonusesManager>().BonusesInReserv.Select(o => o.name));
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// What the menu's shops, profile and achievements tests share: clicks as a player makes them and saved files.
-public static class Menu
+public static class ShopUi
 {
 	/// Clicks a button the player can see, then lets the screen run a second.
 	public static void Click(Component c)
@@ -27,11 +27,11 @@ public static class Menu
 
 public class WeaponShopTests : World
 {
-	static WeaponShopScreen Open(UIStateManager.UIState state = UIStateManager.UIState.WeaponShop)
+	static WeaponShopScreen Open()
 	{
-		UIStateManager.Instance.ChangeState(state);
+		UIStateManager.Instance.ChangeState(UIStateManager.UIState.WeaponShop);
 		Engine.RunFrames(3);
-		return Menu.Res.WeaponShopScreenPrefab.GetComponent<WeaponShopScreen>();
+		return ShopUi.Res.WeaponShopScreenPrefab.GetComponent<WeaponShopScreen>();
 	}
 
 	static void Drag(float dx)
@@ -57,12 +57,12 @@ public class WeaponShopTests : World
 		Assert.Equal("1 X", shop.Multiplier.text);
 		Assert.True(shop.btnSecondaryLocked.gameObject.activeSelf);
 
-		Menu.Click(shop.NextWeaponButton);
+		ShopUi.Click(shop.NextWeaponButton);
 		Assert.Equal("5BK-MS", shop.NameWeapon.text);
 		Assert.Equal("1.5 X", shop.Multiplier.text);
-		Menu.Click(shop.PrevWeaponButton);
+		ShopUi.Click(shop.PrevWeaponButton);
 		Assert.Equal("BLADE 92", shop.NameWeapon.text);
-		Menu.Click(shop.PrevWeaponButton);
+		ShopUi.Click(shop.PrevWeaponButton);
 		Assert.Equal("GXR-160", shop.NameWeapon.text);
 		Drag(-200);
 		Assert.Equal("BLADE 92", shop.NameWeapon.text);
@@ -78,28 +78,28 @@ public class WeaponShopTests : World
 	{
 		StartToMenu();
 		WeaponShopScreen shop = Open();
-		Menu.Click(shop.NextWeaponButton);
+		ShopUi.Click(shop.NextWeaponButton);
 		Assert.True(shop.UnlockPanel.activeSelf);
 		Assert.Equal("1000", shop.PriceBuyWeapon.text);
-		Menu.Click(shop.UnlockPanel, "Buy_Btn");
-		Assert.True(Menu.Res.CashUp.activeSelf);
+		ShopUi.Click(shop.UnlockPanel, "Buy_Btn");
+		Assert.True(ShopUi.Res.CashUp.activeSelf);
 		Assert.True(shop.UnlockPanel.activeSelf);
 		Assert.DoesNotContain(Recorded(), l => l.StartsWith("RegisterPurchase"));
 
-		Menu.Res.CashUp.SetActive(false);
+		ShopUi.Res.CashUp.SetActive(false);
 		PlayerStatsBehaviour.Instance.AddCash(1200);
-		Menu.Click(shop.UnlockPanel, "Buy_Btn");
-		Assert.Equal("200", Menu.Res.CashText.text);
+		ShopUi.Click(shop.UnlockPanel, "Buy_Btn");
+		Assert.Equal("200", ShopUi.Res.CashText.text);
 		Assert.False(shop.UnlockPanel.activeSelf);
 		Assert.True(shop.primaryIsYour.activeSelf);
 		Assert.Equal("W9_CBJ-MS", PlayerDataManager.Instance.Primary);
 		Assert.Equal(1, PlayerDataManager.Instance.NASTY);
 		Assert.Contains(Recorded(), l => l.StartsWith("RegisterPurchase") && l.Contains("ItemLocation=weapons Item=5BK-MS isVirtualItem=true Value=1000 Unit=ingame_cash"));
 
-		Menu.Click(shop.PrevWeaponButton);
-		Menu.Click(shop.primaryUNLOCKED);
+		ShopUi.Click(shop.PrevWeaponButton);
+		ShopUi.Click(shop.primaryUNLOCKED);
 		Assert.Equal("W0_M9A1", PlayerDataManager.Instance.Primary);
-		Menu.Click(shop.BackButton);
+		ShopUi.Click(shop.BackButton);
 		Assert.Equal(UIStateManager.UIState.MainMenu, UIStateManager.Instance.CurrentState);
 		Assert.Contains("\"Primary\":\"W0_M9A1\"", Saved("playerWeaponData.txt"));
 		Assert.Contains("\"1\":[40,0,1,1,1,1,60,5,5,5,5,0,0]", Saved("playerWeaponData.txt"));
@@ -109,18 +109,18 @@ public class WeaponShopTests : World
 	[Fact]
 	public void StatsAreUpgradedForTheListedPricesUpToTheirMaximum()
 	{
-		Menu.Save(DataPath, "playerGameData.txt", "{\"Money\":1650,\"Energy\":60}");
+		ShopUi.Save(DataPath, "playerGameData.txt", "{\"Money\":1650,\"Energy\":60}");
 		StartToMenu();
 		WeaponShopScreen shop = Open();
-		for (int i = 0; i < 4; i++) Menu.Click(shop.rateOfFireBoostBtn);
-		Assert.Equal("250", Menu.Res.CashText.text);
+		for (int i = 0; i < 4; i++) ShopUi.Click(shop.rateOfFireBoostBtn);
+		Assert.Equal("250", ShopUi.Res.CashText.text);
 		Assert.Equal("62 / 62", shop.rateOfFireText.text);
 		Assert.False(shop.rateOfFireBoostBtn.gameObject.activeSelf);
 		Assert.True(shop.rateOfFireUpgraded.gameObject.activeSelf);
-		Menu.Click(shop.magazxineSizeBoostBtn);
+		ShopUi.Click(shop.magazxineSizeBoostBtn);
 		Assert.Equal("40 / 50", shop.magazxineSizeText.text);
-		Menu.Click(shop.magazxineSizeBoostBtn);
-		Assert.True(Menu.Res.CashUp.activeSelf);
+		ShopUi.Click(shop.magazxineSizeBoostBtn);
+		Assert.True(ShopUi.Res.CashUp.activeSelf);
 		Assert.Equal("40 / 50", shop.magazxineSizeText.text);
 		Assert.Equal(100, PlayerDataManager.Instance.Money);
 		Assert.Empty(Engine.Exceptions);
@@ -129,14 +129,14 @@ public class WeaponShopTests : World
 	[Fact]
 	public void TheLastUpgradeMarksTheWeaponFullyUpgraded()
 	{
-		Menu.Save(DataPath, "playerGameData.txt", "{\"Money\":650,\"Energy\":60}");
-		Menu.Save(DataPath, "playerWeaponData.txt", "{\"WeaponsShopStats\":{\"0\":[40,0,5,5,5,4,50,5,5,5,5,0,0]},\"Primary\":\"W0_M9A1\"}");
+		ShopUi.Save(DataPath, "playerGameData.txt", "{\"Money\":650,\"Energy\":60}");
+		ShopUi.Save(DataPath, "playerWeaponData.txt", "{\"WeaponsShopStats\":{\"0\":[40,0,5,5,5,4,50,5,5,5,5,0,0]},\"Primary\":\"W0_M9A1\"}");
 		StartToMenu();
 		WeaponShopScreen shop = Open();
 		Assert.Equal("500", shop.damageBoostBtn.transform.Find("Price").GetComponent<Text>().text);
-		Menu.Click(shop.damageBoostBtn);
+		ShopUi.Click(shop.damageBoostBtn);
 		Assert.Equal(0, PlayerDataManager.Instance.FullyDIRTYDIANA);
-		Menu.Click(shop.magazxineSizeBoostBtn);
+		ShopUi.Click(shop.magazxineSizeBoostBtn);
 		Assert.Equal(1, PlayerDataManager.Instance.FullyDIRTYDIANA);
 		Assert.Equal(0, PlayerDataManager.Instance.Money);
 	}
@@ -144,15 +144,15 @@ public class WeaponShopTests : World
 	[Fact]
 	public void WeaponsUnlockFreeFromTheirLevel()
 	{
-		Menu.Save(DataPath, "playerGameData.txt", "{\"Energy\":60,\"AvarageGameTime\":\"00:06:40\"}");
+		ShopUi.Save(DataPath, "playerGameData.txt", "{\"Energy\":60,\"AvarageGameTime\":\"00:06:40\"}");
 		StartToMenu();
 		WeaponShopScreen shop = Open();
 		Assert.Equal(2, PlayerDataManager.Instance.Level);
-		Menu.Click(shop.NextWeaponButton);
+		ShopUi.Click(shop.NextWeaponButton);
 		Assert.False(shop.UnlockPanel.activeSelf);
-		Menu.Click(shop.primaryUNLOCKED);
+		ShopUi.Click(shop.primaryUNLOCKED);
 		Assert.Equal("W9_CBJ-MS", PlayerDataManager.Instance.Primary);
-		Menu.Click(shop.NextWeaponButton);
+		ShopUi.Click(shop.NextWeaponButton);
 		Assert.Equal("PHANTOM R5", shop.NameWeapon.text);
 		Assert.True(shop.UnlockPanel.activeSelf);
 		Assert.False(shop.primaryUNLOCKED.activeSelf);
@@ -161,18 +161,18 @@ public class WeaponShopTests : World
 	[Fact]
 	public void TheSecondarySlotUnlocksForTwentyGold()
 	{
-		Menu.Save(DataPath, "playerProfileData.txt", "{\"Gold\":19}");
+		ShopUi.Save(DataPath, "playerProfileData.txt", "{\"Gold\":19}");
 		StartToMenu();
 		WeaponShopScreen shop = Open();
-		Menu.Click(shop.btnSecondaryLocked);
-		Menu.Click(Menu.Res.SecondaryPanel, "Gold_Btn");
-		Assert.True(Menu.Res.GoldUp.activeSelf);
+		ShopUi.Click(shop.btnSecondaryLocked);
+		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Gold_Btn");
+		Assert.True(ShopUi.Res.GoldUp.activeSelf);
 		Assert.Equal(0, PlayerDataManager.Instance.weaponCount);
 
 		PlayerStatsBehaviour.Instance.AddGold(1);
-		Menu.Click(Menu.Res.SecondaryPanel, "Gold_Btn");
+		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Gold_Btn");
 		Assert.Equal(2, PlayerDataManager.Instance.weaponCount);
-		Assert.Equal("0", Menu.Res.GoldText.text);
+		Assert.Equal("0", ShopUi.Res.GoldText.text);
 		Assert.Equal("RAIL GUN", shop.NameWeapon.text);
 		Assert.True(shop.btnSecondaryUNLOCKED.gameObject.activeSelf);
 		Assert.Contains(Recorded(), l => l.Contains("ItemLocation=WEAPONS Item=UNLOCK SPECIAL isVirtualItem=true Value=20 Unit=gold"));
@@ -184,13 +184,13 @@ public class WeaponShopTests : World
 	{
 		StartToMenu();
 		WeaponShopScreen shop = Open();
-		Menu.Click(shop.btnSecondaryLocked);
-		Menu.Click(Menu.Res.SecondaryPanel, "Dollar_Btn");
+		ShopUi.Click(shop.btnSecondaryLocked);
+		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Dollar_Btn");
 		Assert.Equal(0, PlayerDataManager.Instance.weaponCount);
 		Assert.DoesNotContain(Recorded(), l => l.StartsWith("RegisterPurchase"));
 
 		InAppPurchasesManager.Instance.PayForTests = true;
-		Menu.Click(Menu.Res.SecondaryPanel, "Dollar_Btn");
+		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Dollar_Btn");
 		Assert.Equal(2, PlayerDataManager.Instance.weaponCount);
 		Assert.Contains(Recorded(), l => l.Contains("ItemLocation=WEAPONS Item=UNLOCK SPECIAL isVirtualItem=true Value=0.99 Unit=dollar"));
 	}
@@ -198,25 +198,29 @@ public class WeaponShopTests : World
 	[Fact]
 	public void ASpecialWeaponIsBoughtWithGoldAndItsAmmoByPacks()
 	{
-		Menu.Save(DataPath, "playerWeaponData.txt", "{\"weaponCount\":2,\"Primary\":\"W0_M9A1\",\"Secondary\":\"\"}");
-		Menu.Save(DataPath, "playerProfileData.txt", "{\"Gold\":80}");
+		ShopUi.Save(DataPath, "playerProfileData.txt", "{\"Gold\":100}");
 		StartToMenu();
 		WeaponShopScreen shop = Open();
-		Menu.Click(shop.btnSecondaryUNLOCKED);
+		ShopUi.Click(shop.btnSecondaryLocked);
+		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Gold_Btn");
 		Assert.Equal("RAIL GUN", shop.NameWeapon.text);
 		Assert.Equal("20", shop.PriceBuyWeapon.text);
-		Menu.Click(shop.UnlockPanel, "Buy_Btn");
+		ShopUi.Click(shop.UnlockPanel, "Buy_Btn");
 		Assert.Equal(MenuScene.Weapons[10, 1], PlayerDataManager.Instance.Secondary);
 		Assert.True(shop.secondaryIsYour.activeSelf);
 		Assert.Contains(Recorded(), l => l.Contains("ItemLocation=weapons Item=RAIL GUN isVirtualItem=true Value=20 Unit=gold"));
+		ShopUi.Click(shop.btnPrimaryUNLOCKED);
+		Assert.Equal("BLADE 92", shop.NameWeapon.text);
+		ShopUi.Click(shop.btnSecondaryUNLOCKED);
+		Assert.Equal("RAIL GUN", shop.NameWeapon.text);
 
-		Menu.Click(shop.lightningAmmoBoostBtn);
+		ShopUi.Click(shop.lightningAmmoBoostBtn);
 		Assert.Equal(new[] { "75", "250", "350" }, shop.ShopCostText.Select(t => t.text));
-		Menu.Click(Menu.Res.ShopBulletsUp, "Ammo50_Btn");
+		ShopUi.Click(ShopUi.Res.ShopBulletsUp, "Ammo50_Btn");
 		Assert.Equal("250", shop.lightningAmmoText.text);
-		Assert.Equal("10", Menu.Res.GoldText.text);
-		Menu.Click(Menu.Res.ShopBulletsUp, "Ammo70_Btn");
-		Assert.True(Menu.Res.GoldUp.activeSelf);
+		Assert.Equal("10", ShopUi.Res.GoldText.text);
+		ShopUi.Click(ShopUi.Res.ShopBulletsUp, "Ammo50_Btn");
+		Assert.True(ShopUi.Res.GoldUp.activeSelf);
 		Assert.Equal("250", shop.lightningAmmoText.text);
 		Assert.Empty(Engine.Exceptions);
 	}

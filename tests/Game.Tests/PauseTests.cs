@@ -1,0 +1,64 @@
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class PauseTests : LevelWorld
+{
+	static PausePopup Popup { get { return Hud.pausePopUp.GetComponent<PausePopup>(); } }
+
+	[Fact]
+	public void ThePauseButtonSavesAndPausesAndResumeGoesOnWithAClockThatLeftThePauseOut()
+	{
+		SavePlayer("\"Energy\":60");
+		StartLevel();
+		Fire(true);
+		Engine.RunFrame(0.05f);
+		Fire(false);
+		Hud.pauseButton.onClick.Invoke();
+		Assert.Contains("\"Energy\":50,", Saved("playerGameData.txt"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Popup.gameObject.activeInHierarchy);
+		Assert.True(UIStateManager.Instance.paused);
+
+		Thread.Sleep(1200);
+		Engine.RunFrames(5, 0.05f);
+		Popup.ResumeButton.onClick.Invoke();
+		Engine.RunFrames(2, 0.05f);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Popup.gameObject.activeInHierarchy);
+		Assert.Equal("00:00", HudText("TimeAmountText"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void EscapeInAGamePausesAndResumes()
+	{
+		StartLevel();
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrame(0.05f);
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Popup.gameObject.activeInHierarchy);
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrame(0.05f);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Popup.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void MainMenuFromThePauseGoesBackToTheMenuSceneFromWhereALevelStartsAgain()
+	{
+		StartLevel();
+		Hud.pauseButton.onClick.Invoke();
+		Popup.MainMenuButton.onClick.Invoke();
+		Assert.True(Engine.RunUntil(Program.MenuShown, 3000));
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(PlayerDataManager.Instance.isGameStarted);
+
+		OpenLevel(4);
+		Assert.Equal("Level4", Application.loadedLevelName);
+		Assert.Equal(2, PlayerDataManager.Instance.CounterOfPlayedGame);
+		Engine.RunFrames(100, 0.05f);
+		Assert.Empty(Engine.Exceptions);
+	}
+}
