@@ -157,7 +157,7 @@ public class GameOverScreen : MonoBehaviour, IScreen
         TimeToBlizzareText.text = PlayerDataManager.Instance.Timer;
         CheckRecords();
         // LevelsTime keeps only the best survival time per menu level.
-        if (PlayerDataManager.Instance.TimeNumberValue > PlayerDataManager.Instance.LevelsTime[PlayerDataManager.Instance.MenuNum])
+        if (!PlayerDataManager.Instance.LevelsTime.ContainsKey(PlayerDataManager.Instance.MenuNum) || PlayerDataManager.Instance.TimeNumberValue > PlayerDataManager.Instance.LevelsTime[PlayerDataManager.Instance.MenuNum])
         {
             PlayerDataManager.Instance.LevelsTime[PlayerDataManager.Instance.MenuNum] = PlayerDataManager.Instance.TimeNumberValue;
         }

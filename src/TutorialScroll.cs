@@ -100,10 +100,10 @@ public class TutorialScroll : MonoBehaviour
                     break;
                 }
 
-                yield return new WaitForSeconds(0.01f);
+                yield return new WaitForSecondsRealtime(0.01f);
                 _scrollbar.value += defer;
             }
-            yield return new WaitForSeconds(0.01f);
+            yield return new WaitForSecondsRealtime(0.01f);
             _scrollbar.value = controlValue;
         }
         else
@@ -114,10 +114,10 @@ public class TutorialScroll : MonoBehaviour
                 {
                     break;
                 }
-                yield return new WaitForSeconds(0.01f);
+                yield return new WaitForSecondsRealtime(0.01f);
                 _scrollbar.value += defer;
             }
-            yield return new WaitForSeconds(0.01f);
+            yield return new WaitForSecondsRealtime(0.01f);
             _scrollbar.value = controlValue;
         }
     }
@@ -136,7 +136,7 @@ public class TutorialScroll : MonoBehaviour
 
     IEnumerator EndMoveScrollbar(bool state)
     {
-        yield return new WaitForSeconds(0.3f);
+        yield return new WaitForSecondsRealtime(0.3f);
         // Bands are above 0.83 to 1, above 0.6 to 0.75, above 0.4 to 0.5, above 0.15 to 0.25, and
         // otherwise 0.001. The last target lies below the 0.025 threshold, so CheckValues hides
         // skip there.

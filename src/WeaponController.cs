@@ -341,6 +341,18 @@ public class WeaponController : MonoBehaviour {
         gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(_type, _playerManager.WeaponsShopStats[numPrimary][0] * Pack);
 
     }
+    /// <summary>
+    /// The kit's weapon handler sends this for each shot fired, counted for the round by the weapon
+    /// held.
+    /// </summary>
+    void OnShotFired()
+    {
+        PlayerDataManager.Instance.Fire();
+        if (isPrimary)
+            PlayerStatsBehaviour.Instance.shotsCountsP++;
+        else
+            PlayerStatsBehaviour.Instance.shotsCountsS++;
+    }
     void Update()
     {
         

@@ -29,6 +29,8 @@ public static class LevelScene
 		Transform player = Player(res);
 		Hud(res, player);
 		World(res, player, index);
+		LevelParts.Add(res);
+		LevelProps.Build(res);
 	}
 
 	// ---- The player: on a tower, his camera with the weapons below it ----
@@ -582,9 +584,9 @@ public static class LevelScene
 	// ---- Played by hand (the host's "play N") ----
 
 	/// From the main menu: opens the level choice, clicks level's button, and once the HUD shows plays seconds of real
-	/// time with the fire button held, aiming at the nearest zombie's head (at the sky when there is none); prints the
-	/// HUD's texts every 10 s.
-	public static void Play(int level, float seconds)
+	/// time with the fire button held (unless idle), aiming at the nearest zombie's head (at the sky when there is none);
+	/// prints the HUD's texts every 10 s, and the game-over screen's texts when the human's death ends the game.
+	public static void Play(int level, float seconds, bool idle = false)
 	{
 		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
 		UIResources.Instance.SelectLevelScreenPrefab.transform.Find("Level" + level + "_Btn").GetComponent<Button>().onClick.Invoke();
@@ -597,7 +599,7 @@ public static class LevelScene
 		}
 		System.Console.WriteLine("Level " + Application.loadedLevelName + ", screen " + UIStateManager.Instance.CurrentState);
 		var fire = UIGameResources.Instance.GameScreen.transform.Find("TouchControls/Fire").gameObject;
-		fire.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown, null);
+		if (!idle) fire.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown, null);
 		var clock = System.Diagnostics.Stopwatch.StartNew();
 		for (int frame = 1; frame <= seconds * 30; frame++)
 		{
@@ -606,6 +608,7 @@ public static class LevelScene
 			Transform eye = Camera.main.transform;
 			AimAt(target != null ? target.head.transform.position : eye.position + UIGameResources.Instance.Player.forward * 10 + Vector3.up * 10);
 			Engine.RunFrame(1f / 30);
+			if (LevelParts.Over(frame / 30f)) break;
 			if (frame % 300 == 0)
 				System.Console.WriteLine(string.Format("{0,3} s: ", frame / 30) + string.Join(", ", Program.ScreenTexts().Where(t => t.StartsWith("GameScreen/")).Select(t => t.Substring(11)).ToArray()));
 			int wait = (int)(frame * 1000 / 30f - clock.ElapsedMilliseconds);

@@ -36,7 +36,7 @@ public static class MenuBonuses
 	}
 
 	/// A hidden popup with its message and the reward coin shown on success.
-	static SharingInfoPanelPopup SharingPopup(string name, Transform canvas)
+	public static SharingInfoPanelPopup SharingPopup(string name, Transform canvas)
 	{
 		GameObject go = GameObject.CreateUI(name, canvas);
 		var popup = go.AddComponent<SharingInfoPanelPopup>();

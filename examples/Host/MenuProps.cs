@@ -20,6 +20,13 @@ public static class MenuProps
 		foreach (string name in SliderNames) Slider(res.Options.transform, name);
 
 		var clicker = Builder.Add<Clicker>(res.MainMenuScreenPrefab);
+		// The tutorial, from the level choice (it ends there) and from the options (it ends back in them).
+		Button tutorial = Builder.Widget<Button>("Tutorial_Btn", res.SelectLevelScreenPrefab.transform);
+		tutorial.GetComponentInChildren<Text>(true).text = "TUTORIAL";
+		tutorial.onClick.AddListener(clicker.OpenTutorialChangeLevel);
+		tutorial = Builder.Widget<Button>("Tutorial_Btn", res.Options.transform);
+		tutorial.GetComponentInChildren<Text>(true).text = "TUTORIAL";
+		tutorial.onClick.AddListener(clicker.OpenTutorialOptions);
 		Button play = Builder.Widget<Button>("Play_Btn", res.MainMenuScreenPrefab.transform);
 		play.GetComponentInChildren<Text>(true).text = "PLAY";
 		Builder.Add<ButtonPressed>(play.transform.GetChild(0).gameObject);

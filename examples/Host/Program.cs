@@ -18,8 +18,9 @@ public static class Program
 		}
 		Console.WriteLine("Screen: " + UIStateManager.Instance.CurrentState);
 		foreach (string line in ScreenTexts()) Console.WriteLine(line);
-		// "play N [seconds]": starts level N from the level choice and plays it with the fire button held (LevelScene.Play).
-		if (args.Length > 1 && args[0] == "play") LevelScene.Play(int.Parse(args[1]), args.Length > 2 ? float.Parse(args[2]) : 60);
+		// "play N [seconds] [idle]": starts level N from the level choice and plays it with the fire button held, or never
+		// pressed with "idle" (the zombies reach the human and his death ends the game) (LevelScene.Play).
+		if (args.Length > 1 && args[0] == "play") LevelScene.Play(int.Parse(args[1]), args.Length > 2 ? float.Parse(args[2]) : 60, args.Contains("idle"));
 		Application.Quit();
 		return Engine.Exceptions.Count == 0 ? 0 : 2;
 	}
@@ -27,7 +28,7 @@ public static class Program
 	/// Whether the splash is gone and the main menu shows.
 	public static bool MenuShown()
 	{
-		return UIResources.Instance != null && UIResources.Instance.canvas.gameObject.activeSelf && !UIResources.Instance.SplashScreen.activeSelf
+		return Application.loadedLevel == 0 && UIResources.Instance != null && UIResources.Instance.canvas.gameObject.activeSelf && !UIResources.Instance.SplashScreen.activeSelf
 			&& UIStateManager.Instance != null && UIStateManager.Instance.CurrentState == UIStateManager.UIState.MainMenu;
 	}
 

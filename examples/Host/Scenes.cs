@@ -12,6 +12,7 @@ public static class Scenes
 		{
 			if (index == 0) MenuScene.Build();
 			else if (index <= 4) LevelScene.Build(index, name);
+			if (index == 3) TutorialScene.Build();
 		};
 	}
 

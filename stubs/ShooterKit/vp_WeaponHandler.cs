@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// Holds the weapons below the player (in hierarchy order) and wields one of them. Indexes are
 /// 1-based; 0 means no weapon. While the player's Attack is active the current weapon fires every
-/// FireRate seconds, each shot taking one unit from its bank; an empty bank starts a Reload.
+/// FireRate seconds, each shot taking one unit from its bank and sending "OnShotFired" to this
+/// object's scripts; an empty bank starts a Reload.
 /// Until a weapon is chosen (StartWeapon or SetWeapon), the first weapon the player is given (the
 /// first unit bank given to the inventory) is wielded.
 /// </summary>
@@ -109,6 +110,7 @@ public class vp_WeaponHandler : MonoBehaviour
 		}
 		m_NextFireTime = Time.time + weapon.FireRate;
 		weapon.Fire();
+		SendMessage("OnShotFired", SendMessageOptions.DontRequireReceiver);
 	}
 }
 

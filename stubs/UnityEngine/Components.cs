@@ -56,6 +56,26 @@ namespace UnityEngine
 		public Material[] materials { get { return m_Materials; } set { m_Materials = value; } }
 		public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		bool seen;
+
+		// Rendering's part, after LateUpdate: a renderer is visible while its centre is within an enabled camera's view; a
+		// change sends OnBecameVisible or OnBecameInvisible to its object.
+		internal static void UpdateVisibility()
+		{
+			Camera[] cameras = Camera.allCameras;
+			foreach (Renderer r in FindObjectsOfType<Renderer>())
+			{
+				if (!r.enabled) continue;
+				r.isVisible = cameras.Any(c =>
+				{
+					Vector3 v = c.WorldToViewportPoint(r.bounds.center);
+					return v.z > c.nearClipPlane && v.z < c.farClipPlane && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1;
+				});
+				if (r.isVisible == r.seen) continue;
+				r.seen = r.isVisible;
+				Engine.SendMessage(r.gameObject, r.seen ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+			}
+		}
 	}
 
 	public class MeshRenderer : Renderer { }

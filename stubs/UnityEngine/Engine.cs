@@ -262,6 +262,7 @@ namespace UnityEngine
 				StepCoroutines(false);
 				foreach (MonoBehaviour b in Behaviours().Where(x => x.started).ToArray())
 					if (b.isActiveAndEnabled && !b.destroyed) Call(b, "LateUpdate");
+				Renderer.UpdateVisibility();
 				StepCoroutines(true);
 				DestroyDue();
 				AsyncOperation.StepAll();
@@ -483,7 +484,7 @@ namespace UnityEngine
 			WaitForSeconds ws = waitFor as WaitForSeconds;
 			if (ws != null) return Time.time >= ws.until;
 			WaitForSecondsRealtime wr = waitFor as WaitForSecondsRealtime;
-			if (wr != null) return Time.realtimeSinceStartup >= wr.until;
+			if (wr != null) return Time.unscaledTime >= wr.until;
 			Coroutine co = waitFor as Coroutine;
 			if (co != null) return co.done;
 			AsyncOperation ao = waitFor as AsyncOperation;
@@ -511,7 +512,7 @@ namespace UnityEngine
 				WaitForSeconds ws = cur as WaitForSeconds;
 				if (ws != null) ws.until = Time.time + ws.seconds;
 				WaitForSecondsRealtime wr = cur as WaitForSecondsRealtime;
-				if (wr != null) wr.until = Time.realtimeSinceStartup + wr.seconds;
+				if (wr != null) wr.until = Time.unscaledTime + wr.seconds;
 				if (cur is WaitForEndOfFrame) resumeFrame = Time.frameCount;
 				return;
 			}
