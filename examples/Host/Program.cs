@@ -21,6 +21,8 @@ public static class Program
 		// "play N [seconds] [idle]": starts level N from the level choice and plays it with the fire button held, or never
 		// pressed with "idle" (the zombies reach the human and his death ends the game) (LevelScene.Play).
 		if (args.Length > 1 && args[0] == "play") LevelScene.Play(int.Parse(args[1]), args.Length > 2 ? float.Parse(args[2]) : 60, args.Contains("idle"));
+		// "tutorial": the level choice's Tutorial button, every step with Next, then Continue (TutorialScene.Play).
+		if (args.Length > 0 && args[0] == "tutorial") TutorialScene.Play();
 		Application.Quit();
 		return Engine.Exceptions.Count == 0 ? 0 : 2;
 	}

@@ -105,6 +105,44 @@ public static class TutorialScene
 		return intro;
 	}
 
+	// ---- Played by hand (the host's "tutorial") ----
+
+	/// From the main menu: the level choice's Tutorial button, the intro pages dragged to the last, PLAY, then every step
+	/// with its Next button (printing its text and the time scale), and Continue back to the level choice.
+	public static void Play()
+	{
+		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
+		UIResources.Instance.SelectLevelScreenPrefab.transform.Find("Tutorial_Btn").GetComponent<Button>().onClick.Invoke();
+		if (!Engine.RunUntil(() => Application.loadedLevel == 3 && GameObject.Find("Tutorial") != null, 100))
+		{
+			System.Console.Error.WriteLine("The tutorial did not start.");
+			return;
+		}
+		Engine.RunFrames(3);
+		Transform tutorial = GameObject.Find("Tutorial").transform;
+		var pages = tutorial.Find("Intro").GetComponent<Scrollbar>();
+		tutorial.Find("Intro").GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown, null);
+		pages.value = 0.1f;
+		tutorial.Find("Intro").GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp, null);
+		Engine.RunFrames(30);
+		System.Console.WriteLine(string.Format("Intro pages at {0:0.000}: SKIP {1}, PLAY {2}, time scale {3}", pages.value,
+			tutorial.Find("Intro/Skip_Btn").gameObject.activeSelf, tutorial.Find("Intro/Play_Btn").gameObject.activeSelf, Time.timeScale));
+		tutorial.Find("Intro/Play_Btn").GetComponent<Button>().onClick.Invoke();
+		Engine.RunUntil(() => Time.timeScale == 0, 300);
+		Text say = tutorial.Find("TextPanel/Text").GetComponent<Text>();
+		for (int step = 1; step <= 14; step++)
+		{
+			Engine.RunFrames(10);
+			string pointers = string.Join(" ", Pointers.Where(p => tutorial.Find("Pointer" + p).gameObject.activeSelf).ToArray());
+			System.Console.WriteLine(string.Format("Step {0,2}: {1} [{2}] time scale {3}", step,
+				say.gameObject.activeInHierarchy ? say.text.Replace('\n', ' ') : "(end panel)", pointers, Time.timeScale));
+			Transform next = tutorial.Find(step == 1 ? "First_Next_Btn" : step == 14 ? "EndPanel/Continue_Btn" : "Next_Btn");
+			next.GetComponent<Button>().onClick.Invoke();
+		}
+		Engine.RunUntil(() => Application.loadedLevel == 0 && UIResources.Instance.canvas.gameObject.activeSelf, 300);
+		System.Console.WriteLine("Back in scene " + Application.loadedLevelName + ", screen " + UIStateManager.Instance.CurrentState);
+	}
+
 	static GameObject Button(Transform parent, string name, string label, UnityEngine.Events.UnityAction click)
 	{
 		Button button = Builder.Widget<Button>(name, parent);

@@ -82,7 +82,9 @@ public class TutorialTests : LevelWorld
 		var finger = (RectTransform)Part("PointerBeacons/Finger").transform;
 		Assert.NotEqual(0, finger.anchoredPosition.y);
 		Assert.InRange(finger.anchoredPosition.y, -20 - 85 * 0.15f, 85 * 0.15f);
-		Assert.InRange(Part("PointerBeacons/Arrow").transform.localScale.y, 1 - 0.18f, 1.3f + 0.18f);
+		float pulse = Part("PointerBeacons/Arrow").transform.localScale.y;
+		Assert.NotEqual(1, pulse);
+		Assert.InRange(pulse, 1 - 0.18f, 1.3f + 0.18f);
 
 		Click("Prev_Btn");
 		Assert.StartsWith("THIS IS DAN.", Say);
