@@ -155,13 +155,15 @@ public class PowerUpsManager : MonoBehaviour {
 
 	/// <summary>
 	/// Each call reveals one random box and removes it from the list, so the same box is never
-	/// picked twice; once the list is empty, Random.Range(0,0) returns 0 and the index throws.
+	/// picked twice; while every box is out (none shot down yet), no box is shown.
 	/// </summary>
 	void PlusPowerAndSpown (PowerUps ups) {
 		
-		idPowerUp = Random.Range(0,UIGameResources.Instance.PowerUpBox.Count);
-		UIGameResources.Instance.PowerUpBox[idPowerUp].gameObject.SetActive (true);
-		UIGameResources.Instance.PowerUpBox.RemoveAt (idPowerUp);
+		if (UIGameResources.Instance.PowerUpBox.Count > 0) {
+			idPowerUp = Random.Range(0,UIGameResources.Instance.PowerUpBox.Count);
+			UIGameResources.Instance.PowerUpBox[idPowerUp].gameObject.SetActive (true);
+			UIGameResources.Instance.PowerUpBox.RemoveAt (idPowerUp);
+		}
 		Spown ();
 	}
 

@@ -7,7 +7,6 @@ using Xunit;
 public class GameOverTests : LevelWorld
 {
 	static GameOverScreen Screen { get { return UIGameResources.Instance.GameOverScreenPrefab.GetComponent<GameOverScreen>(); } }
-	static string Text(Text text) { return text.text; }
 	static void Click(GameObject button) { button.GetComponent<Button>().onClick.Invoke(); }
 
 	/// Level 1 from the menu of a player with this energy, the waves held.
@@ -50,13 +49,13 @@ public class GameOverTests : LevelWorld
 		GameOverScreen screen = Screen;
 		Assert.True(screen.gameObject.activeInHierarchy);
 		Assert.False(Hud.gameObject.activeInHierarchy);
-		Assert.Equal("02:05", Text(screen.TimeToBlizzareText));
-		Assert.Equal("$ 129", Text(screen.EarnedCashText));
-		Assert.Equal("2", Text(screen.RoundKillsText));
-		Assert.Equal("1", Text(screen.HeadshotsText));
-		Assert.Equal("0", Text(screen.ActivatedBeaconsText));
-		Assert.Equal("4", Text(screen.PrimaryWeaponText));
-		Assert.Equal("/5", Text(screen.PrimaryWeaponTextShooted));
+		Assert.Equal("02:05", screen.TimeToBlizzareText.text);
+		Assert.Equal("$ 129", screen.EarnedCashText.text);
+		Assert.Equal("2", screen.RoundKillsText.text);
+		Assert.Equal("1", screen.HeadshotsText.text);
+		Assert.Equal("0", screen.ActivatedBeaconsText.text);
+		Assert.Equal("4", screen.PrimaryWeaponText.text);
+		Assert.Equal("/5", screen.PrimaryWeaponTextShooted.text);
 		Assert.True(screen.KillsRecordImage.activeSelf && screen.TimeRecordmage.activeSelf);
 		Assert.False(screen.HeadshotsRecordImage.activeSelf || screen.BeaconRecordImage.activeSelf);
 		Assert.True(screen.ClaimButton.activeSelf);
@@ -87,7 +86,7 @@ public class GameOverTests : LevelWorld
 		Fire(false);
 		Over();
 		Click((GameObject)typeof(GameOverScreen).GetField(button).GetValue(Screen));
-		if (level == 0) Assert.True(Engine.RunUntil(() => Application.loadedLevel == 0 && Program.MenuShown(), 3000));
+		if (level == 0) Assert.True(Engine.RunUntil(Program.MenuShown, 3000));
 		else Assert.True(Engine.RunUntil(() => Application.loadedLevel == 1 && Hud.gameObject.activeInHierarchy && !UIGameResources.Instance.GameOverScreenPrefab.activeInHierarchy, 100));
 		Assert.Equal(level, Application.loadedLevel);
 		Assert.Equal(level == 1 ? 2 : 1, PlayerDataManager.Instance.CounterOfPlayedGame);

@@ -136,4 +136,19 @@ public class PowerUpTests : LevelWorld
 		Assert.Equal("com.talrozo.savedan.smush2", InAppPurchasesManager.Instance.Requested.Last());
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void WithEveryBoxStillUpAFullRoundOfBeaconsShowsNoneAndTheBeaconsStillRefresh()
+	{
+		Start();
+		for (int i = 0; i < 3; i++) PowerUpsManager.Instance.TackeUps(PowerUpsManager.PowerUps.GuysKitten);
+		var beacons = Object.FindObjectOfType<SignalBeaconsSpowner>();
+		foreach (ActivateSignals beacon in beacons.signals) beacon.EndActivate();
+		// What the human asks for his next way once he has activated the third.
+		Assert.Null(beacons.GetFreeSignalPoint(Vector3.zero));
+		Assert.Equal(3, GameObject.Find("PowerUpBoxes").GetComponentsInChildren<DestroyPowerUpBox>().Length);
+		Engine.RunFrames(201, 0.05f);
+		Assert.All(beacons.signals, b => Assert.False(b.isActive));
+		Assert.Empty(Engine.Exceptions);
+	}
 }
