@@ -340,7 +340,6 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip c, float volumeScale) { oneShots.Add(c); }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
 		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
-		void OnEnable() { if (playOnAwake && clip != null) Play(); }
 	}
 
 	public class AudioListener : Behaviour
