@@ -249,7 +249,7 @@ public static class LevelScene
 		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 	}
 
-	static EventTrigger.Entry Entry(EventTriggerType type, System.Action action)
+	public static EventTrigger.Entry Entry(EventTriggerType type, System.Action action)
 	{
 		var entry = new EventTrigger.Entry { eventID = type };
 		entry.callback.AddListener(data => action());
@@ -583,12 +583,12 @@ public static class LevelScene
 
 	// ---- Played by hand (the host's "play N") ----
 
-	/// From the main menu: opens the level choice, clicks level's button, and once the HUD shows plays seconds of real
+	/// From the main menu: opens the level choice with PLAY, clicks level's button, and once the HUD shows plays seconds of real
 	/// time with the fire button held (unless idle), aiming at the nearest zombie's head (at the sky when there is none);
 	/// prints the HUD's texts every 10 s, and the game-over screen's texts when the human's death ends the game.
 	public static void Play(int level, float seconds, bool idle = false)
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
+		UIResources.Instance.MainMenuScreenPrefab.transform.Find("Play_Btn").GetComponent<Button>().onClick.Invoke();
 		UIResources.Instance.SelectLevelScreenPrefab.transform.Find("Level" + level + "_Btn").GetComponent<Button>().onClick.Invoke();
 		Engine.RunFrame(1f / 30);
 		foreach (Text tip in UIResources.Instance.LoadScreen.GetComponentsInChildren<Text>()) System.Console.WriteLine("Loading: " + tip.text.Trim().Replace('\n', ' '));

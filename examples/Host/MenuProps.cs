@@ -27,20 +27,28 @@ public static class MenuProps
 		tutorial = Builder.Widget<Button>("Tutorial_Btn", res.Options.transform);
 		tutorial.GetComponentInChildren<Text>(true).text = "TUTORIAL";
 		tutorial.onClick.AddListener(clicker.OpenTutorialOptions);
-		Button play = Builder.Widget<Button>("Play_Btn", res.MainMenuScreenPrefab.transform);
-		play.GetComponentInChildren<Text>(true).text = "PLAY";
-		Builder.Add<ButtonPressed>(play.transform.GetChild(0).gameObject);
-		Button shop = Builder.Widget<Button>("Shop_Btn", res.MainMenuScreenPrefab.transform);
-		shop.GetComponentInChildren<Text>(true).text = "SHOP";
-		shop.onClick.AddListener(() =>
+		Button play = Opens(res.MainMenuScreenPrefab, "Play_Btn", "PLAY", UIStateManager.UIState.LevelSelect, res.SelectLevelScreenPrefab);
+		var playLabel = Builder.Add<ButtonPressed>(play.transform.GetChild(0).gameObject);
+		Pointer(play.gameObject, () => playLabel.ChangeColor(true), () => { playLabel.ChangeColor(false); playLabel.Unholded(); });
+		Opens(res.MainMenuScreenPrefab, "Shop_Btn", "SHOP", UIStateManager.UIState.Shop, res.ShopScreenPrefab);
+		Opens(res.MainMenuScreenPrefab, "Profile_Btn", "PROFILE", UIStateManager.UIState.Profile, res.ProfileScreenPrefab);
+		Opens(res.MainMenuScreenPrefab, "Achievements_Btn", "ACHIEVEMENTS", UIStateManager.UIState.Achievements, res.AchievementsScreenPrefab);
+		// The options popup over the main menu, closed by its Close button (back to the main menu) or Escape.
+		Button options = Builder.Widget<Button>("Options_Btn", res.MainMenuScreenPrefab.transform);
+		options.GetComponentInChildren<Text>(true).text = "OPTIONS";
+		options.onClick.AddListener(() =>
 		{
-			UIStateManager.Instance.ChangeState(UIStateManager.UIState.Shop);
-			UIStateManager.Instance.AddToHistory(new[] { res.MainMenuScreenPrefab, res.ShopScreenPrefab }, new[] { false, true }, UIStateManager.UIState.Shop);
+			MenuEntry();
+			res.Options.SetActive(true);
+			UIStateManager.Instance.AH_OptionsPopUp(true);
 		});
+		Builder.Widget<Button>("Close_Btn", res.Options.transform).onClick.AddListener(() => UIStateManager.Instance.StateMainMenu());
 		Button quit = Builder.Widget<Button>("Quit_Btn", res.ExitPopUp.transform);
 		quit.GetComponentInChildren<Text>(true).text = "QUIT";
 		quit.onClick.AddListener(clicker.Quit);
-		Builder.Add<UniButtonPressed>(quit.gameObject).pressedColor = Color.yellow;
+		var quitPressed = Builder.Add<UniButtonPressed>(quit.gameObject);
+		quitPressed.pressedColor = Color.yellow;
+		Pointer(quit.gameObject, quitPressed.PressButton, quitPressed.UnpressButton);
 		Image badge = Builder.Widget<Image>("New_Badge", res.MainMenuScreenPrefab.transform);
 		Builder.Widget<Text>("Text", badge.transform).text = "NEW";
 		Builder.Add<Blinker_TimescaleIndep>(badge.gameObject).blinkTime = 0.5f;
@@ -68,6 +76,36 @@ public static class MenuProps
 		var meshes = Builder.Add<DestroyChildrenMeshes>("PropsColliders");
 		meshes.props = props;
 		meshes.parent_ = meshes.transform;
+	}
+
+	/// A button that opens a screen as the scene's inspector calls do: the state change, then its history entry (the screen
+	/// left hidden, the one opened shown), so Back and Escape return.
+	public static Button Opens(GameObject from, string name, string text, UIStateManager.UIState state, GameObject screen)
+	{
+		Button button = Builder.Widget<Button>(name, from.transform);
+		button.GetComponentInChildren<Text>(true).text = text;
+		button.onClick.AddListener(() =>
+		{
+			if (from == UIResources.Instance.MainMenuScreenPrefab) MenuEntry();
+			UIStateManager.Instance.ChangeState(state);
+			UIStateManager.Instance.AddToHistory(new[] { from, screen }, new[] { false, true }, state);
+		});
+		return button;
+	}
+
+	/// The main menu's own history entry, as Escape records it there, beneath what a main-menu button opens.
+	static void MenuEntry()
+	{
+		UIResources res = UIResources.Instance;
+		UIStateManager.Instance.AddToHistory(new[] { res.MainMenuScreenPrefab, res.PlayerPrefab, res.TopMenuScreenPrefab }, new[] { true, true, true }, UIStateManager.UIState.MainMenu);
+	}
+
+	/// The pointer down and up entries of an object's EventTrigger.
+	static void Pointer(GameObject go, System.Action down, System.Action up)
+	{
+		var trigger = go.AddComponent<EventTrigger>();
+		trigger.triggers.Add(LevelScene.Entry(EventTriggerType.PointerDown, down));
+		trigger.triggers.Add(LevelScene.Entry(EventTriggerType.PointerUp, up));
 	}
 
 	/// A stepped slider named after its setting: child 0 its back with a button for each quarter step, children 1 to 4

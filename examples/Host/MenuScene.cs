@@ -39,17 +39,20 @@ public static class MenuScene
 			gun.SetActive(false); // hidden until the weapon shop shows one
 			weaponList.weapons.Add(gun);
 		}
+		// He runs in from the side (Point1) to his spot in front of the camera (Point0); a tap on his body plays his next move.
+		guy.transform.localPosition = new Vector3(4, -1, 8);
+		var body = guy.AddComponent<BoxCollider>();
+		body.center = new Vector3(0, 1, 0);
+		body.size = new Vector3(1, 2, 1);
 		var guyScript = Builder.Add<GuyMainMenu>(guy);
 		Builder.Path(guy.transform, "Poker/Chips").AddComponent<MeshRenderer>();
 		Builder.Path(guy.transform, "Gun/Model").AddComponent<MeshRenderer>();
 		guyScript.Poker = guy.transform.Find("Poker").gameObject;
 		guyScript.Gun = guy.transform.Find("Gun").gameObject;
 		guyScript.Points.Add(Builder.Object("Point0", guyAndCam.transform).transform);
-		Builder.Path(guy.transform, "Poker/Chips").AddComponent<MeshRenderer>();
-		Builder.Path(guy.transform, "Gun/Model").AddComponent<MeshRenderer>();
-		guyScript.Poker = guy.transform.Find("Poker").gameObject;
-		guyScript.Gun = guy.transform.Find("Gun").gameObject;
+		guyScript.Points[0].localPosition = new Vector3(0, -1, 6);
 		guyScript.Points.Add(Builder.Object("Point1", guyAndCam.transform).transform);
+		guyScript.Points[1].localPosition = new Vector3(3, -1, 7);
 
 		GameObject canvas = GameObject.CreateUI("Canvas");
 		canvas.AddComponent<Canvas>();
@@ -102,6 +105,7 @@ public static class MenuScene
 		video.splashScreen = splash;
 		video.profile = profile;
 		Builder.Add<ObbFileLoaderSystem>("ObbFileLoaderSystem");
+		Builder.Add<ShadowsController>("ShadowsController");
 		MenuProps.Build(res, camera);
 		MenuShops.Build(res);
 		MenuBonuses.Build(res);

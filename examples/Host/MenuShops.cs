@@ -27,6 +27,12 @@ public static class MenuShops
 		data.UpgradeProfilePrices = new System.Collections.Generic.List<int> { 500, 1000, 2000, 3000, 5000, 8000, 12000, 20000 };
 		var stats = GameObject.Find("PlayerStats").GetComponent<PlayerStatsBehaviour>();
 		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.SecondaryPanel, res.ShopBulletsUp, res.PressNamePopUp }) popup.SetActive(false);
+		// The "more gold", "more cash" and secondary-slot popups are on the screens' canvas, each closed by its Close button.
+		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.SecondaryPanel })
+		{
+			popup.transform.SetParent(res.MainMenuScreenPrefab.transform.parent, false);
+			Label(Builder.Widget<Button>("Close_Btn", popup.transform), "CLOSE").onClick.AddListener(() => popup.SetActive(false));
+		}
 		WeaponShop(res);
 		Shops(res, stats);
 		Profile(res);
@@ -35,6 +41,7 @@ public static class MenuShops
 
 	static void WeaponShop(UIResources res)
 	{
+		MenuProps.Opens(res.ShopScreenPrefab, "Weapons_Btn", "WEAPONS", UIStateManager.UIState.WeaponShop, res.WeaponShopScreenPrefab);
 		var shop = res.WeaponShopScreenPrefab.GetComponent<WeaponShopScreen>();
 		shop.backs = res.CashUp;
 		shop.gold = res.GoldUp;
@@ -95,6 +102,14 @@ public static class MenuShops
 			Label(Builder.Widget<Button>("Gold" + gold + "_Btn", res.ShopGold.transform), gold.ToString()).onClick.AddListener(() => stats.BuyGoldShopButtonClicked(gold));
 		foreach (int cash in CashPacks)
 			Label(Builder.Widget<Button>("Cash" + cash + "_Btn", res.ShopCash.transform), cash.ToString()).onClick.AddListener(() => stats.BuyCashShopButtonClicked(cash));
+		// The store packs PlayerStatsBehaviour wires: 10, 100 and 500 gold, 5000, 50000 and 250000 cash.
+		var packs = new[] { (res.BuyGoldLVL1Button, res.ShopGold, "10 GOLD"), (res.BuyGoldLVL2Button, res.ShopGold, "100 GOLD"), (res.BuyGoldLVL3Button, res.ShopGold, "500 GOLD"),
+			(res.BuyCashLVL1Button, res.ShopCash, "5000 BUCKS"), (res.BuyCashLVL2Button, res.ShopCash, "50000 BUCKS"), (res.BuyCashLVL3Button, res.ShopCash, "250000 BUCKS") };
+		foreach (var (button, page, text) in packs)
+		{
+			button.transform.SetParent(page.transform, false);
+			Label(button.GetComponent<Button>(), text);
+		}
 		GameObject offers = Builder.Object("Offers", res.ShopSpecial.transform);
 		offers.AddComponent<SpecialBonusesManager>();
 		foreach (var o in SpecialOffers)
@@ -120,7 +135,7 @@ public static class MenuShops
 
 		// The name popup: the input field writes what is typed into the popup's text and checks it.
 		var nick = Builder.Add<PressNickName>(res.PressNamePopUp);
-		Label(nick.oK, "OK");
+		Label(nick.oK, "OK").interactable = false;
 		var field = Builder.Widget<InputField>("NameField", res.PressNamePopUp.transform);
 		field.textComponent = nick.nickName;
 		field.onValueChanged.AddListener(v => { field.textComponent.text = v; nick.CheckGoodName(); });
@@ -160,6 +175,7 @@ public static class MenuShops
 		Builder.Widget<Text>("Count", item.Gold.transform);
 		item.BucksImg.AddComponent<Image>();
 		Parts(item.achievementSlider);
+		item.GetLootBtn.onClick.AddListener(item.GetLootClick);
 		GameObject claim = Builder.Object("Claim", row.transform);
 		claim.AddComponent<EventTrigger>();
 		claim.SetActive(false);

@@ -107,11 +107,11 @@ public static class TutorialScene
 
 	// ---- Played by hand (the host's "tutorial") ----
 
-	/// From the main menu: the level choice's Tutorial button, the intro pages dragged to the last, PLAY, then every step
+	/// From the main menu: PLAY, the level choice's Tutorial button, the intro pages dragged to the last, PLAY, then every step
 	/// with its Next button (printing its text and the time scale), and Continue back to the level choice.
 	public static void Play()
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
+		UIResources.Instance.MainMenuScreenPrefab.transform.Find("Play_Btn").GetComponent<Button>().onClick.Invoke();
 		UIResources.Instance.SelectLevelScreenPrefab.transform.Find("Tutorial_Btn").GetComponent<Button>().onClick.Invoke();
 		if (!Engine.RunUntil(() => Application.loadedLevel == 3 && GameObject.Find("Tutorial") != null, 100))
 		{

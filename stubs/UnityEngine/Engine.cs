@@ -246,6 +246,7 @@ namespace UnityEngine
 				Physics.Step();
 				foreach (MonoBehaviour b in Behaviours().Where(x => x.started).ToArray())
 					if (b.isActiveAndEnabled && !b.destroyed) Call(b, "FixedUpdate");
+				MouseDown();
 				foreach (Component c in SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToArray())
 				{
 					IEngineUpdate u = c as IEngineUpdate;
@@ -269,6 +270,14 @@ namespace UnityEngine
 				if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; LoadLevelNow(level); }
 			}
 			finally { inFrame = false; }
+		}
+
+		// OnMouseDown goes to the collider under the pointer (a ray from the main camera) when the mouse button goes down.
+		static void MouseDown()
+		{
+			RaycastHit hit;
+			if (Input.GetMouseButtonDown(0) && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
+				SendMessage(hit.collider.gameObject, "OnMouseDown", null, false);
 		}
 
 		static void DestroyDue()
@@ -433,6 +442,9 @@ namespace UnityEngine
 			if (v == null) return null;
 			object mapped;
 			if (v is Object) return map.TryGetValue(v, out mapped) ? mapped : v;
+			// A listener on a method of the original's own object calls the copy's, as a persistent call does in Unity.
+			Delegate d = v as Delegate;
+			if (d != null && d.Target is Object && map.TryGetValue(d.Target, out mapped)) return Delegate.CreateDelegate(d.GetType(), mapped, d.Method);
 			Type t = v.GetType();
 			if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType) return v;
 			if (v is Array)

@@ -8,8 +8,7 @@ public class AchievementsTests : World
 {
 	static AchievementsScreen Open()
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Achievements);
-		Engine.RunFrames(3);
+		ShopUi.Menu("Achievements_Btn");
 		return ShopUi.Res.AchievementsScreenPrefab.GetComponent<AchievementsScreen>();
 	}
 
@@ -87,7 +86,7 @@ public class AchievementsTests : World
 		Assert.False(rows[2].transform.Find("Claim").gameObject.activeSelf);
 		Assert.Equal("2", Badges(screen)[5]);
 		Assert.Single(Recorded(), l => l.Contains("ItemLocation=achievements Item=TotalBullets isVirtualItem=true Value=5 Unit=gold"));
-		Claim(rows[0]);
+		ShopUi.Click(rows[0].GetLootBtn); // the row's claim button pays as its pointer entry does
 		Assert.Equal("100", ShopUi.Res.CashText.text);
 		ShopUi.Click(screen.BackButton);
 		Assert.Contains("\"5\":[1,0,1,0", Saved("playerAchieveData.txt"));
@@ -108,7 +107,8 @@ public class AchievementsTests : World
 	public void TheHeadshotsRecordKeptAtGameOverClosesTheHeadshotsStep()
 	{
 		StartToMenu();
-		GameStateManager.Instance.ChangeState(GameStateManager.GameState.Game, "Level1");
+		ShopUi.Menu("Play_Btn");
+		ShopUi.Click(ShopUi.Res.SelectLevelScreenPrefab, "Level1_Btn");
 		Assert.True(Engine.RunUntil(() => UIStateManager.Instance.CurrentState == UIStateManager.UIState.Game && Object.FindObjectOfType<UIGameResources>() != null, 300));
 		Achievement headshots = GameManager.Instance.AchieveManager.Achivments[AchieveManager.AchieveCategory.HOW_I_KILLED_ZOMBIES][4];
 		for (int i = 0; i < 5; i++) UIGameResources.Instance.FatalityTextPrefab.HeadShot();

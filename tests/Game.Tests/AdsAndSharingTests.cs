@@ -56,7 +56,7 @@ public class AdsAndSharingTests : MenuPlayer
 
 	static void Share(Button button)
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Options);
+		ShopUi.Menu("Options_Btn");
 		Assert.True(button.gameObject.activeInHierarchy && button.interactable);
 		button.onClick.Invoke();
 	}

@@ -18,7 +18,7 @@ public abstract class LevelWorld : World
 	/// From the main menu: the level choice, then the level's button, until the HUD shows.
 	protected static void OpenLevel(int level)
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
+		ShopUi.Menu("Play_Btn");
 		LevelButton(level).onClick.Invoke();
 		Assert.True(Engine.RunUntil(() => Application.loadedLevel == level && Hud.gameObject.activeInHierarchy, 100), "the level did not start");
 	}
@@ -83,7 +83,7 @@ public class LevelTests : LevelWorld
 	{
 		SavePlayer("\"Energy\":40,\"LevelsTime\":{\"1\":125}");
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
+		ShopUi.Menu("Play_Btn");
 		Assert.Equal("02:05", LevelButton(1).transform.Find("Time").GetComponent<Text>().text);
 		Assert.Equal("0:00", LevelButton(4).transform.Find("Time").GetComponent<Text>().text);
 
@@ -118,7 +118,7 @@ public class LevelTests : LevelWorld
 	{
 		SavePlayer("\"Energy\":9");
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
+		ShopUi.Menu("Play_Btn");
 		LevelButton(4).onClick.Invoke();
 		Engine.RunFrames(10);
 		Assert.Equal(0, Application.loadedLevel);

@@ -7,8 +7,7 @@ public class ProfileTests : World
 {
 	static ProfileScreen Open()
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Profile);
-		Engine.RunFrames(3);
+		ShopUi.Menu("Profile_Btn");
 		return ShopUi.Res.ProfileScreenPrefab.GetComponent<ProfileScreen>();
 	}
 
@@ -51,6 +50,7 @@ public class ProfileTests : World
 
 		ShopUi.Click(profile.accuracyBoostBtn);
 		Assert.True(ShopUi.Res.CashUp.activeSelf);
+		ShopUi.Click(ShopUi.Res.CashUp, "Close_Btn");
 		Assert.Equal("0 / 100", profile.accuracyText.text);
 		Assert.Equal(100, PlayerDataManager.Instance.Money);
 		ShopUi.Click(profile.BackButton);
@@ -67,6 +67,7 @@ public class ProfileTests : World
 		Assert.True(popup.activeSelf);
 		var field = popup.GetComponentInChildren<InputField>();
 		var nick = popup.GetComponent<PressNickName>();
+		Assert.False(nick.oK.interactable);
 		field.text = "Dan";
 		Assert.True(nick.oK.interactable);
 		field.text = "";

@@ -19,22 +19,21 @@ public class ScreenTests : World
 	}
 
 	[Theory]
-	[InlineData(State.MainMenu, "MainMenu,TopMenu")]
-	[InlineData(State.LevelSelect, "SelectLevel")]
-	[InlineData(State.Shop, "TopMenu,Shop")]
-	[InlineData(State.WeaponShop, "TopMenu,WeaponShop")]
-	[InlineData(State.Profile, "TopMenu,Profile")]
-	[InlineData(State.Achievements, "TopMenu,Achievements")]
-	[InlineData(State.Settings, "Settings")]
-	[InlineData(State.ShopGold, "TopMenu,ShopGold")]
-	[InlineData(State.Options, "MainMenu,TopMenu,Options")]
-	public void EachStateOpensItsScreensAndHidesTheOthers(State state, string screens)
+	[InlineData("Play_Btn", State.LevelSelect, "SelectLevel")]
+	[InlineData("Shop_Btn", State.Shop, "TopMenu,Shop")]
+	[InlineData("Profile_Btn", State.Profile, "TopMenu,Profile")]
+	[InlineData("Achievements_Btn", State.Achievements, "TopMenu,Achievements")]
+	public void EachMainMenuButtonOpensItsScreenAndEscapeReturns(string button, State state, string screens)
 	{
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(state);
-		Engine.RunFrame(0.05f);
+		Click(Res.MainMenuScreenPrefab.transform.Find(button).gameObject);
 		Assert.Equal(state, UIStateManager.Instance.CurrentState);
 		Assert.Equal(screens.Split(',').OrderBy(s => s), Shown().OrderBy(s => s));
+		Escape();
+		Assert.Equal(State.MainMenu, UIStateManager.Instance.CurrentState);
+		Assert.Equal(new[] { "MainMenu", "TopMenu" }, Shown().OrderBy(s => s));
+		Escape();
+		Assert.True(Res.ExitPopUp.activeSelf);
 	}
 
 	[Fact]
@@ -53,6 +52,10 @@ public class ScreenTests : World
 		Click(shop.BuySpecialButton);
 		Assert.True(Res.ShopSpecial.activeSelf);
 		Escape();
+		Click(Res.ShopScreenPrefab.transform.Find("Weapons_Btn").gameObject);
+		Assert.Equal(new[] { "TopMenu", "WeaponShop" }, Shown().OrderBy(s => s));
+		Escape();
+		Assert.Equal(State.Shop, UIStateManager.Instance.CurrentState);
 		Click(shop.BackButton);
 		Assert.Equal(State.MainMenu, UIStateManager.Instance.CurrentState);
 		Assert.True(Res.MainMenuScreenPrefab.activeSelf);
@@ -60,27 +63,50 @@ public class ScreenTests : World
 	}
 
 	[Fact]
-	public void APopupRecordedOnTheMenuIsClosedByEscape()
+	public void TheOptionsPopupIsClosedByEscapeOrItsCloseButton()
 	{
 		StartToMenu();
-		Res.GoldUp.SetActive(true);
-		UIStateManager.Instance.AddToHistory(new[] { Res.MainMenuScreenPrefab }, new[] { true }, State.MainMenu);
-		UIStateManager.Instance.AH_GoldUp(true);
+		Click(Res.MainMenuScreenPrefab.transform.Find("Options_Btn").gameObject);
+		Assert.Equal(new[] { "MainMenu", "Options", "TopMenu" }, Shown().OrderBy(s => s));
 		Escape();
-		Assert.False(Res.GoldUp.activeSelf);
-		Assert.True(Res.MainMenuScreenPrefab.activeSelf);
+		Assert.Equal(new[] { "MainMenu", "TopMenu" }, Shown().OrderBy(s => s));
 		Assert.False(Res.ExitPopUp.activeSelf);
+		Click(Res.MainMenuScreenPrefab.transform.Find("Options_Btn").gameObject);
+		Click(Res.Options.transform.Find("Close_Btn").gameObject);
+		Assert.Equal(new[] { "MainMenu", "TopMenu" }, Shown().OrderBy(s => s));
 	}
 
 	[Fact]
-	public void SettingsBackReturnsToTheScreenItWasOpenedFrom()
+	public void ATapOnTheMenuGuyPlaysHisNextMove()
 	{
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(State.Profile);
-		UIStateManager.Instance.ChangeState(State.Settings);
-		Click(Res.SettingsScreenPrefab.GetComponent<SettingsScreen>().BackButton);
-		Assert.Equal(State.Profile, UIStateManager.Instance.CurrentState);
-		Assert.True(Res.ProfileScreenPrefab.activeSelf);
+		var guy = Res.PlayerPrefab.GetComponent<GuyMainMenu>();
+		Animator animator = guy.GetComponent<Animator>();
+		string[] moves = { "idle", "Pushups", "IdleA", "IdleB", "WhithGun" };
+		// He has run in to his spot; a tap during his push-ups is ignored.
+		Assert.True(Engine.RunUntil(() => Vector3.Distance(guy.transform.localPosition, guy.Points[0].localPosition) < 0.2f && !animator.GetBool("Pushups"), 600));
+		string before = moves.Single(animator.GetBool);
+		Input.mousePosition = Camera.main.WorldToScreenPoint(guy.transform.position + Vector3.up);
+		Input.PressKey(KeyCode.Mouse0);
+		Engine.RunFrame(0.05f);
+		Assert.NotEqual(before, moves.Single(animator.GetBool));
+	}
+
+	[Fact]
+	public void PressingPlayAndQuitChangesTheirColours()
+	{
+		StartToMenu();
+		GameObject play = Res.MainMenuScreenPrefab.transform.Find("Play_Btn").gameObject;
+		play.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown, null);
+		Assert.Equal(Color.black, play.GetComponentInChildren<Text>().color);
+		play.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp, null);
+		Assert.Equal(Color.white, play.GetComponentInChildren<Text>().color);
+		GameObject quit = Res.ExitPopUp.transform.Find("Quit_Btn").gameObject;
+		Color normal = quit.GetComponent<Image>().color;
+		quit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown, null);
+		Assert.Equal(Color.yellow, quit.GetComponent<Image>().color);
+		quit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp, null);
+		Assert.Equal(normal, quit.GetComponent<Image>().color);
 	}
 
 	[Fact]

@@ -9,8 +9,7 @@ public class ShopPagesTests : World
 	/// Opens the shop, then the page of the given name (gold, cash, special) by its tab.
 	static GameObject OpenPage(string page)
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Shop);
-		Engine.RunFrames(3);
+		ShopUi.Menu("Shop_Btn");
 		var shop = ShopUi.Res.ShopScreenPrefab.GetComponent<ShopScreen>();
 		ShopUi.Click(page == "gold" ? shop.BuyGoldButton : page == "cash" ? shop.BuyCashButton : shop.BuySpecialButton);
 		GameObject shown = page == "gold" ? ShopUi.Res.ShopGold : page == "cash" ? ShopUi.Res.ShopCash : ShopUi.Res.ShopSpecial;
@@ -22,6 +21,8 @@ public class ShopPagesTests : World
 	[Theory]
 	[InlineData("gold", "Gold100_Btn", 100, "gold_100", "0.99")]
 	[InlineData("cash", "Cash25000_Btn", 25000, "ingame_cash_25000", "2.99")]
+	[InlineData("gold", "BuyGoldLVL3Button", 500, "gold_500", "4.99")]
+	[InlineData("cash", "BuyCashLVL1Button", 5000, "ingame_cash_5000", "0.99")]
 	[InlineData("special", "Offers/GoldChest/Buy_Btn", 2000, "gold_2000", "19.99")]
 	[InlineData("special", "Offers/CashVault/Buy_Btn", 1000000, "ingame_cash_1000000", "19.99")]
 	public void ABuyButtonGrantsOnlyWhatIsPaidForAndRegistersIt(string page, string button, int amount, string item, string price)

@@ -15,7 +15,7 @@ public class SoundTests : World
 	public void SlidersSetTheVolumesAndSensitivityAndTheyOutliveARestart()
 	{
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Options);
+		ShopUi.Menu("Options_Btn");
 		Step("Music", 1);
 		Step("Sound", 2);
 		Step("SFX", 0);
@@ -37,7 +37,7 @@ public class SoundTests : World
 		Assert.Equal(0.75f, PlayerDataManager.Instance.Sencitivity);
 		Assert.True(MainAudioManager.Instance.backSource.isPlaying);
 		Assert.Equal(MainAudioManager.Instance._backClip, MainAudioManager.Instance.backSource.clip);
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Options);
+		ShopUi.Menu("Options_Btn");
 		Assert.True(UIResources.Instance.Options.transform.Find("Music/Slider/Part1").gameObject.activeSelf);
 		Assert.False(UIResources.Instance.Options.transform.Find("Music/Slider/Part2").gameObject.activeSelf);
 	}

@@ -10,10 +10,13 @@ public class StartTests : World
 	{
 		File.WriteAllText(Path.Combine(DataPath, "playerGameData.txt"), "{\"Money\":1234,\"Energy\":40}");
 		File.WriteAllText(Path.Combine(DataPath, "playerProfileData.txt"), "{\"playerName\":\"DAN\",\"Gold\":56,\"LastDailyBonus\":\"" + System.DateTime.Now.ToString("o") + "\"}");
+		SystemInfo.graphicsDeviceName = "Null Device";
+		SystemInfo.graphicsMemorySize = 512;
 		StartToMenu();
 		Assert.Equal("1234", UIResources.Instance.CashText.text);
 		Assert.Equal("56", UIResources.Instance.GoldText.text);
 		Assert.False(UIResources.Instance.SplashScreen.activeSelf);
+		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		Assert.Contains(Program.ScreenTexts(), l => l == "TopMenu/CashText: 1234");
 		Assert.Single(Recorded(), l => l.StartsWith("RegisterDevice DeviceUID=" + SystemInfo.deviceUniqueIdentifier));
 		Assert.Empty(Engine.Exceptions);

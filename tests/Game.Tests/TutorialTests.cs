@@ -40,7 +40,7 @@ public class TutorialTests : LevelWorld
 	public void FromTheLevelChoiceTheTutorialShowsItsStepsWithTimeHeldAndEndsInTheLevelChoice()
 	{
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.LevelSelect);
+		ShopUi.Menu("Play_Btn");
 		OpenTutorial(UIResources.Instance.SelectLevelScreenPrefab);
 		Assert.Equal("Level3", Application.loadedLevelName);
 		Assert.Equal(0, Time.timeScale);
@@ -124,7 +124,7 @@ public class TutorialTests : LevelWorld
 	public void FromTheOptionsTheSkippedTutorialEndsInTheOptions()
 	{
 		StartToMenu();
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.Options);
+		ShopUi.Menu("Options_Btn");
 		OpenTutorial(UIResources.Instance.Options);
 		Assert.True(GameStateManager.Instance.Options);
 		Click("Intro/Skip_Btn");

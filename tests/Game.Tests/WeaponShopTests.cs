@@ -19,6 +19,9 @@ public static class ShopUi
 
 	public static void Click(GameObject parent, string child) { Click(parent.transform.Find(child)); }
 
+	/// Clicks a main-menu button (Play_Btn, Shop_Btn, Profile_Btn, Achievements_Btn, Options_Btn).
+	public static void Menu(string button) { Click(Res.MainMenuScreenPrefab, button); }
+
 	/// A save file left by an earlier session.
 	public static void Save(string dataPath, string file, string json) { File.WriteAllText(Path.Combine(dataPath, file), json); }
 
@@ -29,8 +32,8 @@ public class WeaponShopTests : World
 {
 	static WeaponShopScreen Open()
 	{
-		UIStateManager.Instance.ChangeState(UIStateManager.UIState.WeaponShop);
-		Engine.RunFrames(3);
+		ShopUi.Menu("Shop_Btn");
+		ShopUi.Click(ShopUi.Res.ShopScreenPrefab, "Weapons_Btn");
 		return ShopUi.Res.WeaponShopScreenPrefab.GetComponent<WeaponShopScreen>();
 	}
 
@@ -86,7 +89,8 @@ public class WeaponShopTests : World
 		Assert.True(shop.UnlockPanel.activeSelf);
 		Assert.DoesNotContain(Recorded(), l => l.StartsWith("RegisterPurchase"));
 
-		ShopUi.Res.CashUp.SetActive(false);
+		ShopUi.Click(ShopUi.Res.CashUp, "Close_Btn");
+		Assert.False(ShopUi.Res.CashUp.activeSelf);
 		PlayerStatsBehaviour.Instance.AddCash(1200);
 		ShopUi.Click(shop.UnlockPanel, "Buy_Btn");
 		Assert.Equal("200", ShopUi.Res.CashText.text);
@@ -168,6 +172,8 @@ public class WeaponShopTests : World
 		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Gold_Btn");
 		Assert.True(ShopUi.Res.GoldUp.activeSelf);
 		Assert.Equal(0, PlayerDataManager.Instance.weaponCount);
+		ShopUi.Click(ShopUi.Res.GoldUp, "Close_Btn");
+		Assert.False(ShopUi.Res.GoldUp.activeSelf);
 
 		PlayerStatsBehaviour.Instance.AddGold(1);
 		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Gold_Btn");
@@ -176,6 +182,8 @@ public class WeaponShopTests : World
 		Assert.Equal("RAIL GUN", shop.NameWeapon.text);
 		Assert.True(shop.btnSecondaryUNLOCKED.gameObject.activeSelf);
 		Assert.Contains(Recorded(), l => l.Contains("ItemLocation=WEAPONS Item=UNLOCK SPECIAL isVirtualItem=true Value=20 Unit=gold"));
+		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Close_Btn");
+		Assert.False(ShopUi.Res.SecondaryPanel.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
 
