@@ -174,18 +174,28 @@ public static class LevelScene
 		zone.AddComponent<BoxCollider>().size = size;
 	}
 
-	/// The pause popup, first under "UIPopups" (Escape in a game opens it): Resume, Main menu, and its Options child.
+	/// The pause popup, first under "UIPopups" (Escape in a game opens it): Resume, Main menu, Options, and its Options child
+	/// with the menu's sliders and a Back button.
 	static GameObject Pause(Transform popups)
 	{
 		GameObject pause = GameObject.CreateUI("Pause", popups);
 		var popup = pause.AddComponent<PausePopup>();
 		popup.PausePopUp = pause;
 		popup.OptionsPopUp = GameObject.CreateUI("Options", pause.transform);
+		foreach (string name in MenuProps.SliderNames) MenuProps.Slider(popup.OptionsPopUp.transform, name);
+		Button back = Builder.Widget<Button>("Back_Btn", popup.OptionsPopUp.transform);
+		back.GetComponentInChildren<Text>(true).text = "BACK";
+		back.onClick.AddListener(() => popup.OptionsPopUp.SetActive(false));
+		back.onClick.AddListener(() => popup.OptionsBtnClick(false));
 		popup.OptionsPopUp.SetActive(false);
 		popup.ResumeButton = Builder.Widget<Button>("Resume_Btn", pause.transform);
 		popup.ResumeButton.GetComponentInChildren<Text>(true).text = "RESUME";
 		popup.MainMenuButton = Builder.Widget<Button>("MainMenu_Btn", pause.transform);
 		popup.MainMenuButton.GetComponentInChildren<Text>(true).text = "MAIN MENU";
+		Button options = Builder.Widget<Button>("Options_Btn", pause.transform);
+		options.GetComponentInChildren<Text>(true).text = "OPTIONS";
+		options.onClick.AddListener(() => popup.OptionsPopUp.SetActive(true));
+		options.onClick.AddListener(() => popup.OptionsBtnClick(true));
 		return pause;
 	}
 

@@ -72,7 +72,7 @@ public static class MenuProps
 
 	/// A stepped slider named after its setting: child 0 its back with a button for each quarter step, children 1 to 4
 	/// its segments.
-	static void Slider(Transform options, string name)
+	public static void Slider(Transform options, string name)
 	{
 		GameObject parent = GameObject.CreateUI(name, options);
 		GameObject slider = GameObject.CreateUI("Slider", parent.transform);

@@ -1,5 +1,6 @@
 using System.Threading;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class PauseTests : LevelWorld
@@ -42,6 +43,31 @@ public class PauseTests : LevelWorld
 		Engine.RunFrame(0.05f);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Popup.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void OptionsFromThePauseSetTheSlidersAndEscapeOrBackReturnsToThePause()
+	{
+		StartLevel();
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrame(0.05f);
+		GameObject options = Popup.OptionsPopUp;
+		Popup.transform.Find("Options_Btn").GetComponent<Button>().onClick.Invoke();
+		Assert.True(options.activeInHierarchy);
+		options.transform.Find("SENSITIVITY/Slider/Back/Step1").GetComponent<Button>().onClick.Invoke();
+		options.transform.Find("Sound/Slider/Back/Step2").GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(0.25f, PlayerDataManager.Instance.Sencitivity);
+		Assert.Equal(0.5f, MainAudioManager.Instance.volumeSound);
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrame(0.05f);
+		Assert.False(options.activeSelf);
+		Popup.transform.Find("Options_Btn").GetComponent<Button>().onClick.Invoke();
+		options.transform.Find("Back_Btn").GetComponent<Button>().onClick.Invoke();
+		Engine.RunFrame(0.05f);
+		Assert.False(options.activeSelf);
+		Assert.True(Popup.gameObject.activeInHierarchy);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
