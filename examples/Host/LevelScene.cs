@@ -149,6 +149,8 @@ public static class LevelScene
 
 		GameObject over = GameObject.CreateUI("GameOver", screens.transform);
 		Builder.Add<GameOverScreen>(over);
+		// Its picture of the screen, taken as it shows, goes with the screen's shares.
+		Builder.Add<SaveScreenAndDoSmt>(over);
 		res.GameOverScreenPrefab = over;
 		foreach (Transform child in screens.transform) child.gameObject.SetActive(false);
 

@@ -106,6 +106,8 @@ public class GameOverTests : LevelWorld
 		Click(Screen.ShareToTwitterButton);
 		string[] posts = Directory.GetFiles(Path.Combine(DataPath, "SocialPosts"), "*.txt").Select(Path.GetFileName).ToArray();
 		Assert.Equal(new[] { "FB", "TWITTER" }, posts.Select(p => p.Split('-')[0]).OrderBy(p => p));
+		// Each post carries the picture of the screen, a JPEG.
+		Assert.All(posts, p => Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(Path.Combine(DataPath, "SocialPosts", Path.ChangeExtension(p, "jpg"))).Take(2)));
 		Assert.Equal(money + 1000, PlayerDataManager.Instance.Money);
 		Assert.False(Screen.facebookPanel.activeSelf || Screen.twitterPanel.activeSelf);
 		Assert.False(Screen.ShareToFacebookButton.GetComponent<Button>().interactable || Screen.ShareToTwitterButton.GetComponent<Button>().interactable);
