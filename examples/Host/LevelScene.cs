@@ -414,7 +414,7 @@ public static class LevelScene
 
 	// ---- Prefabs ----
 
-	/// The human, "guy_new" (tag "Human"): he runs between the beacons on his agent; zombies spawn around him too (his
+	/// The human, "guy_new" (tag "Human", his colliders too): he runs between the beacons on his agent; zombies spawn around him too (his
 	/// ZombieSpawner); FreandlyFire takes their hits. Components come in the order his scripts' Start reads them.
 	static GameObject Human()
 	{
@@ -439,6 +439,7 @@ public static class LevelScene
 		BoxCollider detector = Collider("Detector", guy.transform, new Vector3(0, 0.9f, 0), new Vector3(1, 1.8f, 1));
 		detector.isTrigger = true;
 		detector.gameObject.AddComponent<DetectTrigger>();
+		foreach (Collider part in new Collider[] { human.col1, human.col2, detector }) part.tag = "Human";
 		human.cenzureTrigger = Builder.Object("CenzureTrigger", guy.transform);
 		human.cenzureTrigger.AddComponent<SphereCollider>().isTrigger = true;
 		human.cenzureTrigger.AddComponent<CenzureTrigger>().zombieKillHeroSound = new AudioClip { name = "ZombieKillsHero", length = 2 };

@@ -63,6 +63,20 @@ public class PowerUpTests : LevelWorld
 	}
 
 	[Fact]
+	public void TheGoatsBlastsBesideTheHumanSpareHim()
+	{
+		Start();
+		Got(PowerUpsManager.PowerUps.GuysGoat);
+		var human = UIGameResources.Instance.HumanFreandlyFire;
+		Vector3 at = human.transform.position;
+		ZombieBehaviour zombie = Zombie(ZombieType.HARD, at.x + 1, at.z);
+		Click(Hud.Goat);
+		Assert.True(Engine.RunUntil(() => zombie.dead, 100, 0.05f));
+		Assert.Equal(100, human.CurrentHealth);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void TheKittenJumpsOnTheHumanAndHealsHimAndBulletTimeSlowsTimeForEightSeconds()
 	{
 		Start();
