@@ -91,7 +91,7 @@ public class TutorialScroll : MonoBehaviour
         float defer = (controlValue - value) / 10;
         if (value > controlValue)
         {
-            while (_scrollbar.value >= controlValue)
+            while (_scrollbar.value > controlValue)
             {
                 // Dragging (changing true) stops the steps, but the value is still set to
                 // controlValue afterwards.
@@ -108,7 +108,7 @@ public class TutorialScroll : MonoBehaviour
         }
         else
         {
-            while (_scrollbar.value <= controlValue)
+            while (_scrollbar.value < controlValue)
             {
                 if (changing)
                 {

@@ -48,7 +48,9 @@ public class TutorialTests : LevelWorld
 		Assert.False(GameObject.Find("CONTROL-FREAK") != null);
 		Assert.False(Hud.transform.Find("TouchControls/Fire").gameObject.activeSelf);
 
-		// The intro pages snap to the nearest page when let go; PLAY shows on the last, SKIP until it.
+		// The intro pages snap to the nearest page when let go (the first too, and a drag after it holds); PLAY shows on the
+		// last, SKIP until it.
+		Assert.Equal(1, Drag(0.9f).value);
 		Assert.Equal(0.75f, Drag(0.7f).value, 3);
 		Assert.True(Part("Intro/Skip_Btn").activeSelf);
 		Assert.False(Part("Intro/Play_Btn").activeSelf);
