@@ -149,6 +149,8 @@ public static class LevelScene
 
 		GameObject over = GameObject.CreateUI("GameOver", screens.transform);
 		Builder.Add<GameOverScreen>(over);
+		// Its picture of the screen, taken as it shows, goes with the screen's shares.
+		Builder.Add<SaveScreenAndDoSmt>(over);
 		res.GameOverScreenPrefab = over;
 		foreach (Transform child in screens.transform) child.gameObject.SetActive(false);
 
@@ -174,18 +176,28 @@ public static class LevelScene
 		zone.AddComponent<BoxCollider>().size = size;
 	}
 
-	/// The pause popup, first under "UIPopups" (Escape in a game opens it): Resume, Main menu, and its Options child.
+	/// The pause popup, first under "UIPopups" (Escape in a game opens it): Resume, Main menu, Options, and its Options child
+	/// with the menu's sliders and a Back button.
 	static GameObject Pause(Transform popups)
 	{
 		GameObject pause = GameObject.CreateUI("Pause", popups);
 		var popup = pause.AddComponent<PausePopup>();
 		popup.PausePopUp = pause;
 		popup.OptionsPopUp = GameObject.CreateUI("Options", pause.transform);
+		foreach (string name in MenuProps.SliderNames) MenuProps.Slider(popup.OptionsPopUp.transform, name);
+		Button back = Builder.Widget<Button>("Back_Btn", popup.OptionsPopUp.transform);
+		back.GetComponentInChildren<Text>(true).text = "BACK";
+		back.onClick.AddListener(() => popup.OptionsPopUp.SetActive(false));
+		back.onClick.AddListener(() => popup.OptionsBtnClick(false));
 		popup.OptionsPopUp.SetActive(false);
 		popup.ResumeButton = Builder.Widget<Button>("Resume_Btn", pause.transform);
 		popup.ResumeButton.GetComponentInChildren<Text>(true).text = "RESUME";
 		popup.MainMenuButton = Builder.Widget<Button>("MainMenu_Btn", pause.transform);
 		popup.MainMenuButton.GetComponentInChildren<Text>(true).text = "MAIN MENU";
+		Button options = Builder.Widget<Button>("Options_Btn", pause.transform);
+		options.GetComponentInChildren<Text>(true).text = "OPTIONS";
+		options.onClick.AddListener(() => popup.OptionsPopUp.SetActive(true));
+		options.onClick.AddListener(() => popup.OptionsBtnClick(true));
 		return pause;
 	}
 
@@ -402,7 +414,7 @@ public static class LevelScene
 
 	// ---- Prefabs ----
 
-	/// The human, "guy_new" (tag "Human"): he runs between the beacons on his agent; zombies spawn around him too (his
+	/// The human, "guy_new" (tag "Human", his colliders too): he runs between the beacons on his agent; zombies spawn around him too (his
 	/// ZombieSpawner); FreandlyFire takes their hits. Components come in the order his scripts' Start reads them.
 	static GameObject Human()
 	{
@@ -427,6 +439,7 @@ public static class LevelScene
 		BoxCollider detector = Collider("Detector", guy.transform, new Vector3(0, 0.9f, 0), new Vector3(1, 1.8f, 1));
 		detector.isTrigger = true;
 		detector.gameObject.AddComponent<DetectTrigger>();
+		foreach (Collider part in new Collider[] { human.col1, human.col2, detector }) part.tag = "Human";
 		human.cenzureTrigger = Builder.Object("CenzureTrigger", guy.transform);
 		human.cenzureTrigger.AddComponent<SphereCollider>().isTrigger = true;
 		human.cenzureTrigger.AddComponent<CenzureTrigger>().zombieKillHeroSound = new AudioClip { name = "ZombieKillsHero", length = 2 };
