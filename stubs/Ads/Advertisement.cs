@@ -24,7 +24,6 @@ namespace UnityEngine.Advertisements
 	{
 		public static ShowResult NextResult = ShowResult.Finished;
 		public static bool HoldForTests;
-		public static string GameId;
 		static ShowOptions showing;
 
 		public static bool isShowing
@@ -47,7 +46,6 @@ namespace UnityEngine.Advertisements
 
 		public static void Initialize(string gameId, bool testMode = false)
 		{
-			GameId = gameId;
 		}
 
 		public static bool IsReady(string placementId = null)

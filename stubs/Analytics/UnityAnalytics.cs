@@ -2,15 +2,12 @@
 namespace UnityEngine.Cloud.Analytics
 {
 	/// <summary>
-	/// Nothing is sent anywhere: starting only keeps the project id.
+	/// Nothing is sent anywhere: starting does nothing.
 	/// </summary>
 	public static class UnityAnalytics
 	{
-		public static string ProjectId;
-
 		public static void StartSDK(string projectId)
 		{
-			ProjectId = projectId;
 		}
 	}
 }

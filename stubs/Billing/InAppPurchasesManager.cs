@@ -13,9 +13,8 @@ public class InAppPurchasesManager
 
 	/// <summary>Set only by a test's own call; nothing in the game sets it.</summary>
 	public bool PayForTests;
-	/// <summary>The price of a product not listed in Prices.</summary>
+	/// <summary>The price of every product.</summary>
 	public float DefaultPrice = 0.99f;
-	public Dictionary<string, float> Prices = new Dictionary<string, float>();
 	/// <summary>Every product asked for, in order.</summary>
 	public List<string> Requested = new List<string>();
 
@@ -24,24 +23,18 @@ public class InAppPurchasesManager
 		get { return s_Instance ?? (s_Instance = new InAppPurchasesManager()); }
 	}
 
-	public float PriceOf(string sku)
-	{
-		float price;
-		return sku != null && Prices.TryGetValue(sku, out price) ? price : DefaultPrice;
-	}
-
 	/// <summary>
 	/// The price as the store shows it, e.g. "$0.99".
 	/// </summary>
 	public string GetPrice(string sku)
 	{
-		return "$" + PriceOf(sku).ToString("0.00", CultureInfo.InvariantCulture);
+		return "$" + DefaultPrice.ToString("0.00", CultureInfo.InvariantCulture);
 	}
 
 	public void PurchaseProduct(string sku, Action<string, float> callback)
 	{
 		Requested.Add(sku);
 		if (PayForTests && callback != null)
-			callback(sku, PriceOf(sku));
+			callback(sku, DefaultPrice);
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Sign-in ends as soon as the controller starts. No achievement is complete on the service;
-/// reported achievement progress and scores are kept in lists, in order.
+/// reported scores are kept in a list, in order.
 /// </summary>
 public class ProfileController : MonoBehaviour
 {
@@ -25,7 +25,6 @@ public class ProfileController : MonoBehaviour
 
 	/// <summary>The service's id of each achievement and leaderboard (its enum name).</summary>
 	[NonSerialized] public Dictionary<GameCenterIDs, string> achievementsIds = new Dictionary<GameCenterIDs, string>();
-	[NonSerialized] public List<KeyValuePair<string, double>> ReportedProgress = new List<KeyValuePair<string, double>>();
 	[NonSerialized] public List<KeyValuePair<string, long>> ReportedScores = new List<KeyValuePair<string, long>>();
 
 	public ProfileController()
@@ -51,7 +50,6 @@ public class ProfileController : MonoBehaviour
 
 	public void ReportAchievementProgress(string achievementId, double progress)
 	{
-		ReportedProgress.Add(new KeyValuePair<string, double>(achievementId, progress));
 	}
 
 	public void ReportScore(long score, string leaderboardId)

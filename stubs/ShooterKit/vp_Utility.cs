@@ -14,11 +14,6 @@ public static class vp_Utility
 	{
 		return UnityEngine.Object.Instantiate(original, position, rotation);
 	}
-
-	public static void Destroy(UnityEngine.Object obj, float t = 0)
-	{
-		UnityEngine.Object.Destroy(obj, t);
-	}
 }
 
 /// <summary>
@@ -42,20 +37,6 @@ public enum vp_GlobalEventMode
 public static class vp_GlobalEvent<T, U, V>
 {
 	static Dictionary<string, Action<T, U, V>> s_Listeners = new Dictionary<string, Action<T, U, V>>();
-
-	public static void Register(string name, Action<T, U, V> callback)
-	{
-		Action<T, U, V> listeners;
-		s_Listeners.TryGetValue(name, out listeners);
-		s_Listeners[name] = listeners + callback;
-	}
-
-	public static void Unregister(string name, Action<T, U, V> callback)
-	{
-		Action<T, U, V> listeners;
-		if (s_Listeners.TryGetValue(name, out listeners))
-			s_Listeners[name] = listeners - callback;
-	}
 
 	public static void Send(string name, T arg1, U arg2, V arg3, vp_GlobalEventMode mode = vp_GlobalEventMode.DONT_REQUIRE_LISTENER)
 	{

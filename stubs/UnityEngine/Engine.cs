@@ -25,8 +25,6 @@ namespace UnityEngine
 		public static Action<int, string> SceneBuilder;
 		/// Exceptions thrown by scripts; Unity logs them and goes on, so does this loop.
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-		public static string[] LayerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-		internal static AsyncOperation pendingLoad;
 		internal static int pendingLevel = -1;
 
 		class InvokeEntry { public MonoBehaviour owner; public string name; public float due, repeat; }
@@ -187,8 +185,6 @@ namespace UnityEngine
 		{
 			invokes.Add(new InvokeEntry { owner = owner, name = name, due = Time.time + time, repeat = repeat });
 		}
-		internal static void CancelInvoke(MonoBehaviour owner, string name) { invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (name == null || i.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string name) { return invokes.Any(i => ReferenceEquals(i.owner, owner) && (name == null || i.name == name)); }
 
 		// ---- Destroy ----
 
@@ -533,5 +529,4 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 }

@@ -73,52 +73,30 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public float radius = 0.5f, height = 2f;
-		public bool isGrounded = true;
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2, height, radius * 2)); }
-		public void Move(Vector3 motion) { transform.position += motion; }
 	}
 
 	public class PhysicMaterial : Object { }
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+	public enum ForceMode { Force, Acceleration, VelocityChange = 3 }
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true, detectCollisions = true;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public RigidbodyConstraints constraints;
+		public Vector3 velocity;
+		public bool isKinematic;
+		public float mass = 1;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) { velocity += mode == ForceMode.VelocityChange || mode == ForceMode.Acceleration ? force : force / mass; }
-		public void AddExplosionForce(float force, Vector3 position, float radius) { AddExplosionForce(force, position, radius, 0); }
-		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier)
-		{
-			Vector3 d = transform.position - position;
-			if (d.magnitude <= radius) velocity += d.normalized * force / mass;
-		}
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass; }
-		public void Sleep() { velocity = Vector3.zero; }
-		public void WakeUp() { }
 	}
 
 	public class Joint : Component
 	{
-		public Rigidbody connectedBody;
-		public float breakForce = float.PositiveInfinity, breakTorque = float.PositiveInfinity;
-		public bool enableCollision;
 	}
 	public class CharacterJoint : Joint { }
-	public class HingeJoint : Joint { }
-	public class FixedJoint : Joint { }
 
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity;
 	}
 
 	public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
@@ -127,7 +105,6 @@ namespace UnityEngine
 	{
 		public const int DefaultRaycastLayers = -5;
 		public const int AllLayers = -1;
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		public static bool queriesHitTriggers = true;
 		static HashSet<Pair> touching = new HashSet<Pair>();
 
@@ -165,13 +142,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(new Ray(origin, direction), maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction), Mathf.Infinity); }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			var hits = new List<RaycastHit>();
-			foreach (Collider c in Active(layerMask)) { RaycastHit h; if (c.Raycast(ray, out h, maxDistance)) hits.Add(h); }
-			return hits.OrderBy(h => h.distance).ToArray();
-		}
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
 			return Active(layerMask).Where(c => c.bounds.SqrDistance(position) <= radius * radius).ToArray();
@@ -216,25 +186,14 @@ namespace UnityEngine
 	/// Moves its object straight towards the destination at its speed each frame.
 	public class NavMeshAgent : Behaviour, IEngineUpdate
 	{
-		public float speed = 3.5f, angularSpeed = 120, acceleration = 8, stoppingDistance, radius = 0.5f, height = 2, baseOffset;
-		public bool updateRotation = true, updatePosition = true, autoBraking = true;
+		public float speed = 3.5f, angularSpeed = 120, stoppingDistance;
+		public bool updateRotation = true, updatePosition = true;
 		public bool isStopped;
-		public int avoidancePriority = 50;
 		public Vector3 velocity;
 		bool hasDestination;
 		Vector3 target;
 		public Vector3 destination { get { return target; } set { SetDestination(value); } }
-		public bool hasPath { get { return hasDestination; } }
-		public bool pathPending { get { return false; } }
-		public bool isOnNavMesh { get { return true; } }
-		public Vector3 nextPosition { get { return transform.position; } }
-		public float remainingDistance { get { return hasDestination ? Vector3.Distance(transform.position, target) : 0; } }
 		public bool SetDestination(Vector3 p) { target = p; hasDestination = true; return true; }
-		public void Stop() { isStopped = true; }
-		public void Stop(bool stopUpdates) { isStopped = true; }
-		public void Resume() { isStopped = false; }
-		public void ResetPath() { hasDestination = false; }
-		public bool Warp(Vector3 p) { transform.position = p; return true; }
 
 		void IEngineUpdate.EngineUpdate()
 		{

@@ -10,13 +10,9 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 		public static float deltaTime, unscaledDeltaTime, time, unscaledTime, timeSinceLevelLoad;
-		public static float timeScale = 1f, fixedDeltaTime = 0.02f, maximumDeltaTime = 0.3333f;
+		public static float timeScale = 1f;
 		public static int frameCount;
-		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedTime { get { return time; } }
 		internal static void Advance(float dt)
 		{
 			frameCount++;
@@ -36,21 +32,16 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+		Escape = 27, E = 101, K = 107, M = 109, N = 110, Q = 113,
 		Mouse0 = 323, Mouse1, Mouse2
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended = 3 }
 
 	public struct Touch
 	{
 		public int fingerId;
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public int tapCount;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -64,14 +55,11 @@ namespace UnityEngine
 		public static bool multiTouchEnabled = true;
 		public static Touch[] touches = new Touch[0];
 		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int index) { return touches[index]; }
 
 		/// Not in Unity: presses a key (or mouse button as KeyCode.Mouse0..2) down for the next frame.
 		public static void PressKey(KeyCode key) { Sync(); down.Add(key); held.Add(key); }
 		/// Not in Unity: releases a held key; GetKeyUp answers true in the next frame.
 		public static void ReleaseKey(KeyCode key) { Sync(); held.Remove(key); up.Add(key); }
-		/// Not in Unity: presses a virtual button (GetButtonDown) for the next frame.
-		public static void PressButton(string name) { Sync(); buttonsDown.Add(name); }
 
 		// Presses last for the frame that follows the press.
 		static void Sync()
@@ -89,7 +77,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetButtonDown(string name) { return Fresh() && buttonsDown.Contains(name); }
-		public static float GetAxis(string name) { return 0; }
 		internal static void Reset()
 		{
 			held.Clear(); down.Clear(); up.Clear(); buttonsDown.Clear();
@@ -133,13 +120,9 @@ namespace UnityEngine
 		public static int GetInt(string key, int def = 0) { return Get(key, def); }
 		public static float GetFloat(string key, float def = 0) { return Get(key, def); }
 		public static string GetString(string key, string def = "") { return Get(key, def); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum RuntimePlatform { IPhonePlayer = 8, LinuxPlayer = 13 }
 
 	public static class Application
 	{
@@ -147,14 +130,8 @@ namespace UnityEngine
 		public static string loadedLevelName = "";
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static string bundleIdentifier = "com.game.shooter";
-		public static string version = "1.0";
-		public static bool isPlaying = true;
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		/// Not in Unity: set by Quit, so the host knows the player asked to quit.
 		public static bool quitRequested;
-		/// Not in Unity: the addresses OpenURL was asked to open.
-		public static readonly List<string> openedUrls = new List<string>();
 
 		public static string persistentDataPath
 		{
@@ -167,15 +144,11 @@ namespace UnityEngine
 			}
 		}
 		public static string dataPath { get { return Environment.GetEnvironmentVariable("DATA_PATH") ?? AppDomain.CurrentDomain.BaseDirectory; } }
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
-		public static void LoadLevel(string name) { Engine.RequestLoad(Engine.LevelIndex(name)); }
 		public static AsyncOperation LoadLevelAsync(int index) { return new AsyncOperation(index); }
 		public static AsyncOperation LoadLevelAsync(string name) { return new AsyncOperation(Engine.LevelIndex(name)); }
 		public static void Quit() { quitRequested = true; Engine.Quit(); }
-		public static void OpenURL(string url) { openedUrls.Add(url); }
-		internal static void Reset() { quitRequested = false; openedUrls.Clear(); loadedLevel = 0; loadedLevelName = ""; }
+		public static void OpenURL(string url) { }
+		internal static void Reset() { quitRequested = false; loadedLevel = 0; loadedLevelName = ""; }
 	}
 
 	/// A level loading over a few frames; at 0.9 it waits for allowSceneActivation.
@@ -186,7 +159,6 @@ namespace UnityEngine
 		public float progress;
 		public bool isDone;
 		public bool allowSceneActivation = true;
-		public int priority;
 		internal AsyncOperation(int level) { this.level = level; all.Add(this); }
 		internal static void StepAll()
 		{
@@ -205,21 +177,15 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static float dpi = 160;
-		public static int sleepTimeout;
-		public static bool fullScreen = true;
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
-	public enum GraphicsDeviceType { OpenGL2 = 0, Direct3D9 = 1, Direct3D11 = 2, Null = 4, OpenGLES2 = 8, OpenGLES3 = 11, OpenGLCore = 17, Metal = 16, Vulkan = 21 }
+	public enum DeviceType { Desktop = 3 }
+	public enum GraphicsDeviceType { Null = 4 }
 
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier = Environment.MachineName + "-" + Environment.UserName;
 		public static string deviceModel = "PC";
-		public static string deviceName = Environment.MachineName;
 		public static DeviceType deviceType = DeviceType.Desktop;
 		public static string graphicsDeviceName = "Null Device";
 		public static GraphicsDeviceType graphicsDeviceType = GraphicsDeviceType.Null;
@@ -238,11 +204,9 @@ namespace UnityEngine
 		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = Mathf.Clamp(index, 0, names.Length - 1); }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
-		public static float shadowDistance = 40;
 	}
 
-	public enum CursorLockMode { None, Locked, Confined }
+	public enum CursorLockMode { None }
 	public static class Cursor
 	{
 		public static bool visible = true;
@@ -253,27 +217,15 @@ namespace UnityEngine
 	{
 		/// Not in Unity: whether Log writes to the console (the setting UNITY_LOG=1); errors always do.
 		public static bool logToConsole = Environment.GetEnvironmentVariable("UNITY_LOG") == "1";
-		public static bool isDebugBuild = true;
 		public static void Log(object message) { if (logToConsole) Console.Error.WriteLine(message); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void LogWarning(object message) { if (logToConsole) Console.Error.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Console.Error.WriteLine("Exception: " + e); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void Break() { }
 	}
 
 	public class TextAsset : Object
 	{
 		public string text;
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text ?? ""); } }
 	}
 
 	/// Resources: objects the host registers under a path, else text files under dataPath/Resources.
@@ -322,8 +274,6 @@ namespace UnityEngine
 			isDone = true;
 			progress = 1;
 		}
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-		public Texture2D texture { get { return new Texture2D(2, 2); } }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 		public void Dispose() { }
 	}
@@ -331,8 +281,6 @@ namespace UnityEngine
 	public class WWWForm
 	{
 		readonly List<string> fields = new List<string>();
-		public void AddField(string name, string value) { fields.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value)); }
-		public void AddField(string name, int value) { AddField(name, value.ToString()); }
 		public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", fields.ToArray())); } }
 	}
 
@@ -340,31 +288,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type a, Type b) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public int buildIndex;
-		public string name;
-	}
-
-	public enum LoadSceneMode { Single, Additive }
-
 	public static class SceneManager
 	{
-		public static void LoadScene(int index) { Application.LoadLevel(index); }
-		public static void LoadScene(string name) { Application.LoadLevel(name); }
-		public static AsyncOperation LoadSceneAsync(int index) { return Application.LoadLevelAsync(index); }
-		public static AsyncOperation LoadSceneAsync(string name) { return Application.LoadLevelAsync(name); }
-		public static Scene GetActiveScene() { return new Scene { buildIndex = Application.loadedLevel, name = Application.loadedLevelName }; }
 	}
 }

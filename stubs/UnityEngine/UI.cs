@@ -19,8 +19,6 @@ namespace UnityEngine.Events
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
-		/// Not in Unity: how many listeners are registered.
-		public int ListenerCount { get { return listeners.Count; } }
 	}
 
 	[Serializable]
@@ -28,8 +26,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg); }
 	}
 }
@@ -42,21 +38,8 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData : BaseEventData
 	{
-		public Vector2 position, delta, pressPosition;
-		public int pointerId, clickCount;
-		public GameObject pointerPress, pointerEnter;
 		public PointerEventData(EventSystem eventSystem) { }
 	}
-
-	public interface IEventSystemHandler { }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
 	public class EventSystem : UIBehaviour
 	{
@@ -73,8 +56,6 @@ namespace UnityEngine.EventSystems
 		}
 		public GameObject currentSelectedGameObject;
 		public void SetSelectedGameObject(GameObject go) { currentSelectedGameObject = go; }
-		public bool IsPointerOverGameObject() { return false; }
-		public bool IsPointerOverGameObject(int pointerId) { return false; }
 	}
 
 	public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel }
@@ -103,47 +84,19 @@ namespace UnityEngine.UI
 	public class Graphic : UIBehaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
-		public Material material;
-		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color = new Color(color.r, color.g, color.b, alpha); }
-		public void CrossFadeColor(Color c, float duration, bool ignoreTimeScale, bool useAlpha) { color = c; }
-		public void SetAllDirty() { }
 	}
 	public class MaskableGraphic : Graphic { }
-
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public class Font : Object { }
 
 	public class Text : MaskableGraphic
 	{
 		public string text = "";
-		public int fontSize = 14;
-		public Font font;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool supportRichText = true, resizeTextForBestFit;
-		public float lineSpacing = 1;
-		public float preferredWidth { get { return (text ?? "").Length * fontSize * 0.5f; } }
 	}
 
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
-		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-		public Sprite sprite, overrideSprite;
-		public Type type;
-		public FillMethod fillMethod;
+		public enum Type { Simple }
+		public Sprite sprite;
 		public float fillAmount = 1;
-		public bool preserveAspect, fillClockwise = true;
-		public int fillOrigin;
-	}
-
-	public class RawImage : MaskableGraphic
-	{
-		public Texture texture;
-		public Rect uvRect = new Rect(0, 0, 1, 1);
 	}
 
 	public class Selectable : UIBehaviour
@@ -151,7 +104,6 @@ namespace UnityEngine.UI
 		public bool interactable = true;
 		public Graphic targetGraphic;
 		public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
-		public void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
 	}
 
 	public class Button : Selectable
@@ -159,16 +111,6 @@ namespace UnityEngine.UI
 		[Serializable] public class ButtonClickedEvent : Events.UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 	}
-
-	public class Toggle : Selectable
-	{
-		[Serializable] public class ToggleEvent : Events.UnityEvent<bool> { }
-		public ToggleEvent onValueChanged = new ToggleEvent();
-		public ToggleGroup group;
-		[SerializeField] bool m_IsOn;
-		public bool isOn { get { return m_IsOn; } set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); } }
-	}
-	public class ToggleGroup : UIBehaviour { public bool allowSwitchOff; }
 
 	public class Slider : Selectable
 	{
@@ -188,34 +130,20 @@ namespace UnityEngine.UI
 				onValueChanged.Invoke(v);
 			}
 		}
-		public float normalizedValue { get { return Mathf.InverseLerp(minValue, maxValue, value); } set { this.value = Mathf.Lerp(minValue, maxValue, value); } }
 	}
 
 	public class Scrollbar : Selectable
 	{
 		[Serializable] public class ScrollEvent : Events.UnityEvent<float> { }
 		public ScrollEvent onValueChanged = new ScrollEvent();
-		public float size = 0.2f;
-		public int numberOfSteps;
 		[SerializeField] float m_Value;
 		public float value { get { return m_Value; } set { float v = Mathf.Clamp01(value); if (v == m_Value) return; m_Value = v; onValueChanged.Invoke(v); } }
 	}
 
 	public class ScrollRect : UIBehaviour
 	{
-		[Serializable] public class ScrollRectEvent : Events.UnityEvent<Vector2> { }
-		public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-		public RectTransform content, viewport;
-		public bool horizontal = true, vertical = true, inertia = true;
-		public Vector2 velocity;
-		public Scrollbar horizontalScrollbar, verticalScrollbar;
-		public float horizontalNormalizedPosition, verticalNormalizedPosition;
-		public Vector2 normalizedPosition
-		{
-			get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-			set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; }
-		}
-		public void StopMovement() { velocity = Vector2.zero; }
+		public RectTransform content;
+		public Scrollbar horizontalScrollbar;
 	}
 
 	public class InputField : Selectable
@@ -236,47 +164,20 @@ namespace UnityEngine.UI
 
 	public class RectOffset
 	{
-		public int left, right, top, bottom;
+		public int top, bottom;
 		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-		public int horizontal { get { return left + right; } }
-		public int vertical { get { return top + bottom; } }
 	}
 
 	public abstract class LayoutGroup : UIBehaviour
 	{
 		public RectOffset padding = new RectOffset();
-		public TextAnchor childAlignment;
 	}
 	public class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
-		public float spacing;
-		public bool childForceExpandWidth = true, childForceExpandHeight = true;
 	}
-	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-	public class GridLayoutGroup : LayoutGroup
-	{
-		public Vector2 cellSize = new Vector2(100, 100), spacing;
-	}
-	public class LayoutElement : UIBehaviour
-	{
-		public float minWidth = -1, minHeight = -1, preferredWidth = -1, preferredHeight = -1, flexibleWidth = -1, flexibleHeight = -1;
-		public bool ignoreLayout;
-	}
-	public class ContentSizeFitter : UIBehaviour { }
-	public class CanvasScaler : UIBehaviour { public float scaleFactor = 1; }
-	public class GraphicRaycaster : UIBehaviour { }
-	public class Mask : UIBehaviour { public bool showMaskGraphic = true; }
-	public class Shadow : UIBehaviour { public Color effectColor = new Color(0, 0, 0, 0.5f); }
-	public class Outline : Shadow { }
 }
 
 namespace UnityEngine
 {
-	public class CanvasGroup : Behaviour
-	{
-		public float alpha = 1;
-		public bool interactable = true, blocksRaycasts = true;
-	}
 }
