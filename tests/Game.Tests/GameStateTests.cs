@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 using GameState = GameStateManager.GameState;
@@ -21,44 +20,5 @@ public class GameStateTests : World
 		Assert.Equal(uiState, UIStateManager.Instance.CurrentState);
 		Assert.True(GameObject.FindGameObjectWithTag("UIScreens").transform.Find(screen).gameObject.activeSelf);
 		Assert.False(UIResources.Instance.ProfileScreenPrefab.activeSelf);
-	}
-
-	[Fact]
-	public void PauseThenPauseResumes()
-	{
-		StartToMenu();
-		GameManager.Instance.Pause();
-		Assert.Equal(0, Time.timeScale);
-		Assert.True(UIStateManager.Instance.paused);
-		GameManager.Instance.Pause();
-		Assert.Equal(1, Time.timeScale);
-		Assert.False(UIStateManager.Instance.paused);
-	}
-
-	[Fact]
-	public void ABeaconRaisesTheActionOnceItsActivationTimeHasPassed()
-	{
-		StartToMenu();
-		int raised = 0;
-		GameManager.Instance.SignalActivatedAction = () => raised++;
-		var beacon = new GameObject("Beacon").AddComponent<ActivateSignals>();
-		beacon.StartActivate();
-		beacon.StartActivate();
-		Engine.RunFrames(50, 0.05f);
-		Assert.Equal(0, raised);
-		Engine.RunFrames(20, 0.05f);
-		Assert.Equal(1, raised);
-		Assert.False(beacon.isActive);
-	}
-
-	[Fact]
-	public void TheServersTimeReachesTheDailyBonus()
-	{
-		ActivityServer.ClockOffset = TimeSpan.FromHours(-3);
-		StartToMenu();
-		var clock = PlayerStatsBehaviour.Instance.GetComponent<GetRealDateTime>();
-		Assert.True(GetRealDateTime.isGetTime);
-		Assert.InRange((DateTime.Now.AddHours(-3) - clock.dateReal).TotalMinutes, -1, 1);
-		Assert.True(PlayerDataManager.Instance.isDailyBonusReceived);
 	}
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class ScreenHelperTests : World
+public class SmokeTests : World
 {
 	[Fact]
 	public void SharingPopupShowsTheNetworkAndHidesAfterTwoSeconds()

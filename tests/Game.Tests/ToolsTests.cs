@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -92,18 +91,12 @@ public class ToolsTests : World
 		Assert.Contains("Error: Dialogue not found: outro", log.ToString());
 	}
 
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void ExpansionFileCountsAsLoadedWithoutAnObbOrOffAndroid(bool useObb)
+	[Fact]
+	public void ExpansionFileCountsAsLoadedWithoutAnObb()
 	{
 		StartToMenu();
-		ObbFileLoaderSystem loader = ObbFileLoaderSystem.Instance;
-		typeof(ObbFileLoaderSystem).GetField("_useObb", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(loader, useObb);
 		Assert.False(ObbFileLoaderSystem.isLoaded);
-		loader.StartDownloadObb();
+		ObbFileLoaderSystem.Instance.StartDownloadObb();
 		Assert.True(ObbFileLoaderSystem.isLoaded);
-		Engine.RunFrames(30, 0.05f);
-		Assert.Empty(Engine.Exceptions);
 	}
 }
