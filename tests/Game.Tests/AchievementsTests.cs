@@ -114,7 +114,8 @@ public class AchievementsTests : World
 		for (int i = 0; i < 5; i++) UIGameResources.Instance.FatalityTextPrefab.HeadShot();
 		Engine.RunFrames(30);
 		Assert.False(headshots.StepStatus(0));
-		GameStateManager.Instance.ChangeState(GameStateManager.GameState.GameOver);
+		UIGameResources.Instance.HumanFreandlyFire.ReceiveDamage(100); // the human's death ends the round
+		Assert.True(Engine.RunUntil(() => UIStateManager.Instance.CurrentState == UIStateManager.UIState.GameOver, 100, 0.05f));
 		Engine.RunFrames(30);
 		Assert.Equal(5, PlayerDataManager.Instance.headshotsRecord);
 		Assert.True(headshots.StepStatus(0));
