@@ -187,8 +187,7 @@ public static class LevelScene
 		foreach (string name in MenuProps.SliderNames) MenuProps.Slider(popup.OptionsPopUp.transform, name);
 		Button back = Builder.Widget<Button>("Back_Btn", popup.OptionsPopUp.transform);
 		back.GetComponentInChildren<Text>(true).text = "BACK";
-		back.onClick.AddListener(() => popup.OptionsPopUp.SetActive(false));
-		back.onClick.AddListener(() => popup.OptionsBtnClick(false));
+		back.onClick.AddListener(() => UIStateManager.Instance.BackInHistory());
 		popup.OptionsPopUp.SetActive(false);
 		popup.ResumeButton = Builder.Widget<Button>("Resume_Btn", pause.transform);
 		popup.ResumeButton.GetComponentInChildren<Text>(true).text = "RESUME";

@@ -67,6 +67,10 @@ public class PauseTests : LevelWorld
 		Assert.False(options.activeSelf);
 		Assert.True(Popup.gameObject.activeInHierarchy);
 		Assert.Equal(0, Time.timeScale);
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrame(0.05f);
+		Assert.False(options.activeSelf);
+		Assert.Equal(1, Time.timeScale);
 		Assert.Empty(Engine.Exceptions);
 	}
 
