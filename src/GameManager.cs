@@ -91,10 +91,12 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A game always starts unpaused, even when the level was left paused.
+    /// A game always starts unpaused, even when the level was left paused, and the revive offer
+    /// may show again.
     /// </summary>
     public void StartGame()
     {
+        PlayerDataManager.Instance._isAdrenaline = false;
         if (_paused)
         {
             SetPaused(false);

@@ -1394,8 +1394,8 @@ public class PlayerDataManager : MonoBehaviour
     private static Action ui;
 
     /// <summary>
-    /// The _isAdrenaline flag keeps the screen from being turned on more than once until something
-    /// else sets the flag back to false.
+    /// The _isAdrenaline flag keeps the screen from being turned on more than once until the next
+    /// game starts (GameManager.StartGame sets the flag back to false).
     /// </summary>
     public void AdrenalineShowScreen()
     {

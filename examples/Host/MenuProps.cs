@@ -58,7 +58,9 @@ public static class MenuProps
 
 		GameObject sky = Builder.Object("Sky");
 		Builder.Add<CameraRotate>(sky).speedy = 0.05f;
-		Builder.Add<BillboardMoon>(Builder.Object("Moon", sky.transform)).cam = mainCamera;
+		GameObject moon = Builder.Object("Moon", sky.transform);
+		moon.transform.position = new Vector3(-200, 150, 400);
+		Builder.Add<BillboardMoon>(moon).cam = mainCamera;
 		Builder.Add<FadeInAudio>("AudioFade").fade = 1;
 		var sprinkler = Builder.Add<SprinklerAudio>("Sprinkler");
 		sprinkler.fadeSpeed = 1;

@@ -27,12 +27,15 @@ public static class MenuShops
 		data.UpgradeProfilePrices = new System.Collections.Generic.List<int> { 500, 1000, 2000, 3000, 5000, 8000, 12000, 20000 };
 		var stats = GameObject.Find("PlayerStats").GetComponent<PlayerStatsBehaviour>();
 		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.SecondaryPanel, res.ShopBulletsUp, res.PressNamePopUp }) popup.SetActive(false);
-		// The "more gold", "more cash" and secondary-slot popups are on the screens' canvas, each closed by its Close button.
-		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.SecondaryPanel })
-		{
+		// The popups are on the screens' canvas, so leaving a screen hides them too.
+		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.SecondaryPanel, res.ShopBulletsUp, res.PressNamePopUp })
 			popup.transform.SetParent(res.MainMenuScreenPrefab.transform.parent, false);
+		// "More gold" and "more cash" are closed by their Close button; the secondary-slot and special ammo popups' Close undoes
+		// the history entry their opening recorded.
+		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp })
 			Label(Builder.Widget<Button>("Close_Btn", popup.transform), "CLOSE").onClick.AddListener(() => popup.SetActive(false));
-		}
+		foreach (GameObject popup in new[] { res.SecondaryPanel, res.ShopBulletsUp })
+			Label(Builder.Widget<Button>("Close_Btn", popup.transform), "CLOSE").onClick.AddListener(() => UIStateManager.Instance.BackInHistory());
 		WeaponShop(res);
 		Shops(res, stats);
 		Profile(res);
@@ -133,12 +136,12 @@ public static class MenuShops
 		Price(profile.staminaBoostBtn).onClick.AddListener(profile.BoostStamina);
 		Price(profile.accuracyBoostBtn).onClick.AddListener(profile.BoostAccuracy);
 
-		// The name popup: the input field writes what is typed into the popup's text and checks it.
+		// The name popup: the input field shows what is typed in the popup's text, which is then checked.
 		var nick = Builder.Add<PressNickName>(res.PressNamePopUp);
 		Label(nick.oK, "OK").interactable = false;
 		var field = Builder.Widget<InputField>("NameField", res.PressNamePopUp.transform);
 		field.textComponent = nick.nickName;
-		field.onValueChanged.AddListener(v => { field.textComponent.text = v; nick.CheckGoodName(); });
+		field.onValueChanged.AddListener(v => nick.CheckGoodName());
 	}
 
 	static void Achievements(UIResources res)

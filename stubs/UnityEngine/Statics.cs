@@ -238,8 +238,9 @@ namespace UnityEngine
 		{
 			Object o;
 			if (registered.TryGetValue(path, out o) && type.IsInstanceOfType(o)) return o;
-			string dir = Path.Combine(Application.dataPath, "Resources");
-			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, path.Replace('/', Path.DirectorySeparatorChar) + ".*").FirstOrDefault() : null;
+			string full = Path.Combine(Application.dataPath, "Resources", path.Replace('/', Path.DirectorySeparatorChar));
+			string dir = Path.GetDirectoryName(full);
+			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(full) + ".*").FirstOrDefault() : null;
 			if (file != null && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset { text = File.ReadAllText(file), name = Path.GetFileNameWithoutExtension(file) };
 			return null;
 		}

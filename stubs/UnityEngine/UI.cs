@@ -156,7 +156,7 @@ namespace UnityEngine.UI
 		public Graphic placeholder;
 		public int characterLimit;
 		[SerializeField] string m_Text = "";
-		public string text { get { return m_Text; } set { string v = value ?? ""; if (v == m_Text) return; m_Text = v; onValueChanged.Invoke(v); } }
+		public string text { get { return m_Text; } set { string v = value ?? ""; if (v == m_Text) return; m_Text = v; if (textComponent != null) textComponent.text = v; onValueChanged.Invoke(v); } }
 		public bool isFocused;
 		public void ActivateInputField() { isFocused = true; }
 		public void DeactivateInputField() { isFocused = false; }

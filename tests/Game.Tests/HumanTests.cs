@@ -155,6 +155,25 @@ public class HumanTests : LevelWorld
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	[Fact]
+	public void TheOfferShowsAgainInALaterGameOfTheSameRun()
+	{
+		Start(4);
+		DownedByZombies();
+		Lucky.transform.Find("NoThanks_Btn").GetComponent<Button>().onClick.Invoke();
+		Assert.True(GameOver());
+		// As the games since left the counters: the offer is due again.
+		PlayerDataManager.Instance.CounterOfPlayedGameToAdrenaline = 4;
+		PlayerDataManager.Instance.AdrenalineShot = false;
+		UIGameResources.Instance.GameOverScreenPrefab.GetComponent<GameOverScreen>().RestartButton.GetComponent<Button>().onClick.Invoke();
+		Assert.True(Engine.RunUntil(() => Hud.gameObject.activeInHierarchy && !GameOver(), 100));
+		Waves.enabled = false;
+		Engine.RunFrame(0.05f);
+		DownedByZombies();
+		Assert.True(Lucky.gameObject.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+	}
+
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]

@@ -49,8 +49,7 @@ public class PauseTests : LevelWorld
 	public void OptionsFromThePauseSetTheSlidersAndEscapeOrBackReturnsToThePause()
 	{
 		StartLevel();
-		Input.PressKey(KeyCode.Escape);
-		Engine.RunFrame(0.05f);
+		Hud.pauseButton.onClick.Invoke();
 		GameObject options = Popup.OptionsPopUp;
 		Popup.transform.Find("Options_Btn").GetComponent<Button>().onClick.Invoke();
 		Assert.True(options.activeInHierarchy);

@@ -196,7 +196,15 @@ public class WeaponShopTests : World
 		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Dollar_Btn");
 		Assert.Equal(0, PlayerDataManager.Instance.weaponCount);
 		Assert.DoesNotContain(Recorded(), l => l.StartsWith("RegisterPurchase"));
+		// Closed, the popup's history entry is undone: the next Escape leaves the shop.
+		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Close_Btn");
+		Assert.False(ShopUi.Res.SecondaryPanel.activeSelf);
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrames(2);
+		Assert.False(shop.gameObject.activeSelf);
 
+		ShopUi.Click(ShopUi.Res.ShopScreenPrefab, "Weapons_Btn");
+		ShopUi.Click(shop.btnSecondaryLocked);
 		InAppPurchasesManager.Instance.PayForTests = true;
 		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Dollar_Btn");
 		Assert.Equal(2, PlayerDataManager.Instance.weaponCount);
