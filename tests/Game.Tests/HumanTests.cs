@@ -172,6 +172,7 @@ public class HumanTests : LevelWorld
 		DownedByZombies();
 		Assert.True(Lucky.gameObject.activeSelf);
 		Assert.Equal(0, Time.timeScale);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Theory]
