@@ -176,8 +176,7 @@ public class UIStateManager : MonoBehaviour
                     else
                     {
                         // With weaponCount equal to 2 the secondary panel entry is dropped and the
-                        // method recurses to undo the entry beneath it. The RemoveAt after the
-                        // branch then removes one more entry.
+                        // method recurses to undo the entry beneath it, which removes that entry itself.
                         if (PlayerDataManager.Instance.weaponCount != 2)
                         {
                             for (int i = 0; i < _history[_history.Count - 1].element.Length; i++)
@@ -189,6 +188,7 @@ public class UIStateManager : MonoBehaviour
                         {
                             _history.RemoveAt(_history.Count - 1);
                             BackInHistory();
+                            return;
                         }
                     }
                     _history.RemoveAt(_history.Count - 1);

@@ -116,7 +116,7 @@ public static class LevelScene
 		screen.fatalityTextPrefab = FatalityTexts(res, game.transform);
 		screen.pauseButton = Builder.Widget<Button>("Pause_Btn", game.transform);
 		screen.pauseButton.GetComponentInChildren<Text>(true).text = "PAUSE";
-		screen.pauseButton.onClick.AddListener(() => pause.GetComponent<PausePopup>().PauseBtnClick(true));
+		screen.pauseButton.onClick.AddListener(() => { UIStateManager.Instance.ClearHistory(); pause.GetComponent<PausePopup>().PauseBtnClick(true); });
 		Builder.Wire(screen);
 		foreach (GameObject button in new[] { screen.Goat, screen.Cat, screen.Bullet })
 		{

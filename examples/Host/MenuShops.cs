@@ -28,7 +28,7 @@ public static class MenuShops
 		var stats = GameObject.Find("PlayerStats").GetComponent<PlayerStatsBehaviour>();
 		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.SecondaryPanel, res.ShopBulletsUp, res.PressNamePopUp }) popup.SetActive(false);
 		// The popups are on the screens' canvas, so leaving a screen hides them too.
-		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.SecondaryPanel, res.ShopBulletsUp, res.PressNamePopUp })
+		foreach (GameObject popup in new[] { res.GoldUp, res.CashUp, res.ShopBulletsUp, res.PressNamePopUp })
 			popup.transform.SetParent(res.MainMenuScreenPrefab.transform.parent, false);
 		// "More gold" and "more cash" are closed by their Close button; the secondary-slot and special ammo popups' Close undoes
 		// the history entry their opening recorded.
@@ -52,6 +52,8 @@ public static class MenuShops
 		Label(shop.btnPrimaryUNLOCKED, "PRIMARY").onClick.AddListener(shop.ClickPrimaryBtn);
 		Label(shop.btnSecondaryUNLOCKED, "SECONDARY").onClick.AddListener(shop.ClickSecondaryBtn);
 		Label(shop.btnSecondaryLocked, "SECONDARY").onClick.AddListener(() => { res.SecondaryPanel.SetActive(true); UIStateManager.Instance.AH_Secondary(true); });
+		// The secondary-slot popup is under the locked slot's button, so the unlock that hides the button takes it away too.
+		res.SecondaryPanel.transform.SetParent(shop.btnSecondaryLocked.transform, false);
 		Builder.Widget<Button>("Gold_Btn", res.SecondaryPanel.transform).onClick.AddListener(shop.BuySecondaryCash);
 		Builder.Widget<Button>("Dollar_Btn", res.SecondaryPanel.transform).onClick.AddListener(shop.BuySecondaryDolars);
 		Label(shop.primaryUNLOCKED.AddComponent<Button>(), "SET AS PRIMARY").onClick.AddListener(shop.SetPrimaryBtn);

@@ -35,6 +35,13 @@ public class PauseTests : LevelWorld
 	public void EscapeInAGamePausesAndResumes()
 	{
 		StartLevel();
+		// PAUSE and RESUME leave no entries behind that the Escapes would undo instead.
+		for (int i = 0; i < 2; i++)
+		{
+			Hud.pauseButton.onClick.Invoke();
+			Popup.ResumeButton.onClick.Invoke();
+			Engine.RunFrames(2, 0.05f);
+		}
 		Input.PressKey(KeyCode.Escape);
 		Engine.RunFrame(0.05f);
 		Assert.Equal(0, Time.timeScale);

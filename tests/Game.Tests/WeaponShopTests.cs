@@ -182,8 +182,15 @@ public class WeaponShopTests : World
 		Assert.Equal("RAIL GUN", shop.NameWeapon.text);
 		Assert.True(shop.btnSecondaryUNLOCKED.gameObject.activeSelf);
 		Assert.Contains(Recorded(), l => l.Contains("ItemLocation=WEAPONS Item=UNLOCK SPECIAL isVirtualItem=true Value=20 Unit=gold"));
-		ShopUi.Click(ShopUi.Res.SecondaryPanel, "Close_Btn");
-		Assert.False(ShopUi.Res.SecondaryPanel.activeSelf);
+		// The unlock takes the popup away; Escape then walks back through the shop hub to the main menu.
+		Assert.False(ShopUi.Res.SecondaryPanel.activeInHierarchy);
+		Assert.True(shop.gameObject.activeInHierarchy);
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrames(2);
+		Assert.True(ShopUi.Res.ShopScreenPrefab.activeSelf);
+		Input.PressKey(KeyCode.Escape);
+		Engine.RunFrames(2);
+		Assert.True(ShopUi.Res.MainMenuScreenPrefab.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
 
