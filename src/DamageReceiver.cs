@@ -15,9 +15,8 @@ public class DamageReceiver : MonoBehaviour
       // The child name must match "HelthBar" exactly.
       HealthBar = gameObject.transform.FindChild("HelthBar").gameObject;
     }
-    // sharedMaterial changes the material asset itself, so every bar sharing it changes colour
-    // together.
-    HealthBar.GetComponent<MeshRenderer>().sharedMaterial.color = Color.green;
+    // material is this bar's own copy, so the colour changes on this bar alone.
+    HealthBar.GetComponent<MeshRenderer>().material.color = Color.green;
     _guiHealthBar = gameObject.GetComponent<HealthBar>();
     _guiHealthBar.healthWidth = 100;
   }
@@ -32,15 +31,15 @@ public class DamageReceiver : MonoBehaviour
     // Below 30 is red, above 70 is green, and 30 to 70 inclusive is yellow.
     if(Health<30)
     {
-      HealthBar.GetComponent<MeshRenderer>().sharedMaterial.color = Color.red;
+      HealthBar.GetComponent<MeshRenderer>().material.color = Color.red;
     }
     else if(Health>70)
     {
-      HealthBar.GetComponent<MeshRenderer>().sharedMaterial.color = Color.green;
+      HealthBar.GetComponent<MeshRenderer>().material.color = Color.green;
     }
     else
     {
-      HealthBar.GetComponent<MeshRenderer>().sharedMaterial.color = Color.yellow;
+      HealthBar.GetComponent<MeshRenderer>().material.color = Color.yellow;
     }
     if(Health<=0)
     {

@@ -14,6 +14,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Material() { }
+		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
 	}
 
 	public class Mesh : Object
@@ -30,8 +31,19 @@ namespace UnityEngine
 		[SerializeField] Material[] m_Materials = { new Material() };
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public bool isVisible = true;
-		public Material material { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
+		[NonSerialized] Material m_Instance;
+		// As in Unity, material is this renderer's own copy, made from the shared material on first use; sharedMaterial
+		// is the one that renderers (copies of one prefab, say) may share.
+		public Material material
+		{
+			get
+			{
+				if (m_Materials.Length > 0 && m_Materials[0] != null && !ReferenceEquals(m_Materials[0], m_Instance)) m_Materials[0] = m_Instance = new Material(m_Materials[0]);
+				return sharedMaterial;
+			}
+			set { sharedMaterial = value; }
+		}
+		public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
 		public Material[] materials { get { return m_Materials; } set { m_Materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		bool seen;

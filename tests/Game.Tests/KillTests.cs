@@ -97,4 +97,17 @@ public class KillTests : LevelWorld
 		Assert.Equal(0, Waves.countAllZombie);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void TwoBarricadesFromOneBarShowTheirOwnHealthColours()
+	{
+		StartLevel();
+		GameObject barricade = GameObject.Find("Barricade");
+		GameObject other = Object.Instantiate(barricade);
+		Engine.RunFrame(0.05f);
+		other.GetComponent<DamageReceiver>().ReceiveDamage(75);
+		Assert.Equal(Color.red, other.transform.Find("HelthBar").GetComponent<MeshRenderer>().material.color);
+		Assert.Equal(Color.green, barricade.transform.Find("HelthBar").GetComponent<MeshRenderer>().material.color);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
