@@ -44,6 +44,7 @@ public class FatalityTimer : MonoBehaviour
     {
         Clear();
         ClearWeaponStat();
+        IEnAccess = true;
         weapon = WeaponConfig.Instance;
         wController = FindObjectOfType<WeaponController>();
     }
@@ -133,6 +134,7 @@ public class FatalityTimer : MonoBehaviour
             if (!hasImportant)
             {
                 gameObject.GetComponent<FatalityTextEvents>().AddAnimation(FatalityTextEvents.AnimState.TRIPPLE_KILL);
+                PlayerStatsBehaviour.Instance.tripleKillInGame++;
                 var neededTrippel = PlayerStatsBehaviour.Instance.tripleKillInGame;
                 if (neededTrippel > PlayerDataManager.Instance.tripleKillRecord)
                 {
@@ -146,7 +148,6 @@ public class FatalityTimer : MonoBehaviour
             if (!hasImportant)
             {
                 gameObject.GetComponent<FatalityTextEvents>().AddAnimation(FatalityTextEvents.AnimState.DOUBLE_KILL);
-                PlayerStatsBehaviour.Instance.tripleKillInGame++;
                 var neededTrippel = PlayerStatsBehaviour.Instance.tripleKillInGame;
                 if (neededTrippel > PlayerDataManager.Instance.tripleKillRecord)
                     PlayerDataManager.Instance.tripleKillRecord = neededTrippel;
@@ -171,9 +172,11 @@ public class FatalityTimer : MonoBehaviour
                 PlayerDataManager.Instance.FlameThrowerKills++;
                 break;
             case "FISHING POLE":
+                wCount.FishingPoleCount++;
                 PlayerDataManager.Instance.FishingPoleKills++;
                 break;
             case "RAIL GUN":
+                wCount.RailGunCount++;
                 PlayerDataManager.Instance.RailGunKills++;
                 break;
             case "HOLY WATER LAUNCHER":

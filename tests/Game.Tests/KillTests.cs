@@ -72,6 +72,19 @@ public class KillTests : LevelWorld
 	}
 
 	[Fact]
+	public void TwoQuickKillsAreADoubleKillThatLeavesTheTripleKillCountAlone()
+	{
+		StartLevel();
+		var zombies = new[] { Zombie(ZombieType.EASY, -6), Zombie(ZombieType.EASY, -3) };
+		foreach (ZombieBehaviour zombie in zombies) Kill(zombie, head: true);
+		Engine.RunFrames(5, 0.05f);
+		Assert.Equal("DOUBLE KILL", UIGameResources.Instance.FatalityTextPrefab.text.text);
+		Assert.Equal(0, Round.tripleKillInGame);
+		Assert.Equal(0, PlayerDataManager.Instance.tripleKillRecord);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void TheLaserCutsTheFlameBurnsAndAHolyWaterCanPurifies()
 	{
 		StartLevel();

@@ -140,4 +140,32 @@ public class WeaponTests : LevelWorld
 		Assert.True(UIGameResources.Instance.Crosshair.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Theory]
+	[InlineData("Rail_Gun_Rifle", 10, "PULVERISED")]
+	[InlineData("fishingPole_swing", 14, "HEAD TWISTER")]
+	public void TwoQuickKillsWithTheRailGunOrTheFishingPoleShowItsCombo(string model, int index, string combo)
+	{
+		StartWithSecondary(model, index, 20);
+		Input.PressKey(KeyCode.E);
+		Engine.RunFrames(2, 0.05f);
+		var zombies = new[] { Zombie(ZombieType.EASY, -6), Zombie(ZombieType.EASY, -3) };
+		Text text = UIGameResources.Instance.FatalityTextPrefab.text;
+		var texts = new System.Collections.Generic.List<string>();
+		foreach (ZombieBehaviour zombie in zombies)
+		{
+			LevelScene.AimAt(zombie.head.transform.position);
+			Engine.RunFrame(0.05f);
+			Fire(true);
+			Assert.True(Engine.RunUntil(() => zombie.dead, 40, 0.05f));
+			Fire(false);
+		}
+		for (int frame = 0; frame < 10; frame++)
+		{
+			if (text.enabled && !texts.Contains(text.text)) texts.Add(text.text);
+			Engine.RunFrame(0.05f);
+		}
+		Assert.Equal(new[] { combo }, texts);
+		Assert.Empty(Engine.Exceptions);
+	}
 }
