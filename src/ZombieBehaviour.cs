@@ -131,7 +131,7 @@ public class ZombieBehaviour : MonoBehaviour
     private void Update()
     {
         // The zombie joins the movement manager only after being alive for 4 seconds.
-        if (!isAdded)
+        if (!isAdded && !dead)
         {
 
             t += Time.deltaTime;
@@ -216,8 +216,7 @@ public class ZombieBehaviour : MonoBehaviour
             if (!_once)
             {
                 PlayerDataManager.Instance.CommonKills++;
-                // A Goat kill while the human is alive skips the fatality timer. KillToEvent reads
-                // HumanFreandlyFire without a null check.
+                // A Goat kill while the human is alive skips the fatality timer.
                 if (UIStateManager.Instance.CurrentState == UIStateManager.UIState.Game && !KillToEvent())
                 {
                     UIGameResources.Instance.FatalityTextPrefab.transform.GetComponent<FatalityTimer>().AddToTimer(Time.time);
@@ -310,7 +309,7 @@ public class ZombieBehaviour : MonoBehaviour
 
     bool KillToEvent()
     {
-        if (UIGameResources.Instance.HumanFreandlyFire.CurrentHealth > 0 && Killer != null)
+        if (UIGameResources.Instance.HumanFreandlyFire && UIGameResources.Instance.HumanFreandlyFire.CurrentHealth > 0 && Killer != null)
         {
             if (Killer.name != "Goat")
             {
@@ -353,12 +352,14 @@ public class ZombieBehaviour : MonoBehaviour
         }
     }
     /// <summary>
-    /// Runs both as a coroutine started at death and as Unity's invisibility callback. It removes
-    /// the zombie from the radar and the manager, and after 5 seconds destroys it if it is still
-    /// dead.
+    /// Runs both as a coroutine started at death and as Unity's invisibility callback, which
+    /// leaves a living zombie alone. It removes the dead zombie from the radar and the manager, and
+    /// after 5 seconds destroys it if it is still dead.
     /// </summary>
     IEnumerator OnBecameInvisible()
     {
+        if (_damageToZ.CurrentHealth > 0)
+            yield break;
         dead = true;
         ZombieMovementManager.Instance.ReamoveZombieFromList(this);
         _radar.radarObject.SetActive(false);

@@ -43,6 +43,8 @@ public class KillTests : LevelWorld
 		Assert.False(zombie == null);
 		Engine.RunFrames(10, 0.05f);
 		Assert.True(zombie == null);
+		// Killed within its first four seconds, it never joins the movement manager.
+		Assert.DoesNotContain(zombie, ZombieMovementManager.Instance.Zombies);
 		Assert.Empty(Engine.Exceptions);
 	}
 
