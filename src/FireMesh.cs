@@ -10,6 +10,7 @@ public class FireMesh : MonoBehaviour
 
     public float TimeHealth = 10f;
     public float damage = 0.03f;
+    private bool _flameDown;
 
     // Update is called once per frame
     void Update()
@@ -23,9 +24,11 @@ public class FireMesh : MonoBehaviour
                 // total depends on frame rate.
                 gameObject.GetComponentInParent<DamageToZombie>().CurrentHealth -= damage;
             }
-            else
+            else if (!_flameDown)
             {
-                // Once detached from its zombie, the flames shrink out instead of dealing damage.
+                // Once detached from its zombie, the flames shrink out instead of dealing damage;
+                // the shrinking starts once.
+                _flameDown = true;
                 FlameDown(gameObject.GetComponentsInChildren<ParticleSystem>());
             }
         }

@@ -20,6 +20,7 @@ public class LaserTime : MonoBehaviour
 	private ZombieBehaviour _zombieBehaviour;
 	public BoxCollider collider;
 	private float _timer = 0f;
+	private bool _fading;
 
 
 	/// <summary>
@@ -228,11 +229,11 @@ public class LaserTime : MonoBehaviour
 				collision.transform.GetComponent<DestroyPowerUpBox>().Damage(new vp_DamageInfo(10, null), null);
 			}
 			// This assumes DamageToZombie sits on the same hierarchy as ZombieBehaviour. Each
-			// flame entry burns 0.5, and a kill is counted when 0.5 or less remains.
+			// flame entry burns 0.5, and a kill is counted when the burn leaves 0 or less.
 			if (collision.transform.GetComponentInParent<ZombieBehaviour>() && collision.transform.GetComponentInParent<DamageToZombie>().CurrentHealth > 0)
 			{
 				collision.transform.GetComponentInParent<DamageToZombie>().CurrentHealth -= 0.5f;
-				if (collision.transform.GetComponentInParent<DamageToZombie>().CurrentHealth <= 0.5)
+				if (collision.transform.GetComponentInParent<DamageToZombie>().CurrentHealth <= 0)
 				{
 					PlayerDataManager.Instance.Kill();
 				}
@@ -336,10 +337,10 @@ public class LaserTime : MonoBehaviour
 				timeLaser -= Time.deltaTime;
 				if (timeLaser <= 0.5f)
 				{
-					if (audoiS.volume > 0f)
+					if (audoiS.volume > 0f && !_fading)
 					{
-						// A new fade step starts every frame while volume is above zero, so
-						// several 0.1 s steps can overlap.
+						// One 0.1 s fade step runs at a time while volume is above zero.
+						_fading = true;
 						StartCoroutine(WaitForSoundVolume());
 					}
 					_particle.gameObject.SetActive(false);
@@ -347,6 +348,7 @@ public class LaserTime : MonoBehaviour
 				else
 				{
 					audoiS.volume = MainAudioManager.Instance.volumeSound;
+					_fading = false;
 					_particle.gameObject.SetActive(true);
 				}
 			}
@@ -363,6 +365,7 @@ public class LaserTime : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.1f);
 		audoiS.volume -= 0.1f;
+		_fading = false;
 	}
 
 	/// <summary>

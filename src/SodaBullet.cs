@@ -76,9 +76,9 @@ public class SodaBullet : MonoBehaviour
         {
             if (other.transform.GetComponentInParent<vp_DamageHandler>())
             {
-				// In pool mode the kill counts only when health is in (0, 1], the last hit before
-				// 1.5 damage takes it to zero or below, e.g. 1.0 becomes -0.5.
-				if (other.transform.GetComponentInParent<vp_DamageHandler> ().CurrentHealth > 0 && other.transform.GetComponentInParent<vp_DamageHandler> ().CurrentHealth <= 1f) {
+				// In pool mode the kill counts only when health is in (0, 1.5], the hit whose 1.5
+				// damage takes it to zero or below, e.g. 1.5 becomes 0.
+				if (other.transform.GetComponentInParent<vp_DamageHandler> ().CurrentHealth > 0 && other.transform.GetComponentInParent<vp_DamageHandler> ().CurrentHealth <= 1.5f) {
 					if (other.transform.GetComponentInParent<ZombieBehaviour> ()) {
 						other.transform.GetComponentInParent<ZombieBehaviour> ().ChangeMaterialColor ();
 						PlayerDataManager.Instance.Kill ();

@@ -114,6 +114,17 @@ public class KillTests : LevelWorld
 	}
 
 	[Fact]
+	public void FlameBurstsThatBurnAZombieOutCountItsKillOnce()
+	{
+		StartLevel();
+		ZombieBehaviour burnt = Zombie(ZombieType.EASY);
+		for (int i = 0; i < 4; i++) Hit("Flame_Launcher", burnt.head.transform.position);
+		Assert.True(burnt.GetComponent<DamageToZombie>().CurrentHealth <= 0);
+		Assert.Equal(1, PlayerDataManager.Instance.Kills);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void TwoBarricadesFromOneBarShowTheirOwnHealthColours()
 	{
 		StartLevel();
