@@ -149,13 +149,15 @@ public class Goat : vp_Explosion
                     }
                 }
                 // Within distance, which defaults to 3, the goat explodes and resets the fatality
-                // kill counter.
-                if (a < distance)
+                // kill counter. With no live zombie found (a still 0) it neither explodes nor
+                // retargets.
+                if (a != 0 && a < distance)
                 {
                     DoExplode();
                     fatalityTexts.zombieKillingCounter = 0;
                 }
-                this._agent.SetDestination(this._target.position);
+                if (a != 0)
+                    this._agent.SetDestination(this._target.position);
                 if (attack)
                 {
                     attack = false;

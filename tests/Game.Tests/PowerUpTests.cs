@@ -77,6 +77,21 @@ public class PowerUpTests : LevelWorld
 	}
 
 	[Fact]
+	public void AGoatLandingWithNoZombieNeitherBlastsNorFailsAndGoesForTheFirstThatComes()
+	{
+		Start();
+		Got(PowerUpsManager.PowerUps.GuysGoat);
+		Click(Hud.Goat);
+		Engine.RunFrames(60, 0.05f);
+		Assert.Empty(Engine.Exceptions);
+		Assert.Null(GameObject.Find("GameAudioManager/Goat").GetComponent<AudioSource>().clip);
+		ZombieBehaviour zombie = Zombie(ZombieType.HARD, 5, 20);
+		Assert.True(Engine.RunUntil(() => zombie.dead, 100, 0.05f));
+		Assert.Equal("GoatHit0", GameObject.Find("GameAudioManager/Goat").GetComponent<AudioSource>().clip.name);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void TheKittenJumpsOnTheHumanAndHealsHimAndBulletTimeSlowsTimeForEightSeconds()
 	{
 		Start();
