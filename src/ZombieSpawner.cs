@@ -70,7 +70,7 @@ public class ZombieSpawner : MonoBehaviour
     }
     /// <summary>
     /// Reattaches the oldest point after 0.6 s, or after 5 s on level 4. There it also closes the
-    /// animator and hides child 1 2.5 s later.
+    /// animator and hides child 1 2.5 s later, unless the point is spawning again by then.
     /// </summary>
     IEnumerator GetSpawn()
     {
@@ -99,7 +99,7 @@ public class ZombieSpawner : MonoBehaviour
     IEnumerator OffPart(GameObject go)
     {
         yield return new WaitForSeconds(2.5f);
-        if (Application.loadedLevel == 4 && deletedObj.Count > 0)
+        if (Application.loadedLevel == 4 && !deletedObj.Contains(go))
         {
             go.transform.GetChild(1).gameObject.SetActive(false);
         }

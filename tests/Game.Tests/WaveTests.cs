@@ -42,6 +42,23 @@ public class WaveTests : LevelWorld
 	}
 
 	[Fact]
+	public void OnLevelFourALoneZombiesDoorPutsOutItsDustAfterClosing()
+	{
+		StartLevel(4);
+		Waves.enabled = false;
+		Engine.RunFrame(0.05f);
+		Zombie();
+		Transform door = Object.FindObjectsOfType<Animator>().Single(a => a.GetBool("Open")).transform.parent;
+		Assert.True(door.Find("Dust").gameObject.activeSelf);
+		Engine.RunFrames(105, 0.05f);
+		Assert.False(door.Find("Door").GetComponent<Animator>().GetBool("Open"));
+		Assert.True(door.Find("Dust").gameObject.activeSelf);
+		Engine.RunFrames(50, 0.05f);
+		Assert.False(door.Find("Dust").gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void AZombieWalksToTheHumanAndItsBlowsGoThroughFreandlyFireToTheHealthBar()
 	{
 		StartLevel();
