@@ -44,10 +44,10 @@ public class SwipeNextWeapon : MonoBehaviour {
                 }
             }
 
-            // State resets on release of the tracked finger; a Canceled touch never resets it,
-            // blocking later swipes.
-            if (touch.phase == TouchPhase.Ended  && isInited && _fingerId == touch.fingerId)  {
-                if(enabledSwipe) {
+            // State resets on release of the tracked finger, or when the system cancels its touch;
+            // only a release switches the weapon.
+            if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)  && isInited && _fingerId == touch.fingerId)  {
+                if(enabledSwipe && touch.phase == TouchPhase.Ended) {
                     Tap();
                 }
 				isInited = false;

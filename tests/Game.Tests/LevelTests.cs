@@ -150,4 +150,27 @@ public class LevelTests : LevelWorld
 		Assert.True(ammo.Distinct().Count() > 20);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void AfterASwipeThatTheSystemCancelsOnlyTheNextSwipeOnTheReloadButtonSwitchesTheWeapon()
+	{
+		StartToMenu();
+		PlayerDataManager.Instance.Secondary = "Rail_Gun_Rifle";
+		PlayerDataManager.Instance.NumSecondaryWeapon = 10;
+		PlayerDataManager.Instance.weaponCount = 2;
+		OpenLevel(1);
+		Engine.RunFrame(0.05f);
+		Vector2 from = LevelScene.SwipePoint, to = from + new Vector2(0, 40);
+		// A swipe cancelled, a tap on the aiming area, then a swipe.
+		var touches = new[] { new Touch { position = from, phase = TouchPhase.Began }, new Touch { position = to, phase = TouchPhase.Moved }, new Touch { position = to, phase = TouchPhase.Canceled },
+			new Touch { position = LevelScene.AimPoint, phase = TouchPhase.Began }, new Touch { position = LevelScene.AimPoint, phase = TouchPhase.Ended } };
+		foreach (var touch in touches.Concat(touches.Take(2)).Append(new Touch { position = to, phase = TouchPhase.Ended }))
+		{
+			Input.touches = new[] { touch };
+			Engine.RunFrame(0.05f);
+			Assert.Equal(touch.phase == TouchPhase.Ended && touch.position == to ? "RAIL GUN" : MenuScene.Weapons[0, 0], Hud.WeaponIcon.sprite.name);
+		}
+		Input.touches = new Touch[0];
+		Assert.Empty(Engine.Exceptions);
+	}
 }
