@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,8 +40,9 @@ public class TutorialScroll : MonoBehaviour
         _playButtonImage = playButton.GetComponent<Image>();
 
         // For example, 1920x1080 gives 1.777…, which rounds to 1.8 and padding 0. A ratio missing
-        // from the table, such as 1.4, makes the lookup throw KeyNotFoundException.
+        // from the table takes the nearest entry's padding, so 2.0 takes 1.8's 0.
         coef = Math.Round((float) Screen.width/Screen.height, 1);
+        coef = screenCoef.Keys.OrderBy(k => Math.Abs(k - coef)).First();
         pages.padding.bottom = screenCoef[coef];
         pages.padding.top = screenCoef[coef];
     }

@@ -127,7 +127,12 @@ public class TutorialTests : LevelWorld
 	{
 		StartToMenu();
 		ShopUi.Menu("Options_Btn");
-		OpenTutorial(UIResources.Instance.Options);
+		// On a 2:1 phone the intro pages take the widest listed screen's padding.
+		Screen.width = 1440;
+		try { OpenTutorial(UIResources.Instance.Options); }
+		finally { Screen.width = 1280; }
+		Assert.Empty(Engine.Exceptions);
+		Assert.Equal(0, Part("Intro/Pages").GetComponent<VerticalLayoutGroup>().padding.top);
 		Assert.True(GameStateManager.Instance.Options);
 		Click("Intro/Skip_Btn");
 		Assert.Equal(1, Time.timeScale);
