@@ -17,7 +17,8 @@ public class RotationWeapon : MonoBehaviour
     public bool weaponLock;
     void OnEnable()
     {
-        if (gameObject.name == "WeaponConfig")
+        // _coef is still 0 only on the first enable, so the shift is made once.
+        if (gameObject.name == "WeaponConfig" && _coef == 0)
         {
             // Screens narrower than 16:10 (for example 4:3 gives 1.33) get the config shifted 0.22
             // right.
