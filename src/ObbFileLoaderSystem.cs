@@ -62,13 +62,13 @@ public class ObbFileLoaderSystem : MonoBehaviour
 			string mainPath = GooglePlayDownloader.GetMainOBBPath (_expPath);
 			string patchPath = GooglePlayDownloader.GetPatchOBBPath (_expPath);
 			
-			// A download is requested only when the main or patch file is missing.
+			// A download is requested only when the main or patch file is missing; the main file is
+			// loaded either way.
 			if (mainPath == null || patchPath == null)
 			{
 				GooglePlayDownloader.FetchOBB ();
-				
-				StartCoroutine (LoadData ());
 			}
+			StartCoroutine (LoadData ());
 		}
 		
 	}
