@@ -46,10 +46,12 @@ public class MobileController : MonoBehaviour {
 			_sencitivity = PlayerDataManager.Instance.Sencitivity;
 		}
 			
-		// With no touches at all, aiming ownership is released, even if an Ended phase was missed.
+		// With no touches at all, aiming ownership is released, even if an Ended phase was missed,
+		// so the next swipe captures the camera's angles afresh.
 		if (Input.touchCount == 0)
 		{
 			_isInited = false;
+			_isAiming = false;
 			fingerId = -1;
 		}
 		foreach (Touch up in Input.touches)
