@@ -233,8 +233,8 @@ public class WeaponController : MonoBehaviour {
         }
     }
     void TapSecondary() {
-        this._tap = true;
         if (PlayerDataManager.Instance.Secondary != string.Empty) { 
+            this._tap = true;
             isPrimary = false;
             this.FPPlayer.SetPrevWeapon.Try();
             ((vp_FPWeapon)gameObject.GetComponent<WeaponController>().weaponState).WeaponModel.GetComponentInParent<AudioSource>().Stop();
