@@ -10,7 +10,7 @@ public class BuletUi : MonoBehaviour
 	private int _count;
 	
 	public Color  whitePoint = new Color(1,1,1,.7f);
-	public Color GreenPoint = new Color(1, 1, 1, .7f);
+	public Color GreenPoint = new Color(0, 1, 0, .7f);
 
 	public void BuletValue(int count)
 	{
