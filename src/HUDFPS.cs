@@ -30,9 +30,9 @@ public class HUDFPS : MonoBehaviour
     void Update()
     {
         timeleft -= Time.deltaTime;
-        // Dividing by deltaTime assumes it is never zero; timeScale weights each sample, so a
-        // paused game adds zero.
-        accum += Time.timeScale / Time.deltaTime;
+        // timeScale weights each sample, and a frame with zero deltaTime (a paused game) adds
+        // zero.
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0f;
         ++frames;
 
         // Interval ended - update GUI text and start new interval
