@@ -137,7 +137,7 @@ public class GameManager : MonoBehaviour
         {
             PlayerDataManager.Instance.Pause(paused);
         }
-        // The level's resources are looked up without UIGameResources.Instance, which fails
+        // The level's resources are looked up without UIGameResources.Instance, which is null
         // outside a level.
         UIGameResources game = FindObjectOfType<UIGameResources>();
         if (game != null && game.GameScreen != null && game.GameScreen.pausePopUp != null)

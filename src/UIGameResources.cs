@@ -27,7 +27,8 @@ public class UIGameResources : MonoBehaviour
 
 
     /// <summary>
-    /// Lazy singleton: the first access after a clear finds the scene object and runs Init.
+    /// Lazy singleton: the first access after a clear finds the scene object and runs Init. With no
+    /// active object in the scene it returns null.
     /// </summary>
     public static UIGameResources Instance
     {
@@ -36,7 +37,8 @@ public class UIGameResources : MonoBehaviour
             if(_instance == null)
             {
                 _instance = FindObjectOfType<UIGameResources>();
-                Init();
+                if (_instance != null)
+                    Init();
             }
             return _instance;
         }
