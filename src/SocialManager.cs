@@ -19,18 +19,18 @@ public class SocialManager : MonoBehaviour
     private void Awake()
     {
         Instance=this;
-        // A button stays disabled only when today's day and month are the saved ones. With nothing
-        // saved, both default to 0, and since Day is at least 1 the buttons stay enabled.
+        // A button stays disabled only when today's day, month and year are the saved ones. With
+        // nothing saved, all default to 0, and since Day is at least 1 the buttons stay enabled.
         if (DateTime.Now.Day == PlayerPrefs.GetInt("dateTimDayFB",0))
         {
-            if (DateTime.Now.Month == PlayerPrefs.GetInt("dateTimMonthFB",0))
+            if (DateTime.Now.Month == PlayerPrefs.GetInt("dateTimMonthFB",0) && DateTime.Now.Year == PlayerPrefs.GetInt("dateTimYearFB",0))
             {
                 Facebook.interactable = false;
             }
         }
         if (DateTime.Now.Day == PlayerPrefs.GetInt("dateTimDayTW",0))
         {
-            if (DateTime.Now.Month == PlayerPrefs.GetInt("dateTimMonthTW",0))
+            if (DateTime.Now.Month == PlayerPrefs.GetInt("dateTimMonthTW",0) && DateTime.Now.Year == PlayerPrefs.GetInt("dateTimYearTW",0))
             {
                 Twitter.interactable = false;
             }
@@ -90,12 +90,14 @@ public class SocialManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("dateTimMonthFB", DateTime.Now.Month);
             PlayerPrefs.SetInt("dateTimDayFB", DateTime.Now.Day);
+            PlayerPrefs.SetInt("dateTimYearFB", DateTime.Now.Year);
             Facebook.interactable=false;
         }
         if (type == SocialType.TWITTER)
         {
             PlayerPrefs.SetInt("dateTimMonthTW", DateTime.Now.Month);
             PlayerPrefs.SetInt("dateTimDayTW", DateTime.Now.Day);
+            PlayerPrefs.SetInt("dateTimYearTW", DateTime.Now.Year);
             Twitter.interactable=false;
         }
 

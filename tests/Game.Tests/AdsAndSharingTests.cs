@@ -67,6 +67,9 @@ public class AdsAndSharingTests : MenuPlayer
 		int day = DateTime.Now.ToString("MMdd") == "1231" ? 30 : 31;
 		PlayerPrefs.SetInt("dateTimDayTW", day); // a share on the 30th or 31st of December, a year ago
 		PlayerPrefs.SetInt("dateTimMonthTW", 12);
+		PlayerPrefs.SetInt("dateTimDayFB", DateTime.Now.Day); // and one on this day a year ago
+		PlayerPrefs.SetInt("dateTimMonthFB", DateTime.Now.Month);
+		PlayerPrefs.SetInt("dateTimYearFB", DateTime.Now.Year - 1);
 		PlayerPrefs.Save();
 		StartToMenu();
 		Share(Social.Facebook);
