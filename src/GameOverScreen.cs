@@ -101,8 +101,10 @@ public class GameOverScreen : MonoBehaviour, IScreen
             {
                 SecondWeaponImage.sprite = WeaponConfig.Instance._Weapons[PlayerDataManager.Instance.NumSecondaryWeapon].ImageWeapon;
                 // This subtracts the round's secondary shots (stats[8]) from the stored stats of
-                // that weapon, so it must run exactly once per round. Each OnEnable runs it again.
-                PlayerDataManager.Instance.WeaponsShopStats[PlayerDataManager.Instance.NumSecondaryWeapon][1] -= stats[8];
+                // that weapon, so it must run exactly once per round: RoundsFired, reset at the end
+                // of the first OnEnable, keeps a later OnEnable of the same round from running it.
+                if (PlayerDataManager.Instance.RoundsFired > 0)
+                    PlayerDataManager.Instance.WeaponsShopStats[PlayerDataManager.Instance.NumSecondaryWeapon][1] -= stats[8];
                 SecondWeaponText.text = stats[9].ToString();
                 SecondWeaponTextShooted.text = "/" + stats[8];
             }
