@@ -9,10 +9,12 @@ public class PressNickName : MonoBehaviour
 
 	void OnEnable () 
     {
-        oK.onClick.AddListener(() =>
-        {
-            PressButtonOK();
-        });	
+        oK.onClick.AddListener(PressButtonOK);
+	}
+
+	void OnDisable () 
+    {
+        oK.onClick.RemoveListener(PressButtonOK);
 	}
 	
 	public void CheckGoodName () 

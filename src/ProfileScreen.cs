@@ -113,9 +113,8 @@ public class ProfileScreen : MonoBehaviour, IScreen
 
     void OnEnable()
     {
-        // Listeners added here are removed in OnDisable only for BackButton; this one is added
-        // again on each enable.
-        editedButton.onClick.AddListener(() => { OpenEditNickNameButtonClicked(); });
+        // Listeners added here are removed again in OnDisable.
+        editedButton.onClick.AddListener(OpenEditNickNameButtonClicked);
 
         InitColors();
 
@@ -337,6 +336,7 @@ public class ProfileScreen : MonoBehaviour, IScreen
         PlayerDataManager.Instance.SavePlayersProfileData();
 
         BackButton.onClick.RemoveListener(BackButtonClicked);
+        editedButton.onClick.RemoveListener(OpenEditNickNameButtonClicked);
 
     }
 

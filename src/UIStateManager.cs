@@ -253,12 +253,11 @@ public class UIStateManager : MonoBehaviour
     }
 
     /// <summary>
-    /// States with no case return a new empty GameObject rather than null, and a new object is
-    /// created on every call, even for states that return a prefab.
+    /// States with no case return null.
     /// </summary>
     public GameObject GetStateObject(UIState state)
     {
-        GameObject go = new GameObject();
+        GameObject go = null;
         switch (state)
         {
             case UIState.ChangeLevel:

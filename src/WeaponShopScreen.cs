@@ -491,7 +491,7 @@ public class WeaponShopScreen : MonoBehaviour, IScreen
      
        string teg = string.Empty;
 
-        if (cash > 1000000)
+        if (cash >= 1000000)
         {
             teg = cash / 1000000f + "M";
         }  
