@@ -234,7 +234,7 @@ public class Monitor : MonoBehaviour {
 	{
 		foreach (PurchaseData data in _purchaseDataLocal) 
 		{
-			RegisterPurchase(data.itemLocation, data.itemName, data.isVirtual, data.price, data.currencyType);
+			Debug.Log("RegisterPuchase: "+ActivityBridge.RegisterPurchase(data.deviceIdentifier, data.dateTime, data.itemLocation, data.itemName, data.isVirtual, data.price, data.currencyType));
 		}
 		_purchaseDataLocal.Clear ();
 		if (File.Exists(Path.Combine(Application.persistentDataPath, "purchaseStatistcsLocal.txt")))
@@ -244,7 +244,10 @@ public class Monitor : MonoBehaviour {
 		
 		foreach (GameplayData game in _gameplayDataLocal) 
 		{
-			RegisterGamePlay (game);
+			Debug.Log("RegisterGamePlay: " + ActivityBridge.RegisterGamePlay(game.deviceIdentifier, game.dateTime, game.gameStartEnergy, game.gameLength,
+				game.cashEarned, game.cashTotal, game.primWeapon, game.secWeapon, game.bulletsShotPri, game.bulletsHitPri, game.bulletsShotSec, game.bulletsHitSec,
+				game.killEasy, game.killMid, game.killHard, game.killDan, game.beacons, game.crates, game.powerZeus, game.powerSmush,
+				game.powerSlow, game.spawnEasy, game.spawnMid, game.spawnHard, game.playerLevel, game.barrels, game.headShots));
 		}
 		_gameplayDataLocal.Clear ();
 		if (File.Exists(Path.Combine(Application.persistentDataPath, "gameplayStatistcsLocal.txt")))
@@ -284,22 +287,25 @@ public class Monitor : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A missing file is created empty by OpenOrCreate. Any exception is swallowed, and lines read
-	/// before it stay in the list. Sending runs either way.
+	/// A missing file is created empty by OpenOrCreate. A line that fails to deserialize is skipped and
+	/// the later lines are still read; any other exception is swallowed, and lines read before it stay
+	/// in the list. Sending runs either way.
 	/// </summary>
 	private void ReturnArchievedMonitorData()
 	{
 		try{		
 				if(_purchaseDataLocal == null)
 					_purchaseDataLocal = new List<PurchaseData>();
-				FileStream fs = File.Open(Path.Combine(Application.persistentDataPath, "purchaseStatistcsLocal.txt"), FileMode.OpenOrCreate);
-				StreamReader sr = new StreamReader(fs);
+				using (FileStream fs = File.Open(Path.Combine(Application.persistentDataPath, "purchaseStatistcsLocal.txt"), FileMode.OpenOrCreate))
+				using (StreamReader sr = new StreamReader(fs)) {
 				while(!sr.EndOfStream){
 					string srLine = sr.ReadLine();
-					_purchaseDataLocal.Add(JsonConvert.DeserializeObject<PurchaseData>(srLine));
+					try {
+						_purchaseDataLocal.Add(JsonConvert.DeserializeObject<PurchaseData>(srLine));
+					} catch (JsonException) {
+					}
 				}
-				sr.Close();
-				fs.Close();
+				}
 			}
 		catch
 		{
@@ -308,14 +314,16 @@ public class Monitor : MonoBehaviour {
 		try {
 			if(_gameplayDataLocal == null)
 				_gameplayDataLocal = new List<GameplayData>();
-				FileStream fs = File.Open(Path.Combine(Application.persistentDataPath, "gameplayStatistcsLocal.txt"), FileMode.OpenOrCreate);
-				StreamReader sr = new StreamReader(fs);
+				using (FileStream fs = File.Open(Path.Combine(Application.persistentDataPath, "gameplayStatistcsLocal.txt"), FileMode.OpenOrCreate))
+				using (StreamReader sr = new StreamReader(fs)) {
 				while(!sr.EndOfStream){
 					string srLine = sr.ReadLine();
-					_gameplayDataLocal.Add(JsonConvert.DeserializeObject<GameplayData>(srLine));
+					try {
+						_gameplayDataLocal.Add(JsonConvert.DeserializeObject<GameplayData>(srLine));
+					} catch (JsonException) {
+					}
 				}
-				sr.Close();
-				fs.Close();
+				}
 		}
 		catch
 		{

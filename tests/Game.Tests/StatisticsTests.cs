@@ -1,7 +1,10 @@
+using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,6 +32,13 @@ public class StatisticsTests : World
 		data.primWeapon = WeaponConfig.Instance._Weapons[pdm.NumPrimaryWeapon].name;
 		data.secWeapon = WeaponConfig.Instance._Weapons[pdm.NumSecondaryWeapon].name;
 		return data;
+	}
+
+	/// The time a recorded server call was sent with, from its "name=value" parameter.
+	static DateTime SentTime(string line, string name)
+	{
+		string value = line.Split(' ').First(p => p.StartsWith(name + "=")).Substring(name.Length + 1);
+		return XmlConvert.ToDateTime(value, XmlDateTimeSerializationMode.Local);
 	}
 
 	static void BuyCashWithMoney()
@@ -75,14 +85,18 @@ public class StatisticsTests : World
 		Assert.Contains("\"itemName\":\"ingame_cash_5000\"", Saved("purchaseStatistcsLocal.txt"));
 		Assert.Contains("\"gameLength\":95", Saved("gameplayStatistcsLocal.txt"));
 		Assert.Contains("\"deviceIdentifier\":\"" + SystemInfo.deviceUniqueIdentifier + "\"", Saved("gameplayStatistcsLocal.txt"));
+		DateTime bought = JsonConvert.DeserializeObject<PurchaseData>(Saved("purchaseStatistcsLocal.txt")).dateTime;
+		DateTime played = JsonConvert.DeserializeObject<GameplayData>(Saved("gameplayStatistcsLocal.txt")).dateTime;
 
 		Online(true);
 		StartToMenu();
 		Engine.RunFrames(10);
 		string[] log = Recorded();
 		Assert.StartsWith("RegisterDevice ", log[0]);
-		Assert.Single(log, l => l.StartsWith("RegisterPurchase ") && l.Contains(" Item=ingame_cash_5000 "));
-		Assert.Single(log, l => l.StartsWith("RegisterGamePlay ") && l.Contains(" GameLength=95 "));
+		string purchase = Assert.Single(log, l => l.StartsWith("RegisterPurchase ") && l.Contains(" Item=ingame_cash_5000 "));
+		string round = Assert.Single(log, l => l.StartsWith("RegisterGamePlay ") && l.Contains(" GameLength=95 "));
+		Assert.Equal(bought, SentTime(purchase, "DeviceTime"));
+		Assert.Equal(played, SentTime(round, "GameStartTime"));
 		Assert.False(File.Exists(Path.Combine(DataPath, "purchaseStatistcsLocal.txt")));
 		Assert.False(File.Exists(Path.Combine(DataPath, "gameplayStatistcsLocal.txt")));
 		Assert.Empty(Engine.Exceptions);
