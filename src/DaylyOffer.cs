@@ -162,7 +162,7 @@ public class DaylyOffer : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Mouse0))
+        if (Input.GetKeyDown(KeyCode.Mouse0) && !checkClick)
         {
             _myRay = Camera.main.ScreenPointToRay(Input.mousePosition);
             Debug.DrawRay(_myRay.origin, _myRay.direction * 10f, Color.yellow);
@@ -370,7 +370,7 @@ public class DaylyOffer : MonoBehaviour
         foreach (GameObject item2 in model)
         {
             num5 += chance[num4];
-            if (num3 <= num5)
+            if (num3 < num5)
             {
                 BonusData component = item2.GetComponent<BonusData>();
                 if (component.bonusName == BonusData.BonusType.Weapon)
@@ -420,6 +420,7 @@ public class DaylyOffer : MonoBehaviour
                     {
                         num6 = UnityEngine.Random.Range(GoldCounts[0].goldMin, GoldCounts[0].goldMax);
                     }
+                    AddDayliGold(num6, component.bonusName == BonusData.BonusType.Gold);
                     item2.SetActive(true);
                 }
                 bonusPanel.SetActive(value: true);

@@ -48,9 +48,10 @@ public class DailyBonusTests : World
 		int won = int.Parse(offer.bonusPanelText.text);
 		Assert.InRange(won, 1, 49);
 		Assert.Equal(offer.EndCountGold[2].transform.GetChild(0).GetComponent<Text>().text, won.ToString());
-		Assert.Equal(56 + won, PlayerDataManager.Instance.Gold);
-		Assert.Equal((56 + won).ToString(), UIResources.Instance.GoldText.text);
-		Assert.Contains("\"Gold\":" + (56 + won), Saved("playerProfileData.txt"));
+		int prize = PlayerDataManager.Instance.Gold - 56 - won; // the gold prize's extra gold
+		Assert.InRange(prize, 1, 49);
+		Assert.Equal((56 + won + prize).ToString(), UIResources.Instance.GoldText.text);
+		Assert.Contains("\"Gold\":" + (56 + won + prize), Saved("playerProfileData.txt"));
 		Assert.Equal(25, PlayerDataManager.Instance.WeaponsShopStats[10][1]);
 		Assert.Equal(0, PlayerDataManager.Instance.WeaponsShopStats[11][1]);
 		Assert.False(crate.gameObject.activeSelf);
