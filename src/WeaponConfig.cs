@@ -280,8 +280,8 @@ public class WeaponConfig : MonoBehaviour
 		{
 			for(int i = 0; i < _Weapons.Count; i++)
 			{
-				// Both flags are 1 when StatusLocked is true and 0 otherwise.
-				if(_Weapons[i].StatusLocked == true)
+				// metkaByLocked is 1 when StatusByLocked is true, metka when StatusLocked is true.
+				if(_Weapons[i].StatusByLocked == true)
 				{
 					metkaByLocked = 1;
 				}

@@ -51,4 +51,15 @@ public class StartTests : World
 		Assert.Equal(60, PlayerDataManager.Instance.Energy);
 		Assert.Equal("W0_M9A1", PlayerDataManager.Instance.Primary);
 	}
+
+	[Fact]
+	public void TheFirstStartSeedsEachWeaponsTwoLocksFromItsOwnSettings()
+	{
+		Scenes.Start();
+		WeaponConfig.Instance._Weapons[3].StatusByLocked = false; // no level lock, still to be bought
+		Assert.True(Engine.RunUntil(Program.MenuShown, 3000), "the main menu did not show");
+		Assert.Equal(new[] { 1, 0 }, PlayerDataManager.Instance.WeaponsShopStats[3].Skip(11));
+		Assert.Equal(new[] { 1, 1 }, PlayerDataManager.Instance.WeaponsShopStats[4].Skip(11));
+		Assert.Equal(new[] { 0, 0 }, PlayerDataManager.Instance.WeaponsShopStats[0].Skip(11));
+	}
 }
