@@ -1316,8 +1316,9 @@ public class PlayerDataManager : MonoBehaviour
         GameManager.Instance.StartGame();
     }
     /// <summary>
-    /// Adds the length of the session to the stored total. The guard stops the same session from
-    /// being counted twice when this is called again from SavePlayersGameData.
+    /// Adds the length of the session up to its last unpaused frame to the stored total, so a pause
+    /// it ends in is not counted. The guard stops the same session from being counted twice when
+    /// this is called again from SavePlayersGameData.
     /// </summary>
     public void StopGameTime()
     {
@@ -1325,7 +1326,7 @@ public class PlayerDataManager : MonoBehaviour
         {
             isGameStarted = false;
             _paused = false;
-            AvarageGameTime += System.DateTime.Now - gameStarted;
+            AvarageGameTime += _currentTime - gameStarted;
             GameManager.Instance.StopGame();
         }
     }

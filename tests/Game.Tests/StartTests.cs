@@ -1,9 +1,11 @@
+using System;
 using System.IO;
+using System.Threading;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class StartTests : World
+public class StartTests : LevelWorld
 {
 	[Fact]
 	public void StartReachesTheMainMenuWithTheSavedProfileAndRegistersTheDevice()
@@ -61,5 +63,20 @@ public class StartTests : World
 		Assert.Equal(new[] { 1, 0 }, PlayerDataManager.Instance.WeaponsShopStats[3].Skip(11));
 		Assert.Equal(new[] { 1, 1 }, PlayerDataManager.Instance.WeaponsShopStats[4].Skip(11));
 		Assert.Equal(new[] { 0, 0 }, PlayerDataManager.Instance.WeaponsShopStats[0].Skip(11));
+	}
+
+	[Fact]
+	public void LeavingAPausedGameForTheMenuCountsThePlayTimeWithoutThePause()
+	{
+		StartToMenu();
+		DateTime played = DateTime.Now;
+		OpenLevel(1);
+		Engine.RunFrames(5, 0.05f);
+		Hud.pauseButton.onClick.Invoke();
+		TimeSpan unpaused = DateTime.Now - played;
+		Thread.Sleep(1000);
+		Hud.pausePopUp.GetComponent<PausePopup>().MainMenuButton.onClick.Invoke();
+		Assert.True(Engine.RunUntil(Program.MenuShown, 3000));
+		Assert.InRange(PlayerDataManager.Instance.AvarageGameTime, TimeSpan.FromTicks(1), unpaused);
 	}
 }
