@@ -666,7 +666,8 @@ public class PlayerStatsBehaviour : MonoBehaviour
         TimeSpan span = currentDate - PlayerDataManager.Instance.LastEnergyBonus;
         if (span > BonusTimeSpan && PlayerDataManager.Instance.FirstStartGame == true)
         {
-            PlayerDataManager.Instance.LastEnergyBonus = DateTime.Now;
+            // The part of a period left over is kept, so it counts towards the next bonus.
+            PlayerDataManager.Instance.LastEnergyBonus = currentDate - new TimeSpan(span.Ticks % BonusTimeSpan.Ticks);
         }
         AddEnergyFromTimeBonus(span);
     }

@@ -19,12 +19,12 @@ public class VideoManager : MonoBehaviour {
 
 
 	void Start(){
-		ResumeToOffline = splashScreen.transform.Find("INTERNET/Back/Resume_Btn").GetComponent<Button>();
-
-		ResumeToOffline.onClick.AddListener(()=>{
-			OnClickResume(); });
-
 		if(splashScreen){
+			ResumeToOffline = splashScreen.transform.Find("INTERNET/Back/Resume_Btn").GetComponent<Button>();
+
+			ResumeToOffline.onClick.AddListener(()=>{
+				OnClickResume(); });
+
 			StartCoroutine(StartSplash());
 		}
 	}
@@ -89,6 +89,7 @@ public class VideoManager : MonoBehaviour {
 			}
 
 			yield return new WaitForSeconds(0.1f);
+			httpRequest.Dispose();
 			httpRequest = new WWW (System.Environment.GetEnvironmentVariable("CONNECTIVITY_PROBE_URL") ?? "http://www.google.com/"); 
 
 			yield return httpRequest;

@@ -40,10 +40,10 @@ public class EnergyTests : MenuPlayer
 		Assert.Equal(40, Energy);
 		Assert.Equal("67%", Bar());
 		Assert.Equal(40, BarWidth());
-		Assert.Matches("^14:[0-5][0-9]$", Timer());
+		Assert.Matches("^13:[0-5][0-9]$", Timer()); // the minute over the quarter hour is kept
 		PlayerDataManager.Instance.LastEnergyBonus -= TimeSpan.FromMinutes(3); // three minutes on the device clock
 		Engine.RunFrames(70);
-		Assert.Matches("^11:[0-5][0-9]$", Timer());
+		Assert.Matches("^10:[0-5][0-9]$", Timer());
 		Assert.Equal(40, Energy);
 
 		PlayerDataManager.Instance.LastEnergyBonus = DateTime.Now.AddMinutes(-15).AddSeconds(-1);
