@@ -5,6 +5,10 @@ using System.Xml.Serialization;
 
 /// <remarks/>
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1040.0")]
+public delegate void DeRegisterDeviceCompletedEventHandler(object sender, DeRegisterDeviceCompletedEventArgs e);
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1040.0")]
 [System.Diagnostics.DebuggerStepThroughAttribute()]
 [System.ComponentModel.DesignerCategoryAttribute("code")]
 public partial class DeRegisterDeviceCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
