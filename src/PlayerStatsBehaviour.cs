@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SampleClassLibrary;
 using UnityEngine;
 using UnityEngine.UI;
 
