@@ -291,15 +291,15 @@ public class AchieveManager
         if (achievmentsNew.Count > 0)
         {
             // A non-empty map means saved flags exist: each category's steps are walked in
-            // definition order and take flag number _count from that category's list. Example:
+            // definition order and take flag number flagIndex from that category's list. Example:
             // with the first achievement having 7 steps, the second achievement's single step
             // reads index 7.
-            int _count = 0;
+            int flagIndex = 0;
             // Categories are visited by casting the loop index, so every enum value from 0 to
             // Count-1 must be present in the dictionary.
             for (int i = 0; i < GameManager.Instance.AchieveManager.Achivments.Count; i++)
             {
-                _count = 0;
+                flagIndex = 0;
                 AchieveManager.AchieveCategory category = (AchieveManager.AchieveCategory)i;
                 for (int j = 0; j < GameManager.Instance.AchieveManager.Achivments[category].Count; j++)
                 {
@@ -308,8 +308,8 @@ public class AchieveManager
                         // The flags are read from PlayerDataManager's saved data, not the
                         // achievmentsNew parameter, and a saved list shorter than the defined
                         // steps throws an out-of-range exception.
-                        GameManager.Instance.AchieveManager.Achivments[category][j].Property.Steps[k].lootReceived = System.Convert.ToBoolean(PlayerDataManager.Instance._achieveData.AchivmentsNew[i][_count]);
-                        _count++;
+                        GameManager.Instance.AchieveManager.Achivments[category][j].Property.Steps[k].lootReceived = System.Convert.ToBoolean(PlayerDataManager.Instance._achieveData.AchivmentsNew[i][flagIndex]);
+                        flagIndex++;
                     }
                 }
             }

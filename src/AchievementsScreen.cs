@@ -128,8 +128,7 @@ public class AchievementsScreen : MonoBehaviour, IScreen
         {
             foreach (Achievement item in achivment.Value)
             {
-                AchieveStep[] steps = item.Property.Steps;
-                foreach (AchieveStep achieveStep in steps)
+                foreach (AchieveStep achieveStep in item.Property.Steps)
                 {
                     // Counts steps that are completed but not yet claimed. A step already claimed,
                     // or not yet closed, adds nothing.
@@ -171,20 +170,20 @@ public class AchievementsScreen : MonoBehaviour, IScreen
     {
         // Flattens each step's claimed flag into a 1 or 0 per category. This assumes the category
         // enum values 0..Count-1 are exactly the dictionary keys.
-        int num = 0;
+        int flagIndex = 0;
         for (int i = 0; i < GameManager.Instance.AchieveManager.Achivments.Count; i++)
         {
             // The running index restarts for each category. For example, with 2 achievements of 3
             // steps each, the category fills slots 0..5. AchivmentsNew[i] must be at least that
             // long.
-            num = 0;
+            flagIndex = 0;
             AchieveManager.AchieveCategory key = (AchieveManager.AchieveCategory)i;
             for (int k = 0; k < GameManager.Instance.AchieveManager.Achivments[key].Count; k++)
             {
                 for (int j = 0; j < GameManager.Instance.AchieveManager.Achivments[key][k].Property.Steps.Length; j++)
                 {
-                    PlayerDataManager.Instance._achieveData.AchivmentsNew[i][num] = System.Convert.ToInt32(GameManager.Instance.AchieveManager.Achivments[key][k].Property.Steps[j].lootReceived);
-                    num++;
+                    PlayerDataManager.Instance._achieveData.AchivmentsNew[i][flagIndex] = System.Convert.ToInt32(GameManager.Instance.AchieveManager.Achivments[key][k].Property.Steps[j].lootReceived);
+                    flagIndex++;
                 }
             }
         }
