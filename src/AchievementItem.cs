@@ -114,13 +114,13 @@ public class AchievementItem : MonoBehaviour
     /// </summary>
     private string GetMoney(int cash)
     {
-        var tmp = string.Empty;
+        var result = string.Empty;
         if (cash > 1000000)
-            tmp = cash / 1000000 + "M";
+            result = cash / 1000000 + "M";
         else if (cash >= 10000)
-            tmp = cash / 1000 + "K";
-        else tmp = cash.ToString();
-        return tmp;
+            result = cash / 1000 + "K";
+        else result = cash.ToString();
+        return result;
     }
 
     /// <summary>
@@ -150,9 +150,9 @@ public class AchievementItem : MonoBehaviour
         Destroy(gameObject);
     }
 
-    private Color GetColor(int step)
+    private Color GetColor(int part)
     {
-        return _sliderColors[step];
+        return _sliderColors[part];
     }
 
     /// <summary>

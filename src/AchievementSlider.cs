@@ -29,8 +29,7 @@ public class AchievementSlider : MonoBehaviour
                 // worldPositionStays is false so that the row uses the layout of its parent.
                 item.transform.SetParent(parnt, false);
                 item.GetComponent<RectTransform>().localScale = Vector3.one;
-                var tmp = item.GetComponent<AchievementItem>();
-                tmp.Init(achieve, i);
+                item.GetComponent<AchievementItem>().Init(achieve, i);
             }
         }
 
