@@ -56,22 +56,22 @@ public class CenzureTrigger : MonoBehaviour {
   void PlayAudioSex()
   {
     UIGameResources.Instance.Cenzure.SetActive(true);
-    AudioSource time = UIGameResources.Instance.Cenzure.GetComponentInChildren<AudioSource>();
+    AudioSource audioSource = UIGameResources.Instance.Cenzure.GetComponentInChildren<AudioSource>();
     // The sound sequence is skipped once the game is already over.
     if(GameStateManager.Instance.CurrentState != GameStateManager.GameState.GameOver)
     {
-    StartCoroutine(PlayRandomRapesound(time));
+    StartCoroutine(PlayRandomRapesound(audioSource));
     }
   }
 
-  IEnumerator PlayRandomRapesound(AudioSource time)
+  IEnumerator PlayRandomRapesound(AudioSource audioSource)
   { 
     yield return new WaitForSeconds(1f);
 
-    time.clip = zombieKillHeroSound;
+    audioSource.clip = zombieKillHeroSound;
     // The clip plays at zero volume, but its length still times the waits below.
-    time.volume = 0;
-    time.Play();
+    audioSource.volume = 0;
+    audioSource.Play();
 
     yield return new WaitForSeconds(1.5f);
     // The range is 0 to 99, so rand < 20 is a 20% chance.
@@ -95,25 +95,25 @@ public class CenzureTrigger : MonoBehaviour {
           }
           else
           {
-            yield return new WaitForSeconds(time.clip.length-1);
+            yield return new WaitForSeconds(audioSource.clip.length-1);
             GameStateManager.Instance.ChangeState(GameStateManager.GameState.GameOver, false);
           }
         }
         else
         {
-          yield return new WaitForSeconds(time.clip.length-1);
+          yield return new WaitForSeconds(audioSource.clip.length-1);
           GameStateManager.Instance.ChangeState(GameStateManager.GameState.GameOver, false);
         }
       }
       else
       {
-        yield return new WaitForSeconds(time.clip.length-1);
+        yield return new WaitForSeconds(audioSource.clip.length-1);
         GameStateManager.Instance.ChangeState(GameStateManager.GameState.GameOver, false);
       }
     }
     else
     {
-      yield return new WaitForSeconds(time.clip.length-1);
+      yield return new WaitForSeconds(audioSource.clip.length-1);
       GameStateManager.Instance.ChangeState(GameStateManager.GameState.GameOver, false);
     }
 
