@@ -6,16 +6,16 @@ using UnityEngine;
 /// </summary>
 public class ComponentDesabler : MonoBehaviour
 {
-    HumanBehaviour _component;
+    HumanBehaviour _human;
     public float secondsToDisable;
 	void Start ()
 	{
-        _component = gameObject.GetComponent<HumanBehaviour>();
+        _human = gameObject.GetComponent<HumanBehaviour>();
         StartCoroutine(Disable(secondsToDisable));
     }
     IEnumerator Disable(float seconds)
     {
         yield return new WaitForSeconds(seconds);
-        _component.enabled = false;
+        _human.enabled = false;
     }
 }
