@@ -146,12 +146,12 @@ public class DaylyOffer : MonoBehaviour
         }
     }
 
-    private void GetText(string i)
+    private void GetText(string goldText)
     {
         // A random slot receives the value and leaves the pool. Four calls put the four amounts
         // into the four slots in shuffled order.
         int index = UnityEngine.Random.Range(0, goldNum.Count);
-        goldNum[index].transform.GetChild(0).GetComponent<Text>().text = i;
+        goldNum[index].transform.GetChild(0).GetComponent<Text>().text = goldText;
         goldNum.RemoveAt(index);
     }
 
@@ -261,12 +261,12 @@ public class DaylyOffer : MonoBehaviour
     {
         get
         {
-            List<int> list = new List<int>();
-            foreach (BonusConfig _Bonuse in _Bonuses)
+            List<int> chances = new List<int>();
+            foreach (BonusConfig bonus in _Bonuses)
             {
-                list.Add(_Bonuse.chance);
+                chances.Add(bonus.chance);
             }
-            return list;
+            return chances;
         }
     }
 
@@ -274,12 +274,12 @@ public class DaylyOffer : MonoBehaviour
     {
         get
         {
-            List<GameObject> list = new List<GameObject>();
-            foreach (BonusConfig _Bonuse in _Bonuses)
+            List<GameObject> models = new List<GameObject>();
+            foreach (BonusConfig bonus in _Bonuses)
             {
-                list.Add(_Bonuse.model);
+                models.Add(bonus.model);
             }
-            return list;
+            return models;
         }
     }
 
@@ -290,7 +290,7 @@ public class DaylyOffer : MonoBehaviour
             GetText(CountGold[i].GetComponent<Text>().text);
         }
         EndCountGold[numBox].GetComponent<Image>().color = new Color(0f, 0f, 0f, 0.6f);
-        int num = 0;
+        int tier2Count = 0;
         for (int j = 0; j < 4; j++)
         {
             // Tiers each slot by its amount. Values up to GoldCounts[0].goldMax-1 are tier 0, then
@@ -324,7 +324,7 @@ public class DaylyOffer : MonoBehaviour
                     NumGoldRemove = 1;
                 }
             }
-            else if (num == 0)
+            else if (tier2Count == 0)
             {
                 goldObj[2].transform.localPosition = GoldPos[j];
                 if (j == numBox)
@@ -336,7 +336,7 @@ public class DaylyOffer : MonoBehaviour
                     }
                     NumGoldRemove = 2;
                 }
-                num++;
+                tier2Count++;
             }
             else
             {
@@ -357,20 +357,20 @@ public class DaylyOffer : MonoBehaviour
         goldObj.RemoveAt(NumGoldRemove);
         bonusPanelText.text = EndCountGold[numBox].transform.GetChild(0).GetComponent<Text>().text;
         AddDayliGold(int.Parse(EndCountGold[numBox].transform.GetChild(0).GetComponent<Text>().text), true);
-        int num2 = 0;
+        int totalChance = 0;
         foreach (int item in chance)
         {
-            num2 += item;
+            totalChance += item;
         }
         // Weighted pick. For example, chances 50, 30 and 20 give a total of 100, and a roll of 60
         // falls past 50 into the second entry's cumulative 80.
-        int num3 = UnityEngine.Random.Range(0, num2);
-        int num4 = 0;
-        int num5 = 0;
+        int roll = UnityEngine.Random.Range(0, totalChance);
+        int bonusIndex = 0;
+        int cumulativeChance = 0;
         foreach (GameObject item2 in model)
         {
-            num5 += chance[num4];
-            if (num3 < num5)
+            cumulativeChance += chance[bonusIndex];
+            if (roll < cumulativeChance)
             {
                 BonusData component = item2.GetComponent<BonusData>();
                 if (component.bonusName == BonusData.BonusType.Weapon)
@@ -400,33 +400,33 @@ public class DaylyOffer : MonoBehaviour
                 }
                 else
                 {
-                    int num6 = 0;
+                    int amount = 0;
                     // Roll bands: 4..9 uses tier 3, 10..20 uses tier 2, 21..50 uses tier 1, and
                     // anything else uses tier 0.
-                    int num7 = UnityEngine.Random.Range(0, 100);
-                    if (num7 <= 9 && num7 > 3)
+                    int tierRoll = UnityEngine.Random.Range(0, 100);
+                    if (tierRoll <= 9 && tierRoll > 3)
                     {
-                        num6 = UnityEngine.Random.Range(GoldCounts[3].goldMin, GoldCounts[3].goldMax);
+                        amount = UnityEngine.Random.Range(GoldCounts[3].goldMin, GoldCounts[3].goldMax);
                     }
-                    else if (num7 <= 20 && num7 > 9)
+                    else if (tierRoll <= 20 && tierRoll > 9)
                     {
-                        num6 = UnityEngine.Random.Range(GoldCounts[2].goldMin, GoldCounts[2].goldMax);
+                        amount = UnityEngine.Random.Range(GoldCounts[2].goldMin, GoldCounts[2].goldMax);
                     }
-                    else if (num7 <= 50 && num7 > 20)
+                    else if (tierRoll <= 50 && tierRoll > 20)
                     {
-                        num6 = UnityEngine.Random.Range(GoldCounts[1].goldMin, GoldCounts[1].goldMax);
+                        amount = UnityEngine.Random.Range(GoldCounts[1].goldMin, GoldCounts[1].goldMax);
                     }
                     else
                     {
-                        num6 = UnityEngine.Random.Range(GoldCounts[0].goldMin, GoldCounts[0].goldMax);
+                        amount = UnityEngine.Random.Range(GoldCounts[0].goldMin, GoldCounts[0].goldMax);
                     }
-                    AddDayliGold(num6, component.bonusName == BonusData.BonusType.Gold);
+                    AddDayliGold(amount, component.bonusName == BonusData.BonusType.Gold);
                     item2.SetActive(true);
                 }
-                bonusPanel.SetActive(value: true);
+                bonusPanel.SetActive(true);
                 break;
             }
-            num4++;
+            bonusIndex++;
         }
     }
 
