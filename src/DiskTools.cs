@@ -42,8 +42,7 @@ public class DiskTools
 			return string.Empty;
 		}
 		
-		string dialogueJson = textAsset.text;
-		return dialogueJson;
+		return textAsset.text;
 	}
 	public static T LoadFile<T>(string fileName)
 	{    
