@@ -228,8 +228,8 @@ public class FatalityTimer : MonoBehaviour
         }
         // Random.Range with ints excludes the upper bound, giving 0..99, so HookerOnFireChanse
         // acts as a percentage. It applies whenever the combo holds a flame kill.
-        var i = UnityEngine.Random.Range(0, 100);
-        if (i < HookerOnFireChanse && wCount.FlameTrowerCount > 0)
+        var roll = UnityEngine.Random.Range(0, 100);
+        if (roll < HookerOnFireChanse && wCount.FlameTrowerCount > 0)
         {
             gameObject.GetComponent<FatalityTextEvents>().AddAnimation(FatalityTextEvents.AnimState.HOOKER_ON_FIRE);
             hasImportant = true;
