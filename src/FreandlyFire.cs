@@ -118,8 +118,8 @@ public class FreandlyFire : vp_DamageHandler {
 		}
 
 		//sound
-		var genInt = UnityEngine.Random.Range(0, GameAudioManager.Instance._maleGruntHurt.Length);
-		_guyHurtAudioS.clip = GameAudioManager.Instance._maleGruntHurt[genInt];
+		var clipIndex = UnityEngine.Random.Range(0, GameAudioManager.Instance._maleGruntHurt.Length);
+		_guyHurtAudioS.clip = GameAudioManager.Instance._maleGruntHurt[clipIndex];
 		_guyHurtAudioS.volume = MainAudioManager.Instance.volumeSound;
 		_guyHurtAudioS.Play();
 	}
