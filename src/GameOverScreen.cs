@@ -282,17 +282,17 @@ public class GameOverScreen : MonoBehaviour, IScreen
 	    
         // levelPrefabs is indexed in step with PopUpList, so both must have the same order and
         // length.
-        GameObject newObj = Instantiate(levelPrefabs[id], Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject popUp = Instantiate(levelPrefabs[id], Vector3.zero, Quaternion.identity);
         // Passing false keeps the prefab's local layout, so it is placed relative to this screen
         // rather than the world origin.
-        newObj.transform.SetParent(this.gameObject.transform, false);
-        newObj.transform.localScale = Vector3.one;
+        popUp.transform.SetParent(this.gameObject.transform, false);
+        popUp.transform.localScale = Vector3.one;
 	}
 
-	public void GetCongradulations(int i)
+	public void GetCongradulations(int cash)
     {
         // GetCr is set after paying, so the congratulation shown in OnEnable is granted only once.
-        PlayerStatsBehaviour.Instance.AddCash(i);
+        PlayerStatsBehaviour.Instance.AddCash(cash);
         PDM.GetCongr = true;
     }
 
