@@ -28,9 +28,9 @@ public class Goat : vp_Explosion
     void OnEnable()
     {
         GetComponent<BoxCollider>().isTrigger = true;
-        Transform g = UIGameResources.Instance.Player.GetComponent<WeaponController>().weaponState.WeaponModel.transform;
+        Transform weaponModel = UIGameResources.Instance.Player.GetComponent<WeaponController>().weaponState.WeaponModel.transform;
         // Placed 20 units along the weapon's forward, then held at height 8.7 until it lands.
-        transform.position = new Vector3(0, 10, 0) + g.transform.position + g.forward*20;
+        transform.position = new Vector3(0, 10, 0) + weaponModel.transform.position + weaponModel.forward*20;
         transform.position = new Vector3(transform.position.x, 8.7f, transform.position.z);
         fatalityTexts = UIGameResources.Instance.FatalityTextPrefab;
         _goatPref = gameObject.transform.GetChild(0).gameObject;
@@ -121,21 +121,21 @@ public class Goat : vp_Explosion
                     _anim.SetBool("run", true);
                     _anim.SetBool("attack", false);
                 }
-                // a of 0 means no live zombie has been found yet. Dead zombies and children
+                // nearestDistance of 0 means no live zombie has been found yet. Dead zombies and children
                 // without ZombieBehaviour are skipped.
-                float a = 0f;
+                float nearestDistance = 0f;
                 for (int i = 0; i < _zombies.childCount; i++)
                 {
 
-                    float b = Vector3.Distance(gameObject.transform.position, _zombies.GetChild(i).position);
-                    if (a != 0)
+                    float zombieDistance = Vector3.Distance(gameObject.transform.position, _zombies.GetChild(i).position);
+                    if (nearestDistance != 0)
                     {
-                        if (b < a)
+                        if (zombieDistance < nearestDistance)
                         {
                             if (_zombies.GetChild(i).GetComponent<ZombieBehaviour>() && !_zombies.GetChild(i).GetComponent<ZombieBehaviour>().dead)
                             {
                                 _target = _zombies.GetChild(i);
-                                a = b;
+                                nearestDistance = zombieDistance;
                             }
                         }
                     }
@@ -143,20 +143,20 @@ public class Goat : vp_Explosion
                     {
                         if (_zombies.GetChild(i).GetComponent<ZombieBehaviour>() && !_zombies.GetChild(i).GetComponent<ZombieBehaviour>().dead)
                         {
-                            a = b;
+                            nearestDistance = zombieDistance;
                             _target = _zombies.GetChild(i);
                         }
                     }
                 }
                 // Within distance, which defaults to 3, the goat explodes and resets the fatality
-                // kill counter. With no live zombie found (a still 0) it neither explodes nor
+                // kill counter. With no live zombie found (nearestDistance still 0) it neither explodes nor
                 // retargets.
-                if (a != 0 && a < distance)
+                if (nearestDistance != 0 && nearestDistance < distance)
                 {
                     DoExplode();
                     fatalityTexts.zombieKillingCounter = 0;
                 }
-                if (a != 0)
+                if (nearestDistance != 0)
                     this._agent.SetDestination(this._target.position);
                 if (attack)
                 {
@@ -277,14 +277,14 @@ public class Goat : vp_Explosion
 
     IEnumerator Example()
     {
-        yield return new WaitForSeconds(UnityEngine.Random.Range((int)2, (int)5));
+        yield return new WaitForSeconds(UnityEngine.Random.Range(2, 5));
         isNeedToPlay = true;
     }
 
     IEnumerator NeedToBlee()
     {
         _needToBlee = false;
-        yield return new WaitForSeconds(UnityEngine.Random.Range((int)2, (int)5));
+        yield return new WaitForSeconds(UnityEngine.Random.Range(2, 5));
         _needToBlee = true;
     }
 }
