@@ -289,15 +289,15 @@ public class GuyMainMenu : MonoBehaviour {
     /// Works on a copy so listEnumAnim is unchanged; removing a state not in the pool, such as
     /// idle, leaves all four to choose from.
     /// </summary>
-    enumAnim RandAnim(enumAnim animState)
+    enumAnim RandAnim(enumAnim excluded)
     {
-        List<enumAnim> e = new List<enumAnim>();
+        List<enumAnim> candidates = new List<enumAnim>();
         foreach (var item in listEnumAnim)
         {
-            e.Add(item);
+            candidates.Add(item);
         }
-        e.Remove(animState);
-        var rand = Random.Range(0, e.Count);
-        return e[rand];
+        candidates.Remove(excluded);
+        var rand = Random.Range(0, candidates.Count);
+        return candidates[rand];
     }
 }
