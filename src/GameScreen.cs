@@ -201,9 +201,9 @@ public class GameScreen : MonoBehaviour, IScreen {
     /// opens the buy popup. false brings back the full-alpha normal click. RemoveAllListeners comes
     /// first so only one handler is ever bound.
     /// </summary>
-    void GoatButtonNull(bool isTr)
+    void GoatButtonNull(bool isEmpty)
     {
-        if(isTr)
+        if(isEmpty)
         {
             Goat.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
             Goat.GetComponent<Button>().onClick.RemoveAllListeners();
@@ -218,9 +218,9 @@ public class GameScreen : MonoBehaviour, IScreen {
             Goat.transform.Find("Plus").gameObject.SetActive(false);
         }
     }
-    void CatButtonNull(bool isTr)
+    void CatButtonNull(bool isEmpty)
     {
-        if(isTr)
+        if(isEmpty)
         {
             Cat.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
             Cat.GetComponent<Button>().onClick.RemoveAllListeners();
@@ -235,9 +235,9 @@ public class GameScreen : MonoBehaviour, IScreen {
             Cat.transform.Find("Plus").gameObject.SetActive(false);
         }
     }
-    void BulletButtonNull(bool isTr)
+    void BulletButtonNull(bool isEmpty)
     {
-        if(isTr)
+        if(isEmpty)
         {
             Bullet.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 0.5f);
             Bullet.GetComponent<Button>().onClick.RemoveAllListeners();
@@ -398,7 +398,7 @@ public class GameScreen : MonoBehaviour, IScreen {
     private IEnumerator AnimateAmmoClip()
     {
         bool white = false;
-        var AddAmmoColor = AddAmmoImage.gameObject.GetComponent<Image>(); 
+        var ammoImage = AddAmmoImage.gameObject.GetComponent<Image>(); 
         var position = AddAmmoImage.anchoredPosition;
         // The image grows by 0.1 per step while moving by (16,4), up to a scale of 1. Any steps
         // left after that only hold the scale at 1 without waiting.
@@ -421,16 +421,16 @@ public class GameScreen : MonoBehaviour, IScreen {
         {
             if(white)
             {
-                AddAmmoColor.color = new Color(1.0f,1.0f,0.0f);
+                ammoImage.color = new Color(1.0f,1.0f,0.0f);
                 white = false;
             }
             else
             {
-                AddAmmoColor.color = new Color(1.0f,1.0f,1.0f);
+                ammoImage.color = new Color(1.0f,1.0f,1.0f);
                 white = true;
             }
             yield return new WaitForSeconds(0.2f);
-            AddAmmoColor.color = new Color(1.0f,1.0f,0.0f);
+            ammoImage.color = new Color(1.0f,1.0f,0.0f);
         }
 
         var speed = 0f;
@@ -676,54 +676,54 @@ public class GameScreen : MonoBehaviour, IScreen {
         });
     }
     /// <summary>
-    /// go is the overlay image and go2 is the real button. The label first shows count-1, then
+    /// overlay is the image shown over button, the real one. The label first shows count-1, then
     /// changes to count when the overlay fades out, so the number seems to tick up at the end.
     /// </summary>
-    private IEnumerator ApearPowerUpAnim(GameObject go, GameObject go2, int count)
+    private IEnumerator ApearPowerUpAnim(GameObject overlay, GameObject button, int count)
     {
-        go.SetActive(true);
-        var goImage = go.GetComponent<Image>();
-        var mainGoImage = go2.GetComponent<Image>();
-        var goRect = go.GetComponent<RectTransform>();
-        goRect.localScale = new Vector3(1.0f,1.0f,1.0f);
+        overlay.SetActive(true);
+        var overlayImage = overlay.GetComponent<Image>();
+        var buttonImage = button.GetComponent<Image>();
+        var overlayRect = overlay.GetComponent<RectTransform>();
+        overlayRect.localScale = new Vector3(1.0f,1.0f,1.0f);
         yield return new WaitForSeconds(1.0f);
         // 13 steps of 0.08 take fillAmount from 0 to just over 1, which the Image clamps to full.
         for(int i=0; i<13; i++)
         {
-            goImage.fillAmount += 0.08f;
-            goRect.localScale += new Vector3(0.01f,0.01f,0.01f);
+            overlayImage.fillAmount += 0.08f;
+            overlayRect.localScale += new Vector3(0.01f,0.01f,0.01f);
             yield return new WaitForSeconds(0.01f);
         }
-        go2.SetActive(true);
-        go2.GetComponentInChildren<Text>().text = (count-1).ToString();
-        mainGoImage.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
+        button.SetActive(true);
+        button.GetComponentInChildren<Text>().text = (count-1).ToString();
+        buttonImage.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
         var speed = 1.0f;
         // 43 steps lower speed from 1 by 0.025 each, to about -0.075. The overlay fades out, and
         // the button's alpha rises toward 1.
         for(int i=42; i>=0; i--)
         {
-            goImage.color = new Color(1.0f,1.0f,1.0f-speed, speed);
-            mainGoImage.color = new Color(1.0f,1.0f,1.0f, 1.0f-speed-0.1f);
+            overlayImage.color = new Color(1.0f,1.0f,1.0f-speed, speed);
+            buttonImage.color = new Color(1.0f,1.0f,1.0f, 1.0f-speed-0.1f);
             speed-=0.025f; 
-            goRect.localScale -= new Vector3(0.005f,0.005f,0.005f);
+            overlayRect.localScale -= new Vector3(0.005f,0.005f,0.005f);
             yield return new WaitForSeconds(0.02f);
         }
         // The overlay is reset to empty and yellow, ready for its next use.
-        goImage.fillAmount = 0.0f;
-        goImage.color = new Color(1.0f, 1.0f, 0.0f, 1.0f);
-        go.SetActive(false);
-        go2.GetComponentInChildren<Text>().text = (count).ToString();
+        overlayImage.fillAmount = 0.0f;
+        overlayImage.color = new Color(1.0f, 1.0f, 0.0f, 1.0f);
+        overlay.SetActive(false);
+        button.GetComponentInChildren<Text>().text = (count).ToString();
     }
     private IEnumerator AddPowerUpAnim(GameObject go, int count)
     {
         Glow.SetActive(true);
-        var glowColor = Glow.GetComponent<Image>();
+        var glowImage = Glow.GetComponent<Image>();
         var glowRect = Glow.GetComponent<RectTransform>();
         var goRect = go.GetComponent<RectTransform>();
-        float posxg = 0.0f;
-        float posxo = goRect.anchoredPosition.x;
-        float posyg = 0.0f;
-        float posyo = goRect.anchoredPosition.y;
+        float glowX = 0.0f;
+        float buttonX = goRect.anchoredPosition.x;
+        float glowY = 0.0f;
+        float buttonY = goRect.anchoredPosition.y;
         // The glow moves on a circle of radius 75 around the button's anchored position. The angle
         // runs from -6 to 6 radians in 0.5 steps, which is 25 frames.
         int r = 75;
@@ -732,13 +732,13 @@ public class GameScreen : MonoBehaviour, IScreen {
             // The alpha rises over the first six steps and falls over the last six, fading the
             // glow in and out across the sweep.
             if(i<-3)
-                glowColor.color += new Color(0.0f,0.0f,0.0f,0.17f);
+                glowImage.color += new Color(0.0f,0.0f,0.0f,0.17f);
             else if(i>3)
-                glowColor.color -= new Color(0.0f,0.0f,0.0f,0.17f);
+                glowImage.color -= new Color(0.0f,0.0f,0.0f,0.17f);
             
-            posxg = ((float)Math.Cos(i) * r)+posxo;
-            posyg = ((float)Math.Sin(i) * r)+posyo;
-            glowRect.anchoredPosition = new Vector3(posxg, posyg, 0.0f);
+            glowX = ((float)Math.Cos(i) * r)+buttonX;
+            glowY = ((float)Math.Sin(i) * r)+buttonY;
+            glowRect.anchoredPosition = new Vector3(glowX, glowY, 0.0f);
             yield return new WaitForSeconds(0.02f);
         }
         Glow.SetActive(false);
