@@ -41,8 +41,7 @@ public class HUDFPS : MonoBehaviour
             // Average of per-frame rates over the interval; frames is at least one here since it
             // is incremented just above.
             float fps = accum / frames;
-            string format = string.Empty;
-            _text.text = format;
+            _text.text = string.Empty;
 
             timeleft = updateInterval;
             accum = 0.0f;

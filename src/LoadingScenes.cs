@@ -19,8 +19,7 @@ public class LoadingScenes : MonoBehaviour
         AsyncOperation asyncLoadLevel = Application.LoadLevelAsync("DESERT DAN 30");
         while (!asyncLoadLevel.isDone)
         {
-            float p = asyncLoadLevel.progress * 100;
-            pRounded = Mathf.RoundToInt(p);
+            pRounded = Mathf.RoundToInt(asyncLoadLevel.progress * 100);
             procText.text = "Loading " + pRounded.ToString() + "%";
             yield return true;
         }
