@@ -53,9 +53,9 @@ public class HumanBehaviour : MonoBehaviour
 	public GameObject MeshDead;
 
 	private Image  _guiEnergyBar;
-	float y = 1;
+	float energyBarAlpha = 1;
 	bool inc;
-	Color color1 = new Color(0.1f, 0.6f, 0.9f);
+	Color energyBarColor = new Color(0.1f, 0.6f, 0.9f);
     
     void Start ()
 	{
@@ -121,8 +121,8 @@ public class HumanBehaviour : MonoBehaviour
 
 			if (_animator.GetBool("isRunning"))
 			{
-				y = 1;
-				_guiEnergyBar.color = color1;
+				energyBarAlpha = 1;
+				_guiEnergyBar.color = energyBarColor;
 				_runTimer -= Time.deltaTime;
 				_guiEnergyBar.fillAmount = _runTimer/timeToRun;
 				
@@ -148,23 +148,23 @@ public class HumanBehaviour : MonoBehaviour
 				_runTimer += Time.deltaTime;
 				_guiEnergyBar.fillAmount = _runTimer/timeToRun;
 
-				// y pulses the bar alpha between about 0 and 1 in steps of 0.05 per frame, so its
+				// energyBarAlpha pulses between about 0 and 1 in steps of 0.05 per frame, so its
 				// speed depends on frame rate.
 				if (!inc)
-					y -= 0.05f;
+					energyBarAlpha -= 0.05f;
 				else
 				{
-					y += 0.05f;
+					energyBarAlpha += 0.05f;
 				}
-				if (y < 0)
+				if (energyBarAlpha < 0)
 				{
 					inc = true;
 				}
-				if (y > 1)
+				if (energyBarAlpha > 1)
 				{
 					inc = false;
 				}
-				_guiEnergyBar.color = new Color(1,0.7f,0,y);
+				_guiEnergyBar.color = new Color(1,0.7f,0,energyBarAlpha);
 
 				// Stamina is only restored to running when the agent exists; otherwise the
 				// character stays tired.
@@ -197,26 +197,26 @@ public class HumanBehaviour : MonoBehaviour
 				_runTimer += Time.deltaTime;
 				_guiEnergyBar.fillAmount = _runTimer/timeToRun;
 				if (!inc)
-					y -= 0.05f;
+					energyBarAlpha -= 0.05f;
 				else 
 				{
-					y += 0.05f;
+					energyBarAlpha += 0.05f;
 				}
-				if (y < 0)
+				if (energyBarAlpha < 0)
 				{
 					inc = true;
 				}
-				if (y > 1)
+				if (energyBarAlpha > 1)
 				{
 					inc = false;
 				}
 
-				_guiEnergyBar.color = new Color(1,0.7f,0,y);
+				_guiEnergyBar.color = new Color(1,0.7f,0,energyBarAlpha);
 			}
 			else
 			{
-				y = 1;
-				_guiEnergyBar.color = color1;
+				energyBarAlpha = 1;
+				_guiEnergyBar.color = energyBarColor;
 			}
 			_animator.speed = 1f;
 		}
