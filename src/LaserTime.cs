@@ -375,37 +375,37 @@ public class LaserTime : MonoBehaviour
 	private void SmokeFormZombie(string partTag, GameObject zombiesPart)
 	{
 		ZombieBehaviour zombie = zombiesPart.GetComponentInParent<ZombieBehaviour>();
-		ParticleSystem tempParticleSystem = zombie.BodyParticle;
+		ParticleSystem smokeParticles = zombie.BodyParticle;
 		switch (partTag)
 		{
 		case "ZombieLegR":
 			zombie.rightLegParticle.gameObject.SetActive(true);
-			tempParticleSystem = zombie.rightLegParticle;
+			smokeParticles = zombie.rightLegParticle;
 			break;
 		case "ZombieLegL":
 			zombie.leftLegParticle.gameObject.SetActive(true);
-			tempParticleSystem = zombie.leftLegParticle;
+			smokeParticles = zombie.leftLegParticle;
 			break;
 		case "ZombieHandR":
 			zombie.rightHandParticle.gameObject.SetActive(true);
-			tempParticleSystem = zombie.rightHandParticle;
+			smokeParticles = zombie.rightHandParticle;
 			break;
 		case "ZombieHandL":
 			zombie.leftHandParticle.gameObject.SetActive(true);
-			tempParticleSystem = zombie.leftHandParticle;
+			smokeParticles = zombie.leftHandParticle;
 			break;
 		case "ZombieBody":
 			zombie.BodyParticle.gameObject.SetActive(true);
-			tempParticleSystem = zombie.BodyParticle;
+			smokeParticles = zombie.BodyParticle;
 			break;
 		case "Zombie":
 			zombie.HeadParticle.gameObject.SetActive(true);
-			tempParticleSystem = zombie.HeadParticle;
+			smokeParticles = zombie.HeadParticle;
 			break;
 		default:
 			break;
 		}
-		StartCoroutine(SmokeDisapear(tempParticleSystem));
+		StartCoroutine(SmokeDisapear(smokeParticles));
 	}
 
 	private IEnumerator SmokeDisapear(ParticleSystem part)
