@@ -54,27 +54,27 @@ public class MobileController : MonoBehaviour {
 			_isAiming = false;
 			fingerId = -1;
 		}
-		foreach (Touch up in Input.touches)
+		foreach (Touch touch in Input.touches)
 		{
-			if (up.phase == TouchPhase.Began) {
+			if (touch.phase == TouchPhase.Began) {
 				// A free finger claims aiming only if it begins on something in mask, as seen from
 				// the UI camera.
 				if (!_isInited && fingerId == -1) {
-					Ray _ray = _UICam.ScreenPointToRay(up.position);
+					Ray _ray = _UICam.ScreenPointToRay(touch.position);
 					RaycastHit hit;
 					if (Physics.Raycast(_ray, out hit, Mathf.Infinity, mask))
 					{
-						fingerId = up.fingerId;
+						fingerId = touch.fingerId;
 						_isInited = true;
 					}
 				}
 			}
 			
-			if (up.phase == TouchPhase.Moved)
+			if (touch.phase == TouchPhase.Moved)
 			{
-				if (_isInited && fingerId == up.fingerId)
+				if (_isInited && fingerId == touch.fingerId)
 				{
-					_endPos = up.position;
+					_endPos = touch.position;
 					// _startPos is refreshed at the end of each loop for the tracked finger, so
 					// diff is movement since the last frame.
 					var diff = _endPos - _startPos;
@@ -117,17 +117,17 @@ public class MobileController : MonoBehaviour {
 				}
 			}
 
-			if (up.phase == TouchPhase.Ended)
+			if (touch.phase == TouchPhase.Ended)
 			{
-				if (_isInited && fingerId == up.fingerId)
+				if (_isInited && fingerId == touch.fingerId)
 				{
 					_isInited = false;
 					_isAiming = false;
 					fingerId = -1;
 				}
 			}
-			if (fingerId == up.fingerId)
-				_startPos = up.position;
+			if (fingerId == touch.fingerId)
+				_startPos = touch.position;
 		}
     }
 }
