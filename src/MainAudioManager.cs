@@ -74,7 +74,7 @@ public class MainAudioManager : MonoBehaviour
             {
                 volumeSound = PlayerPrefs.GetFloat("volumeSound");
                 volumeSFX = PlayerPrefs.GetFloat("volumeSFX");
-                // Music is scaled by 0.8 when loaded and again at 348, so a saved 1.0 plays at
+                // Music is scaled by 0.8 when loaded and again below, so a saved 1.0 plays at
                 // 0.64 until PlayBackgroundMusic sets it to 0.8.
                 volumeMusic = PlayerPrefs.GetFloat("volumeMusic") * 0.8f;
             }
