@@ -1412,22 +1412,22 @@ public class PlayerDataManager : MonoBehaviour
     /// the achievements. Any higher number writes all four files back, marks the data as loaded and
     /// sets _numData back to 0. The profile has to be read before SetAccur or the savers can run.
     /// </summary>
-    private void LoadPlayersData(int num)
+    private void LoadPlayersData(int step)
     {
 
-        if (num == 0)
+        if (step == 0)
         {
             GetPlayersProfileData();
         }
-        else if (num == 1)
+        else if (step == 1)
         {
             GetPlayersWeaponData();
         }
-        else if (num == 2)
+        else if (step == 2)
         {
             GetPlayersGameData();
         }
-        else if (num == 3)
+        else if (step == 3)
         {
             GetPlayersAchieveData();
         }
