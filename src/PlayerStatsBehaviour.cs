@@ -646,12 +646,12 @@ public class PlayerStatsBehaviour : MonoBehaviour
 
     string GetSeconds()
     {
-        int i = timeLeftForNextBonus.Seconds;
-        if (i < 10)
+        int seconds = timeLeftForNextBonus.Seconds;
+        if (seconds < 10)
         {
-            return "0" + i;
+            return "0" + seconds;
         }
-        else return i.ToString();
+        else return seconds.ToString();
     }
 
     private void TimeBonus()
