@@ -201,14 +201,14 @@ public class PowerUpsManager : MonoBehaviour {
 		GameObject kittenGO = UIGameResources.Instance.HumanFreandlyFire.transform.FindChild("Kitten").gameObject;
 		// Target point is two units behind the player and 0.8 below; the kitten spawns at the
 		// listed position closest to it.
-		Vector3 dir = new Vector3(0f,-0.8f, 0f) + UIGameResources.Instance.Player.forward * -2f;
+		Vector3 targetPoint = new Vector3(0f,-0.8f, 0f) + UIGameResources.Instance.Player.forward * -2f;
 		int idSpown = 0;
 		// KittenPos must hold at least one entry, or index 0 throws.
-		float oldDiss = Vector3.Distance(dir, KittenPos[0]);
+		float oldDiss = Vector3.Distance(targetPoint, KittenPos[0]);
 		for (int i = 1; i < KittenPos.Count; i++) {
-			if(Vector3.Distance(dir, KittenPos[i])< oldDiss){
+			if(Vector3.Distance(targetPoint, KittenPos[i])< oldDiss){
 				idSpown = i;
-				oldDiss = Vector3.Distance(dir, KittenPos[i]);
+				oldDiss = Vector3.Distance(targetPoint, KittenPos[i]);
 			}
 		}
 		kittenGO.transform.position = KittenPos[idSpown];
@@ -233,8 +233,8 @@ public class PowerUpsManager : MonoBehaviour {
 	/// With no transform given, the object is only despawned; with one given, a kitten is also
 	/// moved back to that transform. A goat is never moved.
 	/// </summary>
-	IEnumerator Wait (float i, GameObject activeGO, Transform activeTrans) {
-		yield return new WaitForSeconds (i);
+	IEnumerator Wait (float delay, GameObject activeGO, Transform activeTrans) {
+		yield return new WaitForSeconds (delay);
 		if (!activeTrans) {
 			if (activeGO) {
 				if (activeGO.GetComponent <Goat>()) {
@@ -309,7 +309,7 @@ public class PowerUpsManager : MonoBehaviour {
 	}
 
 	public void ActiveAmmunition () {
-		GameObject pick =(GameObject) Instantiate (UIGameResources.Instance.PickupPistolAmmoLoot, UIGameResources.Instance.PickupAmmo.transform.position, UIGameResources.Instance.PickupAmmo.transform.rotation);
+		GameObject pick = Instantiate (UIGameResources.Instance.PickupPistolAmmoLoot, UIGameResources.Instance.PickupAmmo.transform.position, UIGameResources.Instance.PickupAmmo.transform.rotation);
 		Spown ();
 	}
 
