@@ -45,13 +45,13 @@ public class SignalBeaconsSpowner : MonoBehaviour
         for(var i = 0; i < 3; i++)
         {
             var _signalPoint = signalsPositions[Random.Range( 0, signalsPositions.Count)];
-            GameObject pref;
+            GameObject beacon;
             // Level 4 uses the second prefab.
             if (Application.loadedLevel != 4)
-                pref = Instantiate(prefSignalBeacon[0], _signalPoint.position, _signalPoint.rotation) as GameObject;
+                beacon = Instantiate(prefSignalBeacon[0], _signalPoint.position, _signalPoint.rotation);
             else
-                pref = Instantiate(prefSignalBeacon[1], _signalPoint.position, _signalPoint.rotation) as GameObject;
-            signals.Add(pref.GetComponent<ActivateSignals>());
+                beacon = Instantiate(prefSignalBeacon[1], _signalPoint.position, _signalPoint.rotation);
+            signals.Add(beacon.GetComponent<ActivateSignals>());
             // Removing the chosen point prevents a duplicate and leaves only unused points for
             // GetRandomMapPoint.
             signalsPositions.Remove(_signalPoint);
@@ -59,19 +59,19 @@ public class SignalBeaconsSpowner : MonoBehaviour
 	}
 
     /// <summary>
-    /// Returns the nearest inactive beacon, despite the name maxDist, or null when all are active.
+    /// Returns the nearest inactive beacon, or null when all are active.
     /// </summary>
     public ActivateSignals GetFreeSignalPoint(Vector3 playerPosition)
 	{
-		float maxDist = float.MaxValue,tmpDist=0;
+		float minDist = float.MaxValue,tmpDist=0;
 		int ind = -1;
 		for (var i = 0; i < signals.Count; i++) 
 		{
 			if (!signals [i].isActive) {
 				tmpDist = Vector3.Distance (playerPosition, signals [i].transform.position);
-				if (maxDist > tmpDist) {
+				if (minDist > tmpDist) {
 					ind = i;
-					maxDist = tmpDist;
+					minDist = tmpDist;
 				}
 			}
 		}
