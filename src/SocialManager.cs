@@ -68,7 +68,7 @@ public class SocialManager : MonoBehaviour
     }
 
 
-    public void TryShare(SocialType type, string message = "", string url = "", Texture2D imageDataBytes=null)
+    public void TryShare(SocialType type, string message = "", string url = "", Texture2D image=null)
 	{
         // An empty message or url keeps the previous value, so earlier overrides carry into later
         // calls.
@@ -78,11 +78,11 @@ public class SocialManager : MonoBehaviour
         // sent with a null byte array.
         if (imageData != null)
             Destroy(imageData);
-        imageData = imageDataBytes;
-        byte[] _MyByteArray=null;
+        imageData = image;
+        byte[] imageBytes=null;
         if (imageData != null)
-            _MyByteArray = imageData.EncodeToJPG();
-        _socialModule.SharePost(type, shareMessage, shareUrl, _MyByteArray);
+            imageBytes = imageData.EncodeToJPG();
+        _socialModule.SharePost(type, shareMessage, shareUrl, imageBytes);
     }
     private void IsToday(SocialType type)
     {
