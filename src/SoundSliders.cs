@@ -10,7 +10,7 @@ public class SoundSliders : MonoBehaviour
 {
     public Image dynamic;
 
-    AudioSource sourceType;
+    AudioSource source;
 
     Transform[] sliders= new Transform[4];
 
@@ -101,24 +101,24 @@ public class SoundSliders : MonoBehaviour
 		switch (name)
 		{
 			case "Music":
-				sourceType = MainAudioManager.Instance.backSource;
+				source = MainAudioManager.Instance.backSource;
                 PlayerPrefs.SetFloat("volumeMusic",soundValue);
                 MainAudioManager.Instance.volumeMusic = PlayerPrefs.GetFloat("volumeMusic");
 				break;
 			case "Sound":
-				sourceType = MainAudioManager.Instance.volumeSource;
+				source = MainAudioManager.Instance.volumeSource;
                 PlayerPrefs.SetFloat("volumeSound", soundValue);
                 MainAudioManager.Instance.volumeSound = PlayerPrefs.GetFloat("volumeSound");
 				break;
 			case "SFX":
-				sourceType = MainAudioManager.Instance.sfxSource;
+				source = MainAudioManager.Instance.sfxSource;
                 PlayerPrefs.SetFloat("volumeSFX", soundValue);
                 MainAudioManager.Instance.volumeSFX = PlayerPrefs.GetFloat("volumeSFX");
 				break;
 		}
 
 	    PlayerPrefs.Save();
-		return sourceType;
+		return source;
     }
 
     public void Draw(string name)
@@ -147,8 +147,8 @@ public class SoundSliders : MonoBehaviour
     /// </summary>
     public void Restore()
     {
-        var name = "volume" + gameObject.transform.parent.name;
-        PlayerPrefs.SetFloat(name,0.49f);
+        var key = "volume" + gameObject.transform.parent.name;
+        PlayerPrefs.SetFloat(key,0.49f);
 	    PlayerDataManager.Instance.Sencitivity = 0.49f;
         Draw(gameObject.transform.parent.name);
     }
