@@ -90,7 +90,7 @@ public class TutorialScroll : MonoBehaviour
     {
         // Moves in steps of one tenth of the distance, every 0.01 s. From 0.9 to 1, each step adds
         // 0.01.
-        float defer = (controlValue - value) / 10;
+        float step = (controlValue - value) / 10;
         if (value > controlValue)
         {
             while (_scrollbar.value > controlValue)
@@ -103,7 +103,7 @@ public class TutorialScroll : MonoBehaviour
                 }
 
                 yield return new WaitForSecondsRealtime(0.01f);
-                _scrollbar.value += defer;
+                _scrollbar.value += step;
             }
             yield return new WaitForSecondsRealtime(0.01f);
             _scrollbar.value = controlValue;
@@ -117,7 +117,7 @@ public class TutorialScroll : MonoBehaviour
                     break;
                 }
                 yield return new WaitForSecondsRealtime(0.01f);
-                _scrollbar.value += defer;
+                _scrollbar.value += step;
             }
             yield return new WaitForSecondsRealtime(0.01f);
             _scrollbar.value = controlValue;
