@@ -759,28 +759,28 @@ public class TutorialStates : MonoBehaviour {
 	}
 	public void AnimateHand(bool isScreenHand){
 
-		// The value named check is used as the y step, so only the screen hand drifts vertically.
-		float animationTime = 40, imageSpeed = 5, check= 0;
+		// yStep is 0 for the weapon hand, so only the screen hand drifts vertically.
+		float animationTime = 40, imageSpeed = 5, yStep= 0;
 		GameObject handGO = hand;
 		if (isScreenHand) {
 			animationTime = 75;
 			imageSpeed = 10;
 			handGO = handScreen;
-			check = 1;
+			yStep = 1;
 		}
 		// The hand moves one step per tick, at most every 0.01 s. For example, the weapon hand
 		// moves right 5 units per tick for 41 ticks (about 205 units), then returns the same way.
 		// The screen hand moves (10, 1) per tick for 76 ticks.
 		if (Time.unscaledTime > _start+0.01f) {
 			if (_inc) {
-				handGO.GetComponent<RectTransform> ().anchoredPosition += new Vector2 (imageSpeed, check);
+				handGO.GetComponent<RectTransform> ().anchoredPosition += new Vector2 (imageSpeed, yStep);
 				_animatedTime++;
 				if (_animatedTime > animationTime) {
 					_inc = false;
 				}
 				_start = Time.unscaledTime;
 			} else {
-				handGO.GetComponent<RectTransform> ().anchoredPosition -= new Vector2 (imageSpeed, check);
+				handGO.GetComponent<RectTransform> ().anchoredPosition -= new Vector2 (imageSpeed, yStep);
 				_animatedTime--;
 				if (_animatedTime < 1) {
 					_inc = true;
