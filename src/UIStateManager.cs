@@ -123,17 +123,17 @@ public class UIStateManager : MonoBehaviour
     /// </summary>
     public void AddToHistory(GameObject[] gos, bool[] states, UIState uiState)
     {
-        History tmp = new History();
-        tmp.element = new Elements[gos.Length];
+        History entry = new History();
+        entry.element = new Elements[gos.Length];
 
         for (int i = 0; i < gos.Length; i++)
         {
-            tmp.element[i] = new Elements { go = gos[i], state = states[i] }; 
+            entry.element[i] = new Elements { go = gos[i], state = states[i] }; 
         }
 
-        tmp.uiState = uiState;
+        entry.uiState = uiState;
 
-        _history.Add(tmp);
+        _history.Add(entry);
     }
     /// <summary>
     /// Undoes the newest history entry. Entries recorded under the same state as the one before
@@ -595,9 +595,7 @@ public class UIStateManager : MonoBehaviour
         {
             screen.SetActive(true);
 
-            var tmpObj = screen;
-
-            CurrentStateInterface = tmpObj.GetComponent(typeof(IScreen)) as IScreen;
+            CurrentStateInterface = screen.GetComponent(typeof(IScreen)) as IScreen;
         }
         catch(Exception e)
         {
