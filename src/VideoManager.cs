@@ -45,13 +45,13 @@ public class VideoManager : MonoBehaviour {
 		Image _zalmeto = splashScreen.transform.Find("Video/Image(2)").GetComponent<Image>();
 		
 		splashScreen.SetActive (true);
-		float n = 0f;
+		float alpha = 0f;
 		// Fades the image in over 100 steps; step 1 is forced transparent instead of alpha 0.01.
 		for (int i = 0; i < 100; i++) {
 			yield return new WaitForSeconds (0.0024390244f);
-			n = i / 100f;
+			alpha = i / 100f;
 			if (i != 1) {
-				_zalmeto.color = new Color (1f, 1f, 1f, n);
+				_zalmeto.color = new Color (1f, 1f, 1f, alpha);
 			} else {
 				_zalmeto.color = new Color (1f, 1f, 1f, 0f);
 			}
@@ -61,8 +61,7 @@ public class VideoManager : MonoBehaviour {
 
 		yield return new WaitForSeconds(3f);
 
-		ProfileController profileContr = profile.GetComponent<ProfileController> ();
-		profileContr.enabled = true;
+		profile.GetComponent<ProfileController> ().enabled = true;
 		// Waits for login, then polls the data flag every half second; neither wait has a timeout.
 		while (!ProfileController.IsEndOfLogin) {
 			yield return null;
