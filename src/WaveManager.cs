@@ -49,17 +49,17 @@ public class WaveManager : MonoBehaviour
 	/// all weights are zero, nothing spawns.
 	/// </summary>
 	void ChooseRandomZombie (bool guy , List<int> chance) {
-		int SummSumm = 0;
+		int totalChance = 0;
 		for (int u = 0; u < chance.Count; u++) {
-			SummSumm +=  chance[u];
+			totalChance +=  chance[u];
 		}
-		int sum = Random.Range (0, SummSumm);
+		int roll = Random.Range (0, totalChance);
 		int summChanse = 0;
 		// Loops over Zombies but indexes chance, so both lists must be the same length; they come
 		// from one config list.
 		for (int i = 0; i < Zombies.Count; i++) {
 			summChanse = summChanse + chance [i];
-			if (sum < summChanse) {
+			if (roll < summChanse) {
 				if (guy) {
 					zSGuy.SpawnZombie (Zombies [i], _nameInd);
 				} else {
@@ -89,7 +89,7 @@ public class WaveManager : MonoBehaviour
 		}
 	}
 	public static WaveManager instance{ get; private set;}
-	private float y;
+	private float _spawnDelay;
 	// Update is called once per frame
 	void Update ()
 	{
@@ -110,8 +110,8 @@ public class WaveManager : MonoBehaviour
 			ChooseRandomSpawn (_Waves[CurrentWave].chance);
 			// Spreads spawns over the wave time; 10 seconds with 4 zombies waits 2 seconds between
 			// each.
-			y = GetTimer / (GetNumZombies + 1);
-			yield return new WaitForSeconds (y);
+			_spawnDelay = GetTimer / (GetNumZombies + 1);
+			yield return new WaitForSeconds (_spawnDelay);
 
 		}
 		// Stays on the last wave once reached, repeating it.
