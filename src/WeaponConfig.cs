@@ -64,27 +64,27 @@ public class WeaponConfig : MonoBehaviour
 	/// </summary>
 	public int GetSpecialAmmo(int i, int price)
 	{
-		int counter = 0;
+		int ammo = 0;
 
 		switch(_Weapons[i].BulletsType)
 		{
 			case WeaponsConfig.BulletType.NONE:
-				counter = 0;
+				ammo = 0;
 				break;
 			case WeaponsConfig.BulletType.Lighting:
 				switch(price)
 				{
 					case 10:
-						counter = 75;
+						ammo = 75;
 						break;
 					case 50:
-						counter = 250;
+						ammo = 250;
 						break;
 					case 70:
-						counter = 350;
+						ammo = 350;
 						break;
 					default:
-						counter = 0;
+						ammo = 0;
 						break;
 				}
 				break;
@@ -92,16 +92,16 @@ public class WeaponConfig : MonoBehaviour
 			switch(price)
 				{
 					case 10:
-						counter = 50;
+						ammo = 50;
 						break;
 					case 50:
-						counter = 400;
+						ammo = 400;
 						break;
 					case 70:
-						counter = 600;
+						ammo = 600;
 						break;
 					default:
-						counter = 0;
+						ammo = 0;
 						break;
 				}
 			break;
@@ -109,16 +109,16 @@ public class WeaponConfig : MonoBehaviour
 			switch(price)
 				{
 					case 10:
-						counter = 75;
+						ammo = 75;
 						break;
 					case 50:
-						counter = 250;
+						ammo = 250;
 						break;
 					case 70:
-						counter = 350;
+						ammo = 350;
 						break;
 					default:
-						counter = 0;
+						ammo = 0;
 						break;
 				}
 			break;
@@ -126,16 +126,16 @@ public class WeaponConfig : MonoBehaviour
 			switch(price)
 				{
 					case 10:
-						counter = 100;
+						ammo = 100;
 						break;
 					case 50:
-						counter = 750;
+						ammo = 750;
 						break;
 					case 70:
-						counter = 1000;
+						ammo = 1000;
 						break;
 					default:
-						counter = 0;
+						ammo = 0;
 						break;
 				}
 			break;
@@ -143,16 +143,16 @@ public class WeaponConfig : MonoBehaviour
 			switch(price)
 				{
 					case 10:
-						counter = 25;
+						ammo = 25;
 						break;
 					case 50:
-						counter = 150;
+						ammo = 150;
 						break;
 					case 70:
-						counter = 250;
+						ammo = 250;
 						break;
 					default:
-						counter = 0;
+						ammo = 0;
 						break;
 				}
 			break;
@@ -160,21 +160,21 @@ public class WeaponConfig : MonoBehaviour
 			switch(price)
 				{
 					case 10:
-						counter = 25;
+						ammo = 25;
 						break;
 					case 50:
-						counter = 100;
+						ammo = 100;
 						break;
 					case 70:
-						counter = 150;
+						ammo = 150;
 						break;
 					default:
-						counter = 0;
+						ammo = 0;
 						break;
 				}
 			break;
 		}
-		return counter;
+		return ammo;
 	}
 
     #region WeaponDataManager
@@ -331,45 +331,45 @@ public class WeaponConfig : MonoBehaviour
 		/// </summary>
 		public float AddCashWeapon(WeaponCash weaponName)
     {
-      float bullet = 0;
+      float multiplier = 0;
 
       switch(weaponName)
 		{
 			case WeaponCash.DIRTYDIANA:
-			bullet = 1;
+			multiplier = 1;
 			break;
 			case WeaponCash.NASTYBADGER:
-			bullet = 1.5f;
+			multiplier = 1.5f;
 			break;
 			case WeaponCash.LIBERATOR:
-			bullet = 2f;
+			multiplier = 2f;
 			break;
 			case WeaponCash.TZAR:
-			bullet = 2.5f;
+			multiplier = 2.5f;
 			break;
 			case WeaponCash.WILDBOAR:
-			bullet = 3f;
+			multiplier = 3f;
 			break;
 			case WeaponCash.GOLDENRUSSIAN:
-			bullet = 4f;
+			multiplier = 4f;
 			break;
 			case WeaponCash.DESTRUCTOR:
-			bullet = 5f;
+			multiplier = 5f;
 			break;
 			case WeaponCash.SHARK:
-			bullet = 6f;
+			multiplier = 6f;
 			break;
 			case WeaponCash.BEAST:
-			bullet = 7f;
+			multiplier = 7f;
 			break;
 			case WeaponCash.KING:
-			bullet = 8f;
+			multiplier = 8f;
 			break;
 			default:
-			bullet = 1f;
+			multiplier = 1f;
 			break; 
 		}
-      return bullet;
+      return multiplier;
     }
 
     /// <summary>
