@@ -24,7 +24,7 @@ public class WeaponController : MonoBehaviour {
     Image _weaponImage;
     int  i;
     bool  _zoomActive;
-    bool  pr;
+    bool  _secondaryHeld;
     bool  _fireFalse;
     public bool _reload;
     bool  _tap;
@@ -65,14 +65,14 @@ public class WeaponController : MonoBehaviour {
     void GetWeapon()
     { 
         isPrimary = true;
-        gameObject.GetComponent<vp_FPWeaponHandler>().Weapons.ForEach(delegate (vp_Weapon i) { 
-            if(i.name == PlayerDataManager.Instance.Primary) { 
-                weaponState = i;
+        gameObject.GetComponent<vp_FPWeaponHandler>().Weapons.ForEach(delegate (vp_Weapon weapon) { 
+            if(weapon.name == PlayerDataManager.Instance.Primary) { 
+                weaponState = weapon;
                 weaponId = numPrimary;
 
-                vp_UnitBankType _unitBank = GetUnitBank(i.name);
-                type.ForEach(delegate (vp_UnitType e) {
-                    if (e.name == PlayerDataManager.Instance.Primary)
+                vp_UnitBankType _unitBank = GetUnitBank(weapon.name);
+                type.ForEach(delegate (vp_UnitType unitType) {
+                    if (unitType.name == PlayerDataManager.Instance.Primary)
                     {
                         // Row 0 of a weapon's shop stats is the magazine size. A NORMAL weapon
                         // gets five magazines of spare ammo; other types get row 1 minus row 0,
@@ -80,14 +80,14 @@ public class WeaponController : MonoBehaviour {
                         // of 30 and 90 give 150 spare for NORMAL and 60 otherwise.
                         if (_weaponConfig._Weapons[numPrimary].Type == WeaponConfig.WeaponsConfig.WeaponType.NORMAL)
                         {
-                            gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(e, _playerManager.WeaponsShopStats[numPrimary][0] * 5);
+                            gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(unitType, _playerManager.WeaponsShopStats[numPrimary][0] * 5);
                             // Only a NORMAL primary sets _type, so AddAmmo has a unit type to
                             // refill only in that case.
-                            _type = e;
+                            _type = unitType;
                         }
                         else
                         {
-                            gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(e, _playerManager.WeaponsShopStats[numPrimary][1] - _playerManager.WeaponsShopStats[numPrimary][0]);
+                            gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(unitType, _playerManager.WeaponsShopStats[numPrimary][1] - _playerManager.WeaponsShopStats[numPrimary][0]);
                         }
                     }
                 });
@@ -97,28 +97,28 @@ public class WeaponController : MonoBehaviour {
                 this.gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnitBank(_unitBank, _playerManager.WeaponsShopStats[numPrimary][0], 0);
 
                 _weaponImage.sprite = _weaponConfig._Weapons[numPrimary].ImageWeapon;
-                Primary = i;
+                Primary = weapon;
             }
         });
        
-        gameObject.GetComponent<vp_FPWeaponHandler>().Weapons.ForEach(delegate (vp_Weapon i)
+        gameObject.GetComponent<vp_FPWeaponHandler>().Weapons.ForEach(delegate (vp_Weapon weapon)
         {
             if (PlayerDataManager.Instance.Secondary != string.Empty)
             {
-                if (i.name == PlayerDataManager.Instance.Secondary)
+                if (weapon.name == PlayerDataManager.Instance.Secondary)
                 {
                      
-                    vp_UnitBankType _unitBank = GetUnitBank(i.name);
-                    type.ForEach(delegate (vp_UnitType e) {
-                        if (e.name == PlayerDataManager.Instance.Secondary)
+                    vp_UnitBankType _unitBank = GetUnitBank(weapon.name);
+                    type.ForEach(delegate (vp_UnitType unitType) {
+                        if (unitType.name == PlayerDataManager.Instance.Secondary)
                         {
                             if (_weaponConfig._Weapons[numSecondary].Type == WeaponConfig.WeaponsConfig.WeaponType.NORMAL)
                             {
-                                gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(e, _playerManager.WeaponsShopStats[numSecondary][0] * 5);
+                                gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(unitType, _playerManager.WeaponsShopStats[numSecondary][0] * 5);
                             }
                             else
                             {
-                                gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(e, _playerManager.WeaponsShopStats[numSecondary][1] - _playerManager.WeaponsShopStats[numSecondary][0]);
+                                gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnits(unitType, _playerManager.WeaponsShopStats[numSecondary][1] - _playerManager.WeaponsShopStats[numSecondary][0]);
                             }
                         }
                     });
@@ -135,7 +135,7 @@ public class WeaponController : MonoBehaviour {
                     this.gameObject.GetComponent<vp_PlayerInventory>().TryGiveUnitBank(_unitBank, _playerManager.WeaponsShopStats[numSecondary][0], 0);
                     
                    
-                    Secondary = i;
+                    Secondary = weapon;
 
                 }
             }
@@ -185,7 +185,8 @@ public class WeaponController : MonoBehaviour {
     }
    
     /// <summary>
-    /// Holding the primary means Wait(false) sets pr to false after the delay, so E switches next.
+    /// Holding the primary means Wait(false) sets _secondaryHeld to false after the delay, so E
+    /// switches next.
     /// </summary>
     void TapPrimary() {
        
@@ -356,17 +357,17 @@ public class WeaponController : MonoBehaviour {
     void Update()
     {
         
-        // Key switching is ignored while the fire button is held or a reload is running. pr
-        // records which weapon Wait last marked as held, so Q only works from the secondary and E
-        // only from the primary.
+        // Key switching is ignored while the fire button is held or a reload is running.
+        // _secondaryHeld records which weapon Wait last marked as held, so Q only works from the
+        // secondary and E only from the primary.
         if (!Input.GetMouseButton(0) && !_reload)
         {
-            if (this.pr && !this._tap && Input.GetKeyDown(KeyCode.Q))
+            if (this._secondaryHeld && !this._tap && Input.GetKeyDown(KeyCode.Q))
             {
                 TapPrimary();
             }
 
-            if (!this.pr && !this._tap && Input.GetKeyDown(KeyCode.E))
+            if (!this._secondaryHeld && !this._tap && Input.GetKeyDown(KeyCode.E))
             {
                 this._tap = true;
                 StartCoroutine(Wait(true));
@@ -385,13 +386,13 @@ public class WeaponController : MonoBehaviour {
     }
 
     /// <summary>
-    /// After 0.2 seconds, records the held weapon as p, re-enables switching and resets the weapon
-    /// camera's far clip plane.
+    /// After 0.2 seconds, records the held weapon as secondaryHeld, re-enables switching and
+    /// resets the weapon camera's far clip plane.
     /// </summary>
-    IEnumerator Wait(bool p)
+    IEnumerator Wait(bool secondaryHeld)
     {
         yield return new WaitForSeconds(0.2f);
-        pr = p;
+        _secondaryHeld = secondaryHeld;
         this._tap = false;
         GameObject.Find("WeaponCamera").GetComponent<Camera>().farClipPlane = 1000;
     }
