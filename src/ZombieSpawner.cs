@@ -10,14 +10,14 @@ public class ZombieSpawner : MonoBehaviour
 	private WaveManager WM;
 	private Vector3 newPos;
 	int randPoint;
-    Transform _Zombie;
+    Transform _zombiesParent;
 
 	public bool guy = true;
     List<GameObject> deletedObj= new List<GameObject>();
     void Start()
     {
         deletedObj.Clear();
-        _Zombie = UIGameResources.Instance.Zombies.transform;
+        _zombiesParent = UIGameResources.Instance.Zombies.transform;
         WM = UIGameResources.Instance.ZombiesSpawns.GetComponent<WaveManager>();
     }
 
@@ -25,7 +25,7 @@ public class ZombieSpawner : MonoBehaviour
 	/// Spawns only in the Game UI state. Because the check is &lt;=, a spawn still happens at the
 	/// cap: with MaxNumOfZombie 10, the count can reach 11.
 	/// </summary>
-	public void SpawnZombie(GameObject zombies, int nameInd)
+	public void SpawnZombie(GameObject zombiePrefab, int nameInd)
 	{
         if (UIStateManager.Instance.CurrentState == UIStateManager.UIState.Game)
         {
@@ -40,30 +40,30 @@ public class ZombieSpawner : MonoBehaviour
                 // again until GetSpawn reattaches it.
                 randPoint = Random.Range(0, _tr.childCount);
 
-                var spawnpos = _tr.GetChild(randPoint).gameObject;
+                var spawnPoint = _tr.GetChild(randPoint).gameObject;
 
                 // deletedObj is first-in first-out; GetSpawn always releases the oldest point.
-                deletedObj.Add(spawnpos);
+                deletedObj.Add(spawnPoint);
                 StartCoroutine(GetSpawn());
                 // Other levels offset the zombie by 5 on x and z. Level 4 spawns at the point,
                 // restarts child 1 by toggling it, and opens child 0's animator.
                 if (Application.loadedLevel != 4)
-                    newPos = new Vector3(spawnpos.transform.position.x + 5, spawnpos.transform.position.y, spawnpos.transform.position.z + 5);
+                    newPos = new Vector3(spawnPoint.transform.position.x + 5, spawnPoint.transform.position.y, spawnPoint.transform.position.z + 5);
                 else 
                 {
-                    newPos = spawnpos.transform.position;
-                    spawnpos.transform.GetChild(1).gameObject.SetActive(false);
-                    spawnpos.transform.GetChild(1).gameObject.SetActive(true);
-                    spawnpos.transform.GetChild(0).GetComponent<Animator>().SetBool("Open", true);
+                    newPos = spawnPoint.transform.position;
+                    spawnPoint.transform.GetChild(1).gameObject.SetActive(false);
+                    spawnPoint.transform.GetChild(1).gameObject.SetActive(true);
+                    spawnPoint.transform.GetChild(0).GetComponent<Animator>().SetBool("Open", true);
                     
 
                 }
-                zombi = (GameObject)Instantiate(zombies, newPos, spawnpos.transform.rotation);
+                zombi = Instantiate(zombiePrefab, newPos, spawnPoint.transform.rotation);
                 zombi.name = "Zombie" + nameInd.ToString();
-                zombi.transform.parent = _Zombie;
+                zombi.transform.parent = _zombiesParent;
                 StartCoroutine(Particle(zombi));
                 WM.countAllZombie++;
-                spawnpos.transform.parent = null;
+                spawnPoint.transform.parent = null;
             }
         }
 
@@ -113,27 +113,27 @@ public class ZombieSpawner : MonoBehaviour
             _pawnPart.SetActive(true);
             _pawnPart.transform.position = zombi.transform.position;
         }
-        AudioSource disk = zombi.GetComponent<DamageToZombie>()._zombieAudoiS[1];
+        AudioSource zombieAudio = zombi.GetComponent<DamageToZombie>()._zombieAudoiS[1];
         // Random.Range with ints excludes the upper bound, so values are 0 to 99 and a speech clip
         // has an 8% chance when none is already playing.
         var rand = Random.Range(0, 100);
         if (rand < 8 && !GameAudioManager.Instance.isPlayingZAS)
         {
-            int count = Random.Range(0, GameAudioManager.Instance._zombieApearSpeakSound.Length);
-            disk.clip = GameAudioManager.Instance._zombieApearSpeakSound[count];
-            disk.volume = MainAudioManager.Instance.volumeSound;
-            disk.Play();
-            GameAudioManager.Instance.speakingCD(disk.clip.length, "isPlayingZAS");
+            int clipIndex = Random.Range(0, GameAudioManager.Instance._zombieApearSpeakSound.Length);
+            zombieAudio.clip = GameAudioManager.Instance._zombieApearSpeakSound[clipIndex];
+            zombieAudio.volume = MainAudioManager.Instance.volumeSound;
+            zombieAudio.Play();
+            GameAudioManager.Instance.speakingCD(zombieAudio.clip.length, "isPlayingZAS");
             
             
 
         }
         else 
         {
-            int count = Random.Range(0, GameAudioManager.Instance._zombieClips.Length);
-            disk.clip = GameAudioManager.Instance._zombieClips[count];
-            disk.volume = MainAudioManager.Instance.volumeSound;
-            disk.Play();
+            int clipIndex = Random.Range(0, GameAudioManager.Instance._zombieClips.Length);
+            zombieAudio.clip = GameAudioManager.Instance._zombieClips[clipIndex];
+            zombieAudio.volume = MainAudioManager.Instance.volumeSound;
+            zombieAudio.Play();
         }
     }
 }
