@@ -343,8 +343,8 @@ public class ZombieBehaviour : MonoBehaviour
             _timer = 0;
             if (!dead)
             {
-                int _clip = Random.Range(0, GameAudioManager.Instance._zombieAttackClips.Length);
-                _guyAudoiS.clip = GameAudioManager.Instance._zombieAttackClips[_clip];
+                int clipIndex = Random.Range(0, GameAudioManager.Instance._zombieAttackClips.Length);
+                _guyAudoiS.clip = GameAudioManager.Instance._zombieAttackClips[clipIndex];
                 _guyAudoiS.Stop();
                 _guyAudoiS.Play();
                 UIGameResources.Instance.HumanFreandlyFire.ReceiveDamage(damage);
