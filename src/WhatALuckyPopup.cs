@@ -53,10 +53,10 @@ public class WhatALuckyPopup : MonoBehaviour
             UIGameResources.Instance.Human.GetComponent<HumanBehaviour>().RecieveDan();
         });
     }
-    public void IsInteractReloadButton(bool val)
+    public void IsInteractReloadButton(bool disable)
     {
         // true disables the reload button and its swipe, and false enables them again.
-        if (val)
+        if (disable)
         {
             reloadButton.GetComponent<UnityEngine.UI.Button>().interactable = false;
             reloadButton.GetComponent<SwipeNextWeapon>().enabled = false;
