@@ -62,7 +62,7 @@ public class WeaponShopScreen : MonoBehaviour, IScreen
     public Button damageBoostBtn;
 
     private PlayerDataManager _playerManager;
-    private WeaponConfig _weapon;
+    private WeaponConfig _weaponConfig;
     
     public int numWeapon;
 
@@ -139,8 +139,8 @@ public class WeaponShopScreen : MonoBehaviour, IScreen
         UIResources.Instance.WeaponSwipe.SetActive(true);
         UICam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
         Rot.GetComponent<WeaponList>().WeaponsToList();
-        _weapon = Rot.GetComponent<WeaponList>().weaponConfig;
-        _Weapons = _weapon._Weapons;
+        _weaponConfig = Rot.GetComponent<WeaponList>().weaponConfig;
+        _Weapons = _weaponConfig._Weapons;
         _playerManager = PlayerDataManager.Instance;
         if (!UIStateManager.Instance.backed)
         {
@@ -580,9 +580,9 @@ public class WeaponShopScreen : MonoBehaviour, IScreen
         }
     }
 
-    public void ValueScrollChanged(Scrollbar i)
+    public void ValueScrollChanged(Scrollbar scrollbar)
     {
-        if (i.value == 0)
+        if (scrollbar.value == 0)
         {
             ClickPrimaryBtn();
         }
