@@ -209,7 +209,7 @@ public class GameOverScreen : MonoBehaviour, IScreen
 
         Monitor.Instance.RegisterGamePlay(gameData);
         // The leaderboard score is the survival length, not cash or kills.
-        ProfileController.Instance.ReportScore((long)gameData.gameLength, ProfileController.Instance.achievementsIds[ProfileController.GameCenterIDs.leaderboard_android]);
+        ProfileController.Instance.ReportScore(gameData.gameLength, ProfileController.Instance.achievementsIds[ProfileController.GameCenterIDs.leaderboard_android]);
        
     }
 
