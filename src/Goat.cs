@@ -121,8 +121,8 @@ public class Goat : vp_Explosion
                     _anim.SetBool("run", true);
                     _anim.SetBool("attack", false);
                 }
-                // nearestDistance of 0 means no live zombie has been found yet. Dead zombies and children
-                // without ZombieBehaviour are skipped.
+                // nearestDistance of 0 means no live zombie has been found yet. Dead zombies and
+                // children without ZombieBehaviour are skipped.
                 float nearestDistance = 0f;
                 for (int i = 0; i < _zombies.childCount; i++)
                 {
@@ -149,8 +149,8 @@ public class Goat : vp_Explosion
                     }
                 }
                 // Within distance, which defaults to 3, the goat explodes and resets the fatality
-                // kill counter. With no live zombie found (nearestDistance still 0) it neither explodes nor
-                // retargets.
+                // kill counter. With no live zombie found (nearestDistance still 0) it neither
+                // explodes nor retargets.
                 if (nearestDistance != 0 && nearestDistance < distance)
                 {
                     DoExplode();
