@@ -665,8 +665,8 @@ public class PlayerStatsBehaviour : MonoBehaviour
         TimeSpan span = currentDate - PlayerDataManager.Instance.LastEnergyBonus;
         if (span > BonusTimeSpan && PlayerDataManager.Instance.FirstStartGame == true)
         {
-            // The part of a period left over is kept, so it counts towards the next bonus.
-            PlayerDataManager.Instance.LastEnergyBonus = currentDate - new TimeSpan(span.Ticks % BonusTimeSpan.Ticks);
+            // The part of a period left over is kept, so it counts towards the next bonus; a time never set counts from now.
+            PlayerDataManager.Instance.LastEnergyBonus = PlayerDataManager.Instance.LastEnergyBonus == default(DateTime) ? currentDate : currentDate - new TimeSpan(span.Ticks % BonusTimeSpan.Ticks);
         }
         AddEnergyFromTimeBonus(span);
     }

@@ -58,6 +58,19 @@ public class EnergyTests : MenuPlayer
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	[Fact]
+	public void ANewPlayersTimerCountsFromTheFirstStart()
+	{
+		DateTime start = DateTime.Now;
+		Scenes.Start(); // no saved profile: the daily bonus shows, its countdown ends in the menu
+		Assert.True(Engine.RunUntil(Program.MenuShown, 3000));
+		PlayerStatsBehaviour.Instance.CheckToRemoveEnergy(); // a game's first shot
+		Engine.RunFrames(70);
+		Assert.Equal(50, Energy);
+		Assert.Matches("^14:[0-5][0-9]$", Timer());
+		Assert.InRange(PlayerDataManager.Instance.LastEnergyBonus, start, DateTime.Now);
+	}
+
 	[Theory]
 	[InlineData(true, 50, 46, 60, "FULL")]
 	[InlineData(false, 30, 46, 30, "")]
