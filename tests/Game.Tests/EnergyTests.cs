@@ -62,8 +62,7 @@ public class EnergyTests : MenuPlayer
 	public void ANewPlayersTimerCountsFromTheFirstStart()
 	{
 		DateTime start = DateTime.Now;
-		Scenes.Start(); // no saved profile: the daily bonus shows, its countdown ends in the menu
-		Assert.True(Engine.RunUntil(Program.MenuShown, 3000));
+		StartToMenu(); // no saved profile: the daily bonus shows, its countdown ends in the menu
 		PlayerStatsBehaviour.Instance.CheckToRemoveEnergy(); // a game's first shot
 		Engine.RunFrames(70);
 		Assert.Equal(50, Energy);
